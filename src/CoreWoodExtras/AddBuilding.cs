@@ -6,7 +6,7 @@ using Jotunn.Managers;
 using System.Security;
 using System.Security.Permissions;
 using UnityEngine;
-using static PieceAssets;
+using static CoreWoodExtras.PieceAssets;
 using Jotunn.Utils;
 using static CoreWoodExtras.CoreWoodPlugin;
 

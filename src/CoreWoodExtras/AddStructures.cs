@@ -1081,7 +1081,7 @@ namespace CoreWoodExtras
 			var source = Utils.FindChild(prefab.transform, "sfx_frog_croaking", Utils.IterativeSearchType.DepthFirst).gameObject.GetComponent<AudioSource>();
 			// The source is sent to the ambient mixer group so it follows the game's ambient
 			// volume.
-			source.outputAudioMixerGroup = AudioMan.instance.m_ambientMixer;
+			source.outputAudioMixerGroup = global::AudioMan.instance.m_ambientMixer;
 			PieceManager.Instance.AddPiece(piece);
 		}
 		public static void AddSwimmingPool()
@@ -1177,7 +1177,7 @@ namespace CoreWoodExtras
 			// The prefab needs both an "SFX" child with an AudioSource and an "Effects" child; a
 			// missing one throws here.
 			var source = Utils.FindChild(prefab.transform, "SFX", Utils.IterativeSearchType.DepthFirst).gameObject.GetComponent<AudioSource>();
-			source.outputAudioMixerGroup = AudioMan.instance.m_ambientMixer;
+			source.outputAudioMixerGroup = global::AudioMan.instance.m_ambientMixer;
 			var effect = Utils.FindChild(prefab.transform, "Effects", Utils.IterativeSearchType.DepthFirst);
 
 			// The config is read once, while the piece is being set up. A change at runtime does

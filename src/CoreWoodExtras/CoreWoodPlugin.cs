@@ -117,7 +117,8 @@ namespace CoreWoodExtras
 
         // Patching uses the plugin GUID as the Harmony ID, tying all patches from this assembly to
         // that ID.
-        harmony = Harmony.CreateAndPatchAll(Assembly.GetExecutingAssembly(), PluginGUID);
+        harmony = new Harmony(PluginGUID);
+        harmony.PatchAll(Assembly.GetExecutingAssembly());
 
         // A reload from disk passes false so the values just read are not written straight back to
         // the file.

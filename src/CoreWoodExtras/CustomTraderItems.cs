@@ -1,7 +1,6 @@
 using Jotunn.Entities;
 using Jotunn.Managers;
 using Jotunn.Utils;
-using LocationManager;
 using System;
 using System.Collections.Generic;
 using System.IO;

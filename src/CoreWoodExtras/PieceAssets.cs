@@ -6,7 +6,7 @@ namespace CoreWoodExtras;
 /// <summary>
 /// Holds the effect lists and fuel items that placed pieces share. Init fills every field once.
 /// </summary>
-internal static class PieceAssets
+internal static partial class PieceAssets
 {
     public static EffectList buildWood;
     public static EffectList breakWood;
@@ -41,6 +41,17 @@ internal static class PieceAssets
     
     public static ItemDrop fuelCoal;
     public static ItemDrop fuelResin;
+
+    public static EffectList doorInteract;
+    public static EffectList bridgeOUT;
+
+    /// <summary>
+    /// These three hold raw base game prefabs that are only used as sources to clone named
+    /// sound effects from in Init.
+    /// </summary>
+    private static GameObject elevatorsmallSFX;
+    private static GameObject elevatorlongSFX;
+    private static GameObject lifttowerSFX;
 
     private static bool s_built;
 
@@ -84,6 +95,15 @@ internal static class PieceAssets
         // straight from what the lookup returns.
         fuelCoal = PrefabManager.Cache.GetPrefab<GameObject>("Coal").GetComponent<ItemDrop>();
         fuelResin = PrefabManager.Cache.GetPrefab<GameObject>("Resin").GetComponent<ItemDrop>();
+
+        doorInteract = CreateEffect(PrefabManager.Cache.GetPrefab<GameObject>("sfx_Door_interact"));
+        elevatorsmallSFX = PrefabManager.Cache.GetPrefab<GameObject>("sfx_pull_lever");
+        elevatorlongSFX = PrefabManager.Cache.GetPrefab<GameObject>("sfx_ObjectDone_error");
+        // The ladder bridge sound is cloned from this one door sound; only the name differs.
+        lifttowerSFX = PrefabManager.Cache.GetPrefab<GameObject>("sfx_Door_interact");
+        // Clones the source prefab under a new name, so this runs after the source prefab above
+        // has been fetched.
+        bridgeOUT = CreateEffect(CreateSFX(lifttowerSFX, "sfx_ladderbridge_out"));
         
         // This is set only after every field is assigned, so an Init that throws partway runs in
         // full again on the next call.
@@ -104,5 +124,57 @@ internal static class PieceAssets
         }
 
         return new EffectList { m_effectPrefabs = datas };
+    }
+
+    /// <summary>
+    /// A missing prefab gives an empty EffectList rather than null, so pieces that get it
+    /// simply play no effect.
+    /// </summary>
+    private static EffectList CreateEffect(GameObject prefab)
+    {
+        if (!prefab)
+        {
+            return new EffectList();
+        }
+
+        return new EffectList
+        {
+            m_effectPrefabs = new[] { new EffectList.EffectData { m_prefab = prefab, m_enabled = true } }
+        };
+    }
+
+    /// <summary>
+    /// Returns an existing prefab of the same name if the cache already has one, so calling
+    /// Init again does not add a second copy.
+    /// </summary>
+    private static GameObject CreateSFX(GameObject original, string effectName)
+    {
+        if (!original)
+        {
+            Jotunn.Logger.LogError("Source prefab not loaded");
+            return null;
+        }
+
+        if (PrefabManager.Cache.GetPrefab<GameObject>(effectName) is GameObject prefab)
+        {
+            return prefab;
+        }
+
+        // This only logs a warning; the copy below is made from the original either way.
+        if (original.GetComponent<ZNetView>())
+        {
+            Jotunn.Logger.LogWarning($"Source prefab {original.name} has a ZNetView, destroying to create a temporary effect");
+        }
+
+        // The copy is a live scene object, not a prefab asset.
+        prefab = GameObject.Instantiate(original);
+
+        prefab.name = effectName;
+
+        // The copy is added to the scene's prefab list so the effect can be spawned by name
+        // across the network. ZNetScene.instance must already exist when this runs.
+        ZNetScene.instance.m_prefabs.Add(prefab);
+
+        return prefab;
     }
 }

@@ -62,7 +62,7 @@ public class SoundPatches
 
                     // This needs AudioMan.instance to be set already. If it is null, the exception
                     // is caught below and every remaining prefab is skipped.
-                    audioSource.outputAudioMixerGroup = AudioMan.instance.m_ambientMixer;
+                    audioSource.outputAudioMixerGroup = global::AudioMan.instance.m_ambientMixer;
                 }
             }
             catch (Exception ex)
