@@ -1,0 +1,699 @@
+// Stand-in for the game's character classes (Character, Humanoid, Player, Skills, SEMan, BaseAI, MonsterAI, ZSyncAnimation, Tameable), written from this project's callers; not the real game.
+using System;
+using System.Collections.Generic;
+using System.Runtime.CompilerServices;
+using UnityEngine;
+
+public class Character : MonoBehaviour
+{
+  public static readonly List<Character> s_characters = new List<Character>();
+
+  public string m_name = "";
+  public ZNetView m_nview;
+  public SEMan m_seman;
+  public float m_health = 100f;
+  public bool m_dead;
+  public Action m_onDeath;
+  public string m_lastMessage;
+
+  public static List<Character> GetAllCharacters() => s_characters;
+
+  public virtual void Awake()
+  {
+    m_nview = GetComponent<ZNetView>();
+    if (m_nview != null) m_nview.EnsureZDO();
+    m_seman = new SEMan(this, m_nview);
+    if (!s_characters.Contains(this)) s_characters.Add(this);
+  }
+
+  public virtual void FixedUpdate()
+  {
+    m_seman?.Update(Time.fixedDeltaTime);
+  }
+
+  [MethodImpl(MethodImplOptions.NoInlining)]
+  public virtual void OnDestroy()
+  {
+    s_characters.Remove(this);
+  }
+
+  public SEMan GetSEMan() => m_seman;
+
+  public virtual bool IsPlayer() => false;
+
+  public bool IsOwner() => m_nview != null && m_nview.IsValid() && m_nview.IsOwner();
+
+  public bool IsTamed() => m_nview != null && m_nview.IsValid() && m_nview.GetZDO().GetBool(ZDOVars.s_tamed);
+
+  public void SetTamed(bool tamed)
+  {
+    if (m_nview != null && m_nview.IsValid()) m_nview.GetZDO().Set(ZDOVars.s_tamed, tamed);
+  }
+
+  public bool IsDead() => m_dead;
+
+  public virtual string GetHoverName() => Localization.instance.Localize(m_name);
+
+  // Messages reach the HUD only for the local player, as in the game.
+  public virtual void Message(MessageHud.MessageType type, string msg, int amount = 0)
+  {
+    m_lastMessage = msg;
+    if (this == Player.m_localPlayer)
+    {
+      if (MessageHud.instance != null) MessageHud.instance.ShowMessage(type, msg, amount);
+      else MessageHud.Record(type, msg, amount);
+    }
+  }
+
+  public virtual Skills GetSkills() => null;
+
+  public virtual void RaiseSkill(Skills.SkillType skill, float value = 1f)
+  {
+  }
+
+  // Dies: the death callbacks run, then the object is removed.
+  public void OnDeath()
+  {
+    if (m_dead) return;
+    m_dead = true;
+    m_onDeath?.Invoke();
+    if (ZNetScene.instance != null) ZNetScene.instance.Destroy(gameObject);
+    else Destroy(gameObject);
+  }
+}
+
+public class Humanoid : Character
+{
+  public Inventory m_inventory;
+  public EffectList m_consumeItemEffects = new EffectList();
+  public int m_inventoryWidth = 8;
+  public int m_inventoryHeight = 4;
+
+  public override void Awake()
+  {
+    base.Awake();
+    m_inventory = new Inventory("Inventory", m_inventoryWidth, m_inventoryHeight);
+  }
+
+  public Inventory GetInventory() => m_inventory;
+}
+
+public class Player : Humanoid
+{
+  public static Player m_localPlayer;
+  public static readonly List<Player> s_players = new List<Player>();
+  private static long s_nextPlayerID = 12345678;
+
+  public string m_playerName = "Player";
+  public long m_playerID;
+  public Skills m_skills;
+  public float m_maxCarryWeight = 300f;
+
+  // Building.
+  public GameObject m_placementGhost;
+  public Piece m_buildPiece;
+  public PieceTable m_buildPieces;
+  public HashSet<string> m_knownRecipes = new HashSet<string>();
+  public bool m_noPlacementCost;
+  public bool m_hideUnavailable;
+
+  // Teleporting.
+  public bool m_teleporting;
+  public float m_teleportTimer;
+  public Vector3 m_teleportTargetPos;
+  public float m_teleportTime = 2f;
+
+  // Attaching (chairs, beds, showers...).
+  public bool m_attached;
+  public Transform m_attachPoint;
+  public GameObject m_attachColliderRoot;
+  public string m_attachAnimation = "";
+  public Vector3 m_detachOffset;
+  public bool m_attachedToShip;
+  public bool m_sleeping;
+
+  // What the player looks at; tests set it directly.
+  public GameObject m_hovering;
+  public ItemDrop.ItemData m_lastUsedItem;
+  public bool m_spawned;
+
+  public override void Awake()
+  {
+    base.Awake();
+    if (m_playerID == 0) m_playerID = s_nextPlayerID++;
+    m_skills = GetComponent<Skills>();
+    if (m_skills == null) m_skills = gameObject.AddComponent<Skills>();
+    if (!s_players.Contains(this)) s_players.Add(this);
+  }
+
+  public override void OnDestroy()
+  {
+    s_players.Remove(this);
+    if (m_localPlayer == this) m_localPlayer = null;
+    base.OnDestroy();
+  }
+
+  public override void FixedUpdate()
+  {
+    base.FixedUpdate();
+    if (this != m_localPlayer) return;
+    float dt = Time.fixedDeltaTime;
+    UpdateTeleport(dt);
+    UpdateEnvStatusEffects(dt);
+  }
+
+  public override bool IsPlayer() => true;
+
+  public string GetPlayerName() => m_playerName;
+
+  public long GetPlayerID() => m_playerID;
+
+  public override Skills GetSkills() => m_skills;
+
+  public override void RaiseSkill(Skills.SkillType skill, float value = 1f)
+  {
+    if (m_skills != null) m_skills.RaiseSkill(skill, value);
+  }
+
+  public static List<Player> GetAllPlayers() => s_players;
+
+  public static Player GetClosestPlayer(Vector3 point, float maxRange)
+  {
+    Player best = null;
+    float bestDistance = float.MaxValue;
+    foreach (var player in s_players)
+    {
+      if (player == null) continue;
+      float d = Vector3.Distance(player.transform.position, point);
+      if (d < bestDistance && d < maxRange)
+      {
+        best = player;
+        bestDistance = d;
+      }
+    }
+    return best;
+  }
+
+  public float GetMaxCarryWeight() => m_maxCarryWeight;
+
+  public float GetTotalWeight()
+  {
+    float weight = 0f;
+    if (m_inventory == null) return 0f;
+    foreach (var item in m_inventory.GetAllItems()) weight += item.m_shared.m_weight * item.m_stack;
+    return weight;
+  }
+
+  public bool IsEncumbered() => GetTotalWeight() > GetMaxCarryWeight();
+
+  [MethodImpl(MethodImplOptions.NoInlining)]
+  public void OnSpawned(bool spawnValkyrie)
+  {
+    m_spawned = true;
+    if (m_localPlayer == null) m_localPlayer = this;
+  }
+
+  public void AttachStart(Transform attachPoint, GameObject colliderRoot, bool hideWeapons, bool isBed, bool onShip, string attachAnimation, Vector3 detachOffset, Transform cameraPos = null)
+  {
+    m_attached = true;
+    m_attachPoint = attachPoint;
+    m_attachColliderRoot = colliderRoot;
+    m_sleeping = isBed;
+    m_attachedToShip = onShip;
+    m_attachAnimation = attachAnimation;
+    m_detachOffset = detachOffset;
+    if (attachPoint != null) transform.position = attachPoint.position;
+  }
+
+  public void AttachStop()
+  {
+    if (!m_attached) return;
+    if (m_attachPoint != null) transform.position = m_attachPoint.position + m_detachOffset;
+    m_attached = false;
+    m_attachPoint = null;
+    m_attachColliderRoot = null;
+    m_sleeping = false;
+    m_attachAnimation = "";
+  }
+
+  public bool IsAttached() => m_attached;
+
+  public GameObject GetHoverObject() => m_hovering;
+
+  public void SetHoverObject(GameObject hover) => m_hovering = hover;
+
+  public void ShowPickupMessage(ItemDrop.ItemData item, int amount)
+  {
+    Message(MessageHud.MessageType.TopLeft, "$msg_added " + item.m_shared.m_name, amount);
+  }
+
+  // Number keys 1-8 use the item in that slot of the inventory's first row.
+  [MethodImpl(MethodImplOptions.NoInlining)]
+  public void UseHotbarItem(int index)
+  {
+    var item = m_inventory?.GetItemAt(index - 1, 0);
+    if (item != null) UseItem(m_inventory, item, false);
+  }
+
+  // Consumables are eaten (one of the stack); equipment is (un)equipped.
+  public void UseItem(Inventory inventory, ItemDrop.ItemData item, bool fromInventoryGui)
+  {
+    if (item == null) return;
+    m_lastUsedItem = item;
+    inventory ??= m_inventory;
+    if (item.m_shared.m_itemType == ItemDrop.ItemData.ItemType.Consumable)
+    {
+      inventory.RemoveItem(item, 1);
+      m_consumeItemEffects.Create(transform.position, Quaternion.identity);
+      if (item.m_shared.m_consumeStatusEffect != null) m_seman.AddStatusEffect(item.m_shared.m_consumeStatusEffect, true);
+    }
+    else if (item.IsEquipable())
+    {
+      item.m_equipped = !item.m_equipped;
+      if (item.m_equipped && item.m_shared.m_buildPieces != null) m_buildPieces = item.m_shared.m_buildPieces;
+      else if (!item.m_equipped && m_buildPieces == item.m_shared.m_buildPieces) m_buildPieces = null;
+    }
+  }
+
+  // Building -----------------------------------------------------------------------------------
+
+  public void SetSelectedPiece(Piece piece)
+  {
+    m_buildPiece = piece;
+    SetupPlacementGhost();
+  }
+
+  public Piece GetSelectedPiece() => m_buildPiece;
+
+  // (Re)creates the placement ghost for the selected piece: an inert copy (no ZDO).
+  [MethodImpl(MethodImplOptions.NoInlining)]
+  public void SetupPlacementGhost()
+  {
+    if (m_placementGhost != null)
+    {
+      Destroy(m_placementGhost);
+      m_placementGhost = null;
+    }
+    if (m_buildPiece == null) return;
+    ZNetView.m_forceDisableInit = true;
+    try
+    {
+      m_placementGhost = Instantiate(m_buildPiece.gameObject);
+    }
+    finally
+    {
+      ZNetView.m_forceDisableInit = false;
+    }
+    m_placementGhost.name = m_buildPiece.gameObject.name;
+  }
+
+  public void UpdateAvailablePiecesList()
+  {
+    if (m_buildPieces != null) m_buildPieces.UpdateAvailable(m_knownRecipes, this, m_hideUnavailable, m_noPlacementCost);
+  }
+
+  public bool HaveRequirements(Piece piece)
+  {
+    if (piece == null) return false;
+    if (m_noPlacementCost) return true;
+    if (piece.m_craftingStation != null && CraftingStation.HaveBuildStationInRange(piece.m_craftingStation.m_name, transform.position) == null) return false;
+    foreach (var req in piece.m_resources)
+    {
+      if (req?.m_resItem == null) continue;
+      if (m_inventory.CountItems(req.m_resItem.m_itemData.m_shared.m_name) < req.m_amount) return false;
+    }
+    return true;
+  }
+
+  // Places a piece like the build tool does: requirements paid, creator set, place effect made.
+  public GameObject PlacePiece(Piece piece, Vector3 position, Quaternion rotation)
+  {
+    if (piece == null || !HaveRequirements(piece)) return null;
+    if (!m_noPlacementCost)
+    {
+      foreach (var req in piece.m_resources)
+      {
+        if (req?.m_resItem == null) continue;
+        m_inventory.RemoveItem(req.m_resItem.m_itemData.m_shared.m_name, req.m_amount);
+      }
+    }
+    GameObject go = Instantiate(piece.gameObject, position, rotation);
+    var placed = go.GetComponent<Piece>();
+    if (placed != null)
+    {
+      placed.SetCreator(GetPlayerID());
+      placed.m_placeEffect?.Create(position, rotation, go.transform);
+    }
+    return go;
+  }
+
+  // Teleporting -------------------------------------------------------------------------------
+
+  public void TeleportTo(Vector3 pos, Quaternion rot, bool distantTeleport)
+  {
+    m_teleporting = true;
+    m_teleportTimer = 0f;
+    m_teleportTargetPos = pos;
+  }
+
+  public bool IsTeleporting() => m_teleporting;
+
+  [MethodImpl(MethodImplOptions.NoInlining)]
+  public void UpdateTeleport(float dt)
+  {
+    if (!m_teleporting) return;
+    m_teleportTimer += dt;
+    if (m_teleportTimer >= m_teleportTime)
+    {
+      transform.position = m_teleportTargetPos;
+      m_teleporting = false;
+      m_teleportTimer = 0f;
+    }
+  }
+
+  // Effects from the surroundings: standing in a heat area makes the player warm.
+  [MethodImpl(MethodImplOptions.NoInlining)]
+  public void UpdateEnvStatusEffects(float dt)
+  {
+    var heat = EffectArea.IsPointInsideArea(transform.position, EffectArea.Type.Heat, 0f);
+    m_inHeat = heat != null;
+  }
+
+  public bool m_inHeat;
+}
+
+public class Skills : MonoBehaviour
+{
+  public enum SkillType
+  {
+    None = 0,
+    Swords = 1,
+    Knives = 2,
+    Clubs = 3,
+    Polearms = 4,
+    Spears = 5,
+    Blocking = 6,
+    Axes = 7,
+    Bows = 8,
+    Unarmed = 11,
+    Pickaxes = 12,
+    WoodCutting = 13,
+    Jump = 100,
+    Sneak = 101,
+    Run = 102,
+    Swim = 103,
+    Fishing = 104,
+    Cooking = 105,
+    Farming = 106,
+    Crafting = 107,
+    Ride = 110,
+    All = 999
+  }
+
+  public class SkillDef
+  {
+    public SkillType m_skill = SkillType.Swords;
+    public string m_description = "";
+    public float m_increseStep = 1f;
+  }
+
+  public class Skill
+  {
+    public SkillDef m_info;
+    public float m_level;
+    public float m_accumulator;
+
+    public Skill(SkillDef info)
+    {
+      m_info = info;
+    }
+  }
+
+  // Skills known to every player: a few of the game's own, plus what a test or mod registers.
+  private static readonly Dictionary<SkillType, SkillDef> s_registered = new Dictionary<SkillType, SkillDef>();
+
+  static Skills()
+  {
+    foreach (var type in new[] { SkillType.WoodCutting, SkillType.Cooking, SkillType.Run, SkillType.Jump })
+    {
+      s_registered[type] = new SkillDef { m_skill = type, m_description = "$skill_" + type.ToString().ToLowerInvariant() };
+    }
+  }
+
+  public static void RegisterSkill(SkillDef def)
+  {
+    if (def != null) s_registered[def.m_skill] = def;
+  }
+
+  public static void UnregisterSkill(SkillType type) => s_registered.Remove(type);
+
+  public List<SkillDef> m_skills = new List<SkillDef>();
+  public Dictionary<SkillType, Skill> m_skillData = new Dictionary<SkillType, Skill>();
+  public const float c_levelUpAt = 10f;
+
+  public SkillDef GetSkillDef(SkillType type)
+  {
+    foreach (var def in m_skills)
+    {
+      if (def.m_skill == type) return def;
+    }
+    return s_registered.TryGetValue(type, out var registered) ? registered : null;
+  }
+
+  public Skill GetSkill(SkillType type)
+  {
+    if (m_skillData.TryGetValue(type, out var skill)) return skill;
+    var def = GetSkillDef(type);
+    if (def == null) return null;
+    skill = new Skill(def);
+    m_skillData[type] = skill;
+    return skill;
+  }
+
+  // Experience accumulates; every c_levelUpAt points make a level (at most 100).
+  public void RaiseSkill(SkillType type, float factor = 1f)
+  {
+    var skill = GetSkill(type);
+    if (skill == null) return;
+    skill.m_accumulator += skill.m_info.m_increseStep * factor;
+    while (skill.m_accumulator >= c_levelUpAt && skill.m_level < 100f)
+    {
+      skill.m_accumulator -= c_levelUpAt;
+      skill.m_level += 1f;
+    }
+  }
+
+  public float GetSkillLevel(SkillType type) => m_skillData.TryGetValue(type, out var skill) ? skill.m_level : 0f;
+
+  public float GetSkillAccumulator(SkillType type) => m_skillData.TryGetValue(type, out var skill) ? skill.m_accumulator : 0f;
+}
+
+public class SEMan
+{
+  public Character m_character;
+  public ZNetView m_nview;
+  public List<StatusEffect> m_statusEffects = new List<StatusEffect>();
+
+  public SEMan(Character character, ZNetView nview)
+  {
+    m_character = character;
+    m_nview = nview;
+  }
+
+  public List<StatusEffect> GetStatusEffects() => m_statusEffects;
+
+  public StatusEffect AddStatusEffect(int nameHash, bool resetTime = false, int itemLevel = 0, float skillLevel = 0f)
+  {
+    if (nameHash == 0) return null;
+    var existing = GetStatusEffect(nameHash);
+    if (existing != null)
+    {
+      if (resetTime) existing.ResetTime();
+      return existing;
+    }
+    var se = ObjectDB.instance != null ? ObjectDB.instance.GetStatusEffect(nameHash) : null;
+    return se != null ? AddStatusEffect(se, resetTime, itemLevel, skillLevel) : null;
+  }
+
+  public StatusEffect AddStatusEffect(StatusEffect statusEffect, bool resetTime = false, int itemLevel = 0, float skillLevel = 0f)
+  {
+    if (statusEffect == null) return null;
+    var existing = GetStatusEffect(statusEffect.NameHash());
+    if (existing != null)
+    {
+      if (resetTime) existing.ResetTime();
+      return existing;
+    }
+    var clone = statusEffect.Clone();
+    clone.Setup(m_character);
+    m_statusEffects.Add(clone);
+    return clone;
+  }
+
+  public bool HaveStatusEffect(int nameHash) => GetStatusEffect(nameHash) != null;
+
+  public StatusEffect GetStatusEffect(int nameHash)
+  {
+    foreach (var se in m_statusEffects)
+    {
+      if (se != null && se.NameHash() == nameHash) return se;
+    }
+    return null;
+  }
+
+  public bool RemoveStatusEffect(int nameHash, bool quiet = false)
+  {
+    for (int i = 0; i < m_statusEffects.Count; i++)
+    {
+      var se = m_statusEffects[i];
+      if (se != null && se.NameHash() == nameHash)
+      {
+        if (!quiet) se.Stop();
+        m_statusEffects.RemoveAt(i);
+        return true;
+      }
+    }
+    return false;
+  }
+
+  public void RemoveAllStatusEffects(bool quiet = false) => m_statusEffects.Clear();
+
+  // Time passes for every effect; finished ones are removed.
+  public void Update(float dt)
+  {
+    for (int i = m_statusEffects.Count - 1; i >= 0; i--)
+    {
+      var se = m_statusEffects[i];
+      se.UpdateStatusEffect(dt);
+      if (se.IsDone())
+      {
+        se.Stop();
+        m_statusEffects.RemoveAt(i);
+      }
+    }
+  }
+}
+
+public class ZSyncAnimation : MonoBehaviour
+{
+  public readonly List<string> m_triggers = new List<string>();
+  public Dictionary<string, bool> m_bools = new Dictionary<string, bool>();
+
+  public void SetTrigger(string name)
+  {
+    m_triggers.Add(name);
+  }
+
+  public void SetBool(string name, bool value)
+  {
+    m_bools[name] = value;
+  }
+}
+
+public class BaseAI : MonoBehaviour
+{
+  public ZSyncAnimation m_animator;
+  public Character m_character;
+  public ZNetView m_nview;
+  public Tameable m_tamable;
+
+  public virtual void Awake()
+  {
+    m_animator = GetComponent<ZSyncAnimation>();
+    if (m_animator == null) m_animator = gameObject.AddComponent<ZSyncAnimation>();
+    m_character = GetComponent<Character>();
+    m_nview = GetComponent<ZNetView>();
+    m_tamable = GetComponent<Tameable>();
+  }
+}
+
+public class MonsterAI : BaseAI
+{
+  public List<ItemDrop> m_consumeItems = new List<ItemDrop>();
+  public float m_consumeRange = 2f;
+  public float m_consumeSearchRange = 5f;
+  public float m_consumeSearchInterval = 10f;
+  public Action<ItemDrop> m_onConsumedItem;
+  private float m_consumeSearchTimer;
+
+  // A hungry tamed animal eats matching food lying on the ground nearby.
+  public void Update()
+  {
+    m_consumeSearchTimer += Time.deltaTime;
+    if (m_consumeSearchTimer < m_consumeSearchInterval) return;
+    m_consumeSearchTimer = 0f;
+    if (m_tamable == null || m_nview == null || !m_nview.IsValid() || !m_nview.IsOwner()) return;
+    if (!m_tamable.IsHungry()) return;
+    foreach (var drop in ItemDrop.s_instances.ToArray())
+    {
+      if (drop == null || !m_consumeItems.Exists(c => c != null && c.m_itemData.m_shared.m_name == drop.m_itemData.m_shared.m_name)) continue;
+      if (Vector3.Distance(drop.transform.position, transform.position) > m_consumeSearchRange) continue;
+      if (drop.m_itemData.m_stack > 1)
+      {
+        drop.m_itemData.m_stack--;
+        drop.Save();
+      }
+      else if (ZNetScene.instance != null) ZNetScene.instance.Destroy(drop.gameObject);
+      else Destroy(drop.gameObject);
+      m_animator?.SetTrigger("consume");
+      m_onConsumedItem?.Invoke(drop);
+      return;
+    }
+  }
+}
+
+public class Tameable : MonoBehaviour
+{
+  public ZNetView m_nview;
+  public MonsterAI m_monsterAI;
+  public Character m_character;
+  public float m_fedDuration = 30f;
+  public float m_tamingTime = 1800f;
+  public bool m_commandable;
+  public EffectList m_sootheEffect = new EffectList();
+  public bool m_died;
+
+  public void Awake()
+  {
+    m_nview = GetComponent<ZNetView>();
+    if (m_nview != null) m_nview.EnsureZDO();
+    m_character = GetComponent<Character>();
+    m_monsterAI = GetComponent<MonsterAI>();
+    if (m_character != null) m_character.m_onDeath += OnDeath;
+    if (m_monsterAI != null) m_monsterAI.m_onConsumedItem += OnConsumedItem;
+  }
+
+  public bool IsTamed() => m_character != null && m_character.IsTamed();
+
+  public void Tame()
+  {
+    if (m_character != null) m_character.SetTamed(true);
+  }
+
+  // Hungry when the last feeding (ticks in the ZDO) is longer ago than m_fedDuration seconds.
+  [MethodImpl(MethodImplOptions.NoInlining)]
+  public bool IsHungry()
+  {
+    if (m_nview == null || !m_nview.IsValid() || ZNet.instance == null) return false;
+    var fed = new DateTime(m_nview.GetZDO().GetLong(ZDOVars.s_tamedTime, 0L));
+    return (ZNet.instance.GetTime() - fed).TotalSeconds > m_fedDuration;
+  }
+
+  public void ResetFeedingTimer()
+  {
+    if (m_nview == null || !m_nview.IsValid() || ZNet.instance == null) return;
+    m_nview.GetZDO().Set(ZDOVars.s_tamedTime, ZNet.instance.GetTime().Ticks);
+  }
+
+  public void OnConsumedItem(ItemDrop item)
+  {
+    if (IsHungry()) m_sootheEffect.Create(transform.position, transform.rotation);
+    ResetFeedingTimer();
+  }
+
+  [MethodImpl(MethodImplOptions.NoInlining)]
+  public void OnDeath()
+  {
+    m_died = true;
+  }
+}

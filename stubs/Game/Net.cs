@@ -1,0 +1,429 @@
+// Stand-in for the game's network classes (ZDO, ZDOVars, ZPackage, ZRpc, ZNetPeer, ZNet, ZNetView, ZNetScene), written from this project's callers; not the real game.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Runtime.CompilerServices;
+using UnityEngine;
+
+// A networked object's data: typed values by int hash (string keys are hashed).
+public class ZDO
+{
+  private static uint s_nextId = 1;
+
+  public uint m_id;
+  public int m_prefab;
+  public long m_owner;
+  internal ZNetView m_view;
+  internal readonly Dictionary<int, int> m_ints = new Dictionary<int, int>();
+  internal readonly Dictionary<int, long> m_longs = new Dictionary<int, long>();
+  internal readonly Dictionary<int, float> m_floats = new Dictionary<int, float>();
+  internal readonly Dictionary<int, string> m_strings = new Dictionary<int, string>();
+
+  public ZDO()
+  {
+    m_id = s_nextId++;
+  }
+
+  public long GetOwner() => m_owner;
+  public void SetOwner(long uid) => m_owner = uid;
+  public bool HasOwner() => m_owner != 0;
+  public bool IsOwner() => m_owner == ZNet.GetUID();
+  public int GetPrefab() => m_prefab;
+  public void SetPrefab(int prefab) => m_prefab = prefab;
+
+  public int GetInt(int hash, int defaultValue = 0) => m_ints.TryGetValue(hash, out var v) ? v : defaultValue;
+  public int GetInt(string name, int defaultValue = 0) => GetInt(name.GetStableHashCode(), defaultValue);
+  public long GetLong(int hash, long defaultValue = 0) => m_longs.TryGetValue(hash, out var v) ? v : defaultValue;
+  public long GetLong(string name, long defaultValue = 0) => GetLong(name.GetStableHashCode(), defaultValue);
+  public float GetFloat(int hash, float defaultValue = 0f) => m_floats.TryGetValue(hash, out var v) ? v : defaultValue;
+  public float GetFloat(string name, float defaultValue = 0f) => GetFloat(name.GetStableHashCode(), defaultValue);
+  // Bools are kept as ints (1/0), as the game does.
+  public bool GetBool(int hash, bool defaultValue = false) => m_ints.TryGetValue(hash, out var v) ? v != 0 : defaultValue;
+  public bool GetBool(string name, bool defaultValue = false) => GetBool(name.GetStableHashCode(), defaultValue);
+  public string GetString(int hash, string defaultValue = "") => m_strings.TryGetValue(hash, out var v) ? v : defaultValue;
+  public string GetString(string name, string defaultValue = "") => GetString(name.GetStableHashCode(), defaultValue);
+
+  public void Set(int hash, int value) => m_ints[hash] = value;
+  public void Set(int hash, long value) => m_longs[hash] = value;
+  public void Set(int hash, float value) => m_floats[hash] = value;
+  public void Set(int hash, bool value) => m_ints[hash] = value ? 1 : 0;
+  public void Set(int hash, string value) => m_strings[hash] = value ?? "";
+  public void Set(string name, int value) => Set(name.GetStableHashCode(), value);
+  public void Set(string name, long value) => Set(name.GetStableHashCode(), value);
+  public void Set(string name, float value) => Set(name.GetStableHashCode(), value);
+  public void Set(string name, bool value) => Set(name.GetStableHashCode(), value);
+  public void Set(string name, string value) => Set(name.GetStableHashCode(), value);
+
+  internal void Clear()
+  {
+    m_ints.Clear();
+    m_longs.Clear();
+    m_floats.Clear();
+    m_strings.Clear();
+  }
+}
+
+public static class ZDOVars
+{
+  public static int s_inUse = "inUse".GetStableHashCode();
+  public static int s_creator = "creator".GetStableHashCode();
+  public static int s_creatorName = "creatorName".GetStableHashCode();
+  public static int s_state = "state".GetStableHashCode();
+  public static int s_fuel = "fuel".GetStableHashCode();
+  public static int s_lastTime = "lastTime".GetStableHashCode();
+  public static int s_items = "items".GetStableHashCode();
+  public static int s_addedDefaultItems = "addedDefaultItems".GetStableHashCode();
+  public static int s_stack = "stack".GetStableHashCode();
+  public static int s_quality = "quality".GetStableHashCode();
+  public static int s_worldLevel = "worldLevel".GetStableHashCode();
+  public static int s_text = "text".GetStableHashCode();
+  public static int s_tamedTime = "TameLastFeeding".GetStableHashCode();
+  public static int s_tamed = "tamed".GetStableHashCode();
+  public static int s_health = "health".GetStableHashCode();
+  public static int s_permitted = "permitted".GetStableHashCode();
+  public static int s_enabled = "enabled".GetStableHashCode();
+  public static int s_picked = "picked".GetStableHashCode();
+}
+
+// A network package: values written in order and read back in the same order (binary, real round trip).
+public class ZPackage
+{
+  private MemoryStream m_stream = new MemoryStream();
+  private BinaryWriter m_writer;
+  private BinaryReader m_reader;
+
+  public ZPackage()
+  {
+    m_writer = new BinaryWriter(m_stream);
+    m_reader = new BinaryReader(m_stream);
+  }
+
+  public ZPackage(byte[] data) : this()
+  {
+    m_writer.Write(data);
+    m_stream.Position = 0;
+  }
+
+  public void Write(string data) { m_writer.Write(data ?? ""); }
+  public void Write(int data) { m_writer.Write(data); }
+  public void Write(long data) { m_writer.Write(data); }
+  public void Write(bool data) { m_writer.Write(data); }
+  public void Write(float data) { m_writer.Write(data); }
+  public void Write(byte[] data) { m_writer.Write(data.Length); m_writer.Write(data); }
+  public void Write(ZPackage pkg) { Write(pkg.GetArray()); }
+
+  public string ReadString() => m_reader.ReadString();
+  public int ReadInt() => m_reader.ReadInt32();
+  public long ReadLong() => m_reader.ReadInt64();
+  public bool ReadBool() => m_reader.ReadBoolean();
+  public float ReadSingle() => m_reader.ReadSingle();
+  public byte[] ReadByteArray() => m_reader.ReadBytes(m_reader.ReadInt32());
+  public ZPackage ReadPackage() => new ZPackage(ReadByteArray());
+
+  public byte[] GetArray()
+  {
+    m_writer.Flush();
+    return m_stream.ToArray();
+  }
+
+  public int Size() => (int)m_stream.Length;
+  public int GetPos() => (int)m_stream.Position;
+  public void SetPos(int pos) { m_writer.Flush(); m_stream.Position = pos; }
+
+  // A copy positioned at the start, for handing one package to several receivers.
+  internal ZPackage Copy() => new ZPackage(GetArray());
+}
+
+// A connection's RPC endpoint; calls made on it are kept (a peer lives in the same process).
+public class ZRpc
+{
+  public readonly List<KeyValuePair<string, object[]>> m_invoked = new List<KeyValuePair<string, object[]>>();
+
+  public void Invoke(string method, params object[] parameters)
+  {
+    m_invoked.Add(new KeyValuePair<string, object[]>(method, parameters));
+  }
+}
+
+public class ZNetPeer
+{
+  public ZRpc m_rpc;
+  public long m_uid;
+  public string m_playerName = "";
+  public bool m_ready;
+
+  public ZNetPeer(ZRpc rpc)
+  {
+    m_rpc = rpc;
+  }
+
+  public bool IsReady() => m_ready;
+}
+
+public class ZNet : MonoBehaviour
+{
+  public static ZNet instance;
+  private static long s_uid = 1001;
+  private static long s_nextPeerUid = 5001;
+
+  public List<ZNetPeer> m_peers = new List<ZNetPeer>();
+  public bool m_isServer = true;
+
+  // The local session id (owner of every object created here, sender of local RPCs).
+  public static long GetUID() => s_uid;
+
+  public void Awake()
+  {
+    instance = this;
+  }
+
+  [MethodImpl(MethodImplOptions.NoInlining)]
+  public void OnDestroy()
+  {
+    if (instance == this) instance = null;
+  }
+
+  public DateTime GetTime() => new DateTime(2026, 1, 1) + TimeSpan.FromSeconds(Time.time);
+
+  public bool IsServer() => m_isServer;
+
+  public List<ZNetPeer> GetPeers() => m_peers;
+
+  public ZNetPeer GetPeer(ZRpc rpc)
+  {
+    foreach (var peer in m_peers)
+    {
+      if (peer.m_rpc == rpc) return peer;
+    }
+    return null;
+  }
+
+  public ZNetPeer GetPeer(long uid)
+  {
+    foreach (var peer in m_peers)
+    {
+      if (peer.m_uid == uid) return peer;
+    }
+    return null;
+  }
+
+  // A peer introduces itself: the package holds its uid (long) and player name (string); an empty
+  // package gets a fresh uid. The peer is added (once) and ready.
+  [MethodImpl(MethodImplOptions.NoInlining)]
+  public void RPC_PeerInfo(ZRpc rpc, ZPackage pkg)
+  {
+    var peer = GetPeer(rpc);
+    if (peer == null)
+    {
+      peer = new ZNetPeer(rpc);
+      m_peers.Add(peer);
+    }
+    if (pkg != null && pkg.Size() > pkg.GetPos())
+    {
+      peer.m_uid = pkg.ReadLong();
+      if (pkg.Size() > pkg.GetPos()) peer.m_playerName = pkg.ReadString();
+    }
+    if (peer.m_uid == 0) peer.m_uid = s_nextPeerUid++;
+    peer.m_ready = true;
+  }
+
+  // Test/host helper: a client connects (goes through RPC_PeerInfo like the game's handshake).
+  public ZNetPeer ConnectPeer(string playerName = "Peer", long uid = 0)
+  {
+    var rpc = new ZRpc();
+    var pkg = new ZPackage();
+    pkg.Write(uid != 0 ? uid : s_nextPeerUid++);
+    pkg.Write(playerName ?? "");
+    pkg.SetPos(0);
+    RPC_PeerInfo(rpc, pkg);
+    return GetPeer(rpc);
+  }
+
+  public void Disconnect(ZNetPeer peer)
+  {
+    m_peers.Remove(peer);
+  }
+}
+
+public class ZNetView : MonoBehaviour
+{
+  public static long Everybody = 0L;
+
+  public ZDO m_zdo;
+  public bool m_persistent = true;
+  public bool m_distant;
+  private Dictionary<int, Delegate> m_functions = new Dictionary<int, Delegate>();
+
+  internal static readonly List<ZNetView> s_instances = new List<ZNetView>();
+
+  // While set (placement ghosts), new views get no ZDO, so their objects stay inert.
+  public static bool m_forceDisableInit;
+  private bool m_ghost;
+  private bool m_reset;
+
+  public void Awake()
+  {
+    if (m_forceDisableInit)
+    {
+      m_ghost = true;
+      return;
+    }
+    EnsureZDO();
+  }
+
+  // Creates this scene instance's ZDO (owned locally) if it has none yet; a sibling whose Awake runs
+  // first gets it too. Assets (prefabs), ghosts and reset views get none.
+  internal void EnsureZDO()
+  {
+    if (m_zdo != null && m_zdo.m_view != this) m_zdo = null;
+    if (m_zdo != null || m_ghost || m_reset || m_forceDisableInit) return;
+    if (gameObject == null || gameObject.m_isAsset || m_destroyed) return;
+    m_zdo = new ZDO();
+    m_zdo.m_view = this;
+    m_zdo.SetOwner(ZNet.GetUID());
+    m_zdo.SetPrefab(GetPrefabName().GetStableHashCode());
+    if (!s_instances.Contains(this)) s_instances.Add(this);
+  }
+
+  public void OnDestroy()
+  {
+    s_instances.Remove(this);
+  }
+
+  public bool IsValid() => GetZDO() != null;
+
+  public ZDO GetZDO()
+  {
+    // A copy made by Instantiate does not share its original's ZDO.
+    if (m_zdo != null && m_zdo.m_view != this) m_zdo = null;
+    if (m_zdo == null) EnsureZDO();
+    return m_zdo;
+  }
+
+  public bool IsOwner() => GetZDO() != null && m_zdo.IsOwner();
+  public bool HasOwner() => GetZDO() != null && m_zdo.HasOwner();
+
+  public void ClaimOwnership()
+  {
+    if (GetZDO() != null) m_zdo.SetOwner(ZNet.GetUID());
+  }
+
+  [MethodImpl(MethodImplOptions.NoInlining)]
+  public void ResetZDO()
+  {
+    m_reset = true;
+    m_zdo = null;
+  }
+
+  public string GetPrefabName() => Utils.GetPrefabName(gameObject);
+
+  public void SetPersistent(bool persistent) => m_persistent = persistent;
+
+  public void Destroy()
+  {
+    if (ZNetScene.instance != null) ZNetScene.instance.Destroy(gameObject);
+    else UnityEngine.Object.Destroy(gameObject);
+  }
+
+  public void Register(string name, Action<long> f) => m_functions[name.GetStableHashCode()] = f;
+  public void Register<T>(string name, Action<long, T> f) => m_functions[name.GetStableHashCode()] = f;
+  public void Register<T, U>(string name, Action<long, T, U> f) => m_functions[name.GetStableHashCode()] = f;
+  public void Register<T, U, V>(string name, Action<long, T, U, V> f) => m_functions[name.GetStableHashCode()] = f;
+  public void Unregister(string name) => m_functions.Remove(name.GetStableHashCode());
+
+  // Calls to the owner; every object is owned here, so the call is delivered at once.
+  public void InvokeRPC(string method, params object[] parameters)
+  {
+    InvokeRPC(m_zdo != null ? m_zdo.GetOwner() : ZNet.GetUID(), method, parameters);
+  }
+
+  // Every target (a uid or Everybody) is in this process: the registered handler runs at once.
+  public void InvokeRPC(long targetID, string method, params object[] parameters)
+  {
+    if (!m_functions.TryGetValue(method.GetStableHashCode(), out var f)) return;
+    var args = new object[(parameters?.Length ?? 0) + 1];
+    args[0] = ZNet.GetUID();
+    if (parameters != null) Array.Copy(parameters, 0, args, 1, parameters.Length);
+    var types = f.GetType().GetGenericArguments();
+    for (int i = 1; i < args.Length && i < types.Length; i++)
+    {
+      if (args[i] != null && !types[i].IsInstanceOfType(args[i]) && args[i] is IConvertible)
+      {
+        args[i] = Convert.ChangeType(args[i], types[i]);
+      }
+    }
+    try
+    {
+      f.DynamicInvoke(args);
+    }
+    catch (System.Reflection.TargetInvocationException e) when (e.InnerException != null)
+    {
+      System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(e.InnerException).Throw();
+    }
+  }
+
+  internal bool HasRPC(string method) => m_functions.ContainsKey(method.GetStableHashCode());
+}
+
+public class ZNetScene : MonoBehaviour
+{
+  public static ZNetScene instance;
+
+  public List<GameObject> m_prefabs = new List<GameObject>();
+  public List<GameObject> m_nonNetViewPrefabs = new List<GameObject>();
+  public Dictionary<int, GameObject> m_namedPrefabs = new Dictionary<int, GameObject>();
+
+  [MethodImpl(MethodImplOptions.NoInlining)]
+  public void Awake()
+  {
+    instance = this;
+    var known = new HashSet<GameObject>(m_prefabs);
+    foreach (var prefab in GameContent.Prefabs)
+    {
+      if (known.Add(prefab)) m_prefabs.Add(prefab);
+    }
+    m_namedPrefabs.Clear();
+    foreach (var prefab in m_prefabs) AddNamed(prefab);
+    foreach (var prefab in m_nonNetViewPrefabs) AddNamed(prefab);
+  }
+
+  private void AddNamed(GameObject prefab)
+  {
+    if (prefab == null) return;
+    int hash = prefab.name.GetStableHashCode();
+    if (!m_namedPrefabs.ContainsKey(hash)) m_namedPrefabs.Add(hash, prefab);
+  }
+
+  public void OnDestroy()
+  {
+    if (instance == this) instance = null;
+  }
+
+  public GameObject GetPrefab(string name)
+  {
+    if (name == null) return null;
+    var found = GetPrefab(name.GetStableHashCode());
+    if (found != null) return found;
+    // Prefabs added to m_prefabs after Awake are found too.
+    foreach (var prefab in m_prefabs)
+    {
+      if (prefab != null && prefab.name == name) return prefab;
+    }
+    return null;
+  }
+
+  public GameObject GetPrefab(int hash)
+  {
+    return m_namedPrefabs.TryGetValue(hash, out var prefab) && prefab != null ? prefab : null;
+  }
+
+  public bool IsAreaReady(Vector3 point) => true;
+
+  public void Destroy(GameObject go)
+  {
+    if (go == null) return;
+    var nview = go.GetComponent<ZNetView>();
+    if (nview != null) nview.ResetZDO();
+    UnityEngine.Object.Destroy(go);
+  }
+}

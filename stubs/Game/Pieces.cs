@@ -1,0 +1,660 @@
+// Stand-in for the game's building and world-object classes (Piece, PieceTable, WearNTear, Door, Fireplace, CookingStation, Pickable, Sign, TombStone, Switch, LightLod, LightFlicker, PrivateArea, CraftingStation, Recipe), written from this project's callers; not the real game.
+using System;
+using System.Collections.Generic;
+using System.Runtime.CompilerServices;
+using TMPro;
+using UnityEngine;
+
+public class Piece : MonoBehaviour
+{
+  public enum PieceCategory
+  {
+    Misc = 0,
+    Crafting = 1,
+    BuildingWorkbench = 2,
+    BuildingStonecutter = 3,
+    Furniture = 4,
+    Feasts = 5,
+    Food = 6,
+    Meads = 7,
+    Max = 8,
+    All = 100
+  }
+
+  public class Requirement
+  {
+    public ItemDrop m_resItem;
+    public int m_amount = 1;
+    public int m_amountPerLevel = 1;
+    public int m_extraAmountOnlyOneIngredient;
+    public bool m_recover = true;
+  }
+
+  public static readonly List<Piece> s_allPieces = new List<Piece>();
+
+  public string m_name = "";
+  public string m_description = "";
+  public bool m_enabled = true;
+  public PieceCategory m_category = PieceCategory.Misc;
+  public CraftingStation m_craftingStation;
+  public Requirement[] m_resources = new Requirement[0];
+  public EffectList m_placeEffect = new EffectList();
+  public bool m_canBeRemoved = true;
+  public int m_comfort;
+  public bool m_groundPiece;
+  public ZNetView m_nview;
+
+  public void Awake()
+  {
+    m_nview = GetComponent<ZNetView>();
+    if (m_nview != null) m_nview.EnsureZDO();
+    if (!s_allPieces.Contains(this)) s_allPieces.Add(this);
+  }
+
+  public void OnDestroy()
+  {
+    s_allPieces.Remove(this);
+  }
+
+  public long GetCreator() => m_nview != null && m_nview.IsValid() ? m_nview.GetZDO().GetLong(ZDOVars.s_creator, 0L) : 0L;
+
+  public void SetCreator(long uid)
+  {
+    if (m_nview != null && m_nview.IsValid() && m_nview.IsOwner()) m_nview.GetZDO().Set(ZDOVars.s_creator, uid);
+  }
+
+  public bool IsPlacedByPlayer() => GetCreator() != 0L;
+
+  public bool IsCreator() => Player.m_localPlayer != null && GetCreator() == Player.m_localPlayer.GetPlayerID();
+
+  public bool CanBeRemoved() => m_canBeRemoved;
+}
+
+public class PieceTable : MonoBehaviour
+{
+  public List<GameObject> m_pieces = new List<GameObject>();
+  public List<Piece.PieceCategory> m_categories = new List<Piece.PieceCategory>();
+  public List<string> m_categoryLabels = new List<string>();
+  public bool m_useCategories = true;
+  public bool m_canRemovePieces = true;
+  public HashSet<Piece> m_availablePieces = new HashSet<Piece>();
+  public HashSet<Piece> m_enabledPieces = new HashSet<Piece>();
+  // One list per entry of m_categories, in that order.
+  public List<List<Piece>> m_availablePiecesByCategory = new List<List<Piece>>();
+
+  public int GetCategoryIndex(Piece.PieceCategory category)
+  {
+    int i = m_categories.IndexOf(category);
+    if (i < 0)
+    {
+      m_categories.Add(category);
+      m_categoryLabels.Add(category.ToString());
+      i = m_categories.Count - 1;
+    }
+    return i;
+  }
+
+  public List<Piece> GetPiecesInCategory(Piece.PieceCategory category)
+  {
+    int i = m_categories.IndexOf(category);
+    return i >= 0 && i < m_availablePiecesByCategory.Count ? m_availablePiecesByCategory[i] : new List<Piece>();
+  }
+
+  // Enabled pieces are listed; those the player knows (all with no placement cost or no known list)
+  // and, when hiding unavailable ones, can pay for, are available and sorted into their category.
+  [MethodImpl(MethodImplOptions.NoInlining)]
+  public void UpdateAvailable(HashSet<string> knownRecipies, Player player, bool hideUnavailable, bool noPlacementCost)
+  {
+    m_availablePieces.Clear();
+    m_enabledPieces.Clear();
+    foreach (var prefab in m_pieces)
+    {
+      var piece = prefab != null ? prefab.GetComponent<Piece>() : null;
+      if (piece != null) GetCategoryIndex(piece.m_category);
+    }
+    m_availablePiecesByCategory.Clear();
+    for (int i = 0; i < m_categories.Count; i++) m_availablePiecesByCategory.Add(new List<Piece>());
+    foreach (var prefab in m_pieces)
+    {
+      var piece = prefab != null ? prefab.GetComponent<Piece>() : null;
+      if (piece == null || !piece.m_enabled) continue;
+      m_enabledPieces.Add(piece);
+      bool known = noPlacementCost || knownRecipies == null || knownRecipies.Contains(piece.m_name);
+      if (!known) continue;
+      if (hideUnavailable && !noPlacementCost && player != null && !player.HaveRequirements(piece)) continue;
+      m_availablePieces.Add(piece);
+      m_availablePiecesByCategory[m_categories.IndexOf(piece.m_category)].Add(piece);
+    }
+  }
+}
+
+public class WearNTear : MonoBehaviour
+{
+  public ZNetView m_nview;
+  public Action m_onDestroyed;
+  public EffectList m_destroyedEffect = new EffectList();
+  public EffectList m_hitEffect = new EffectList();
+  public EffectList m_switchEffect = new EffectList();
+  public float m_health = 100f;
+
+  public void Awake()
+  {
+    m_nview = GetComponent<ZNetView>();
+    if (m_nview != null) m_nview.EnsureZDO();
+  }
+
+  public void Damage(float damage)
+  {
+    m_hitEffect?.Create(transform.position, transform.rotation);
+    m_health -= damage;
+    if (m_health <= 0f) Destroy();
+  }
+
+  // Broken or removed: the destroy callbacks run, the break effect is made, the object goes away.
+  public void Destroy()
+  {
+    m_onDestroyed?.Invoke();
+    m_destroyedEffect?.Create(transform.position, transform.rotation);
+    if (ZNetScene.instance != null) ZNetScene.instance.Destroy(gameObject);
+    else Destroy(gameObject);
+  }
+}
+
+public class Door : MonoBehaviour, Hoverable, Interactable
+{
+  public string m_name = "door";
+  public ZNetView m_nview;
+  public ItemDrop m_keyItem;
+  public EffectList m_openEffects = new EffectList();
+  public EffectList m_closeEffects = new EffectList();
+  public EffectList m_lockedEffects = new EffectList();
+
+  public void Awake()
+  {
+    m_nview = GetComponent<ZNetView>();
+    if (m_nview == null || !m_nview.IsValid()) return;
+    m_nview.Register<bool>("UseDoor", RPC_UseDoor);
+  }
+
+  // 0 closed, 1 open forward, -1 open backward.
+  public int GetState() => m_nview != null && m_nview.IsValid() ? m_nview.GetZDO().GetInt(ZDOVars.s_state, 0) : 0;
+
+  public bool IsOpen() => GetState() != 0;
+
+  public bool Interact(Humanoid character, bool hold, bool alt)
+  {
+    if (hold || m_nview == null || !m_nview.IsValid()) return false;
+    if (m_keyItem != null && (character == null || character.GetInventory().CountItems(m_keyItem.m_itemData.m_shared.m_name) == 0))
+    {
+      m_lockedEffects?.Create(transform.position, transform.rotation);
+      character?.Message(MessageHud.MessageType.Center, "$msg_door_needkey");
+      return true;
+    }
+    m_nview.InvokeRPC("UseDoor", !alt);
+    return true;
+  }
+
+  public void RPC_UseDoor(long uid, bool forward)
+  {
+    if (GetState() == 0)
+    {
+      m_nview.GetZDO().Set(ZDOVars.s_state, forward ? 1 : -1);
+      m_openEffects?.Create(transform.position, transform.rotation);
+    }
+    else
+    {
+      m_nview.GetZDO().Set(ZDOVars.s_state, 0);
+      m_closeEffects?.Create(transform.position, transform.rotation);
+    }
+  }
+
+  public bool UseItem(Humanoid user, ItemDrop.ItemData item) => false;
+
+  public string GetHoverText() => Localization.instance.Localize(m_name + "\n[<color=yellow><b>$KEY_Use</b></color>] " + (IsOpen() ? "$piece_door_close" : "$piece_door_open"));
+
+  public string GetHoverName() => m_name;
+}
+
+public class Fireplace : MonoBehaviour, Hoverable, Interactable
+{
+  public const int StateOn = 1;
+  public const int StateOff = 2;
+
+  public string m_name = "Fire";
+  public ZNetView m_nview;
+  public ItemDrop m_fuelItem;
+  public EffectList m_fuelAddedEffects = new EffectList();
+  public bool m_infiniteFuel;
+  public bool m_canTurnOff;
+  public bool m_canRefill = true;
+  public float m_maxFuel = 10f;
+  public float m_startFuel = 3f;
+  public float m_secPerFuel = 3f;
+  // The heat/burning reach around the fire.
+  public float m_burningRadius = 1f;
+  public EffectArea m_burningArea;
+
+  public void Awake()
+  {
+    m_nview = GetComponent<ZNetView>();
+    CreateBurningArea();
+    if (m_nview == null || !m_nview.IsValid()) return;
+    var zdo = m_nview.GetZDO();
+    if (zdo.GetFloat(ZDOVars.s_fuel, -1f) < 0f) zdo.Set(ZDOVars.s_fuel, m_startFuel);
+    m_nview.Register("RPC_AddFuel", RPC_AddFuel);
+    m_nview.Register("RPC_ToggleOn", RPC_ToggleOn);
+    UpdateFireplace();
+  }
+
+  private void CreateBurningArea()
+  {
+    var existing = Utils.FindChild(transform, "_burningArea");
+    if (existing != null)
+    {
+      m_burningArea = existing.GetComponent<EffectArea>();
+      if (m_burningArea != null) return;
+    }
+    var go = existing != null ? existing.gameObject : new GameObject("_burningArea");
+    go.transform.SetParent(transform);
+    go.transform.localPosition = Vector3.zero;
+    m_burningArea = go.AddComponent<EffectArea>();
+    m_burningArea.m_type = EffectArea.Type.Burning | EffectArea.Type.Heat | EffectArea.Type.Fire;
+    m_burningArea.m_radius = m_burningRadius;
+    // The fire itself can be hit by overlap queries even while it is out.
+    if (GetComponentInChildren<Collider>(true) == null) gameObject.AddComponent<SphereCollider>().radius = 0.5f;
+  }
+
+  public float GetFuel() => m_nview != null && m_nview.IsValid() ? m_nview.GetZDO().GetFloat(ZDOVars.s_fuel, 0f) : 0f;
+
+  public void SetFuel(float fuel)
+  {
+    if (m_nview != null && m_nview.IsValid()) m_nview.GetZDO().Set(ZDOVars.s_fuel, Mathf.Clamp(fuel, 0f, m_maxFuel));
+  }
+
+  public bool IsLit() => m_nview != null && m_nview.IsValid() && m_nview.GetZDO().GetInt(ZDOVars.s_state, StateOn) == StateOn;
+
+  public bool IsBurning() => IsLit() && (m_infiniteFuel || GetFuel() > 0f);
+
+  public void Update()
+  {
+    UpdateFireplace();
+  }
+
+  // Uses fuel while burning and keeps the burning area on exactly while it burns.
+  private void UpdateFireplace()
+  {
+    if (m_nview == null || !m_nview.IsValid()) return;
+    if (m_nview.IsOwner() && !m_infiniteFuel && IsLit())
+    {
+      float fuel = GetFuel();
+      if (fuel > 0f) SetFuel(Mathf.Max(0f, fuel - Time.deltaTime / Mathf.Max(0.001f, m_secPerFuel)));
+    }
+    bool burning = IsBurning();
+    if (m_burningArea != null && m_burningArea.gameObject.activeSelf != burning) m_burningArea.gameObject.SetActive(burning);
+  }
+
+  public void RPC_AddFuel(long sender)
+  {
+    if (!m_nview.IsOwner()) return;
+    float fuel = GetFuel();
+    if (fuel > m_maxFuel - 1f) return;
+    SetFuel(fuel + 1f);
+    m_fuelAddedEffects?.Create(transform.position, transform.rotation);
+    UpdateFireplace();
+  }
+
+  // Flips lit/unlit.
+  public void RPC_ToggleOn(long sender)
+  {
+    if (!m_nview.IsOwner()) return;
+    var zdo = m_nview.GetZDO();
+    zdo.Set(ZDOVars.s_state, zdo.GetInt(ZDOVars.s_state, StateOn) == StateOn ? StateOff : StateOn);
+    UpdateFireplace();
+  }
+
+  public bool Interact(Humanoid user, bool hold, bool alt)
+  {
+    if (hold || m_nview == null || !m_nview.IsValid()) return false;
+    if (alt && m_canTurnOff)
+    {
+      m_nview.InvokeRPC("RPC_ToggleOn");
+      return true;
+    }
+    if (m_infiniteFuel || !m_canRefill || m_fuelItem == null) return false;
+    return AddFuelFrom(user);
+  }
+
+  // Only this fireplace's fuel item is accepted.
+  public bool UseItem(Humanoid user, ItemDrop.ItemData item)
+  {
+    if (item == null || m_fuelItem == null || m_infiniteFuel || !m_canRefill) return false;
+    if (item.m_shared.m_name != m_fuelItem.m_itemData.m_shared.m_name)
+    {
+      user?.Message(MessageHud.MessageType.Center, "$msg_wrongitem");
+      return true;
+    }
+    return AddFuelFrom(user);
+  }
+
+  private bool AddFuelFrom(Humanoid user)
+  {
+    string fuelName = m_fuelItem.m_itemData.m_shared.m_name;
+    if (user == null || user.GetInventory().CountItems(fuelName) == 0)
+    {
+      user?.Message(MessageHud.MessageType.Center, "$msg_outof " + fuelName);
+      return false;
+    }
+    if (GetFuel() > m_maxFuel - 1f)
+    {
+      user.Message(MessageHud.MessageType.Center, "$msg_cantaddmore");
+      return false;
+    }
+    user.GetInventory().RemoveItem(fuelName, 1);
+    m_nview.InvokeRPC("RPC_AddFuel");
+    return true;
+  }
+
+  public string GetHoverText() => Localization.instance.Localize(m_name + " ( $piece_fire_fuel " + Mathf.CeilToInt(GetFuel()) + "/" + (int)m_maxFuel + " )");
+
+  public string GetHoverName() => m_name;
+}
+
+public class CookingStation : MonoBehaviour
+{
+  public string m_name = "";
+  public ZNetView m_nview;
+  public EffectList m_addEffect = new EffectList();
+  public EffectList m_doneEffect = new EffectList();
+
+  public void Awake()
+  {
+    m_nview = GetComponent<ZNetView>();
+  }
+}
+
+public class Pickable : MonoBehaviour, Hoverable, Interactable
+{
+  public GameObject m_itemPrefab;
+  public int m_amount = 1;
+  public string m_overrideName = "";
+  public EffectList m_pickEffector = new EffectList();
+  public ZNetView m_nview;
+
+  public void Awake()
+  {
+    m_nview = GetComponent<ZNetView>();
+  }
+
+  public bool IsPicked() => m_nview != null && m_nview.IsValid() && m_nview.GetZDO().GetBool(ZDOVars.s_picked);
+
+  // Drops its item once; then it is picked.
+  public bool Interact(Humanoid character, bool hold, bool alt)
+  {
+    if (hold || m_nview == null || !m_nview.IsValid() || IsPicked() || m_itemPrefab == null) return false;
+    m_nview.GetZDO().Set(ZDOVars.s_picked, true);
+    m_pickEffector?.Create(transform.position, Quaternion.identity);
+    var go = Instantiate(m_itemPrefab, transform.position + Vector3.up * 0.2f, Quaternion.identity);
+    var drop = go.GetComponent<ItemDrop>();
+    if (drop != null)
+    {
+      ItemDrop.OnCreateNew(drop);
+      drop.SetStack(m_amount);
+    }
+    return true;
+  }
+
+  public bool UseItem(Humanoid user, ItemDrop.ItemData item) => false;
+
+  public string GetHoverText() => GetHoverName();
+
+  public string GetHoverName()
+  {
+    if (!string.IsNullOrEmpty(m_overrideName)) return Localization.instance.Localize(m_overrideName);
+    var drop = m_itemPrefab != null ? m_itemPrefab.GetComponent<ItemDrop>() : null;
+    return drop != null ? Localization.instance.Localize(drop.m_itemData.m_shared.m_name) : "";
+  }
+}
+
+public class Sign : MonoBehaviour, Hoverable, Interactable, TextReceiver
+{
+  public TextMeshProUGUI m_textWidget;
+  public string m_name = "$piece_sign";
+  public string m_defaultText = "Sign";
+  public int m_characterLimit = 50;
+  public ZNetView m_nview;
+  public bool m_isViewable = true;
+  private string m_currentText;
+
+  public void Awake()
+  {
+    m_nview = GetComponent<ZNetView>();
+    if (m_textWidget == null) m_textWidget = GetComponentInChildren<TextMeshProUGUI>(true);
+    UpdateText();
+    if (m_nview != null && m_nview.IsValid()) InvokeRepeating(nameof(UpdateText), 2f, 2f);
+  }
+
+  public string GetText()
+  {
+    return m_nview != null && m_nview.IsValid() ? m_nview.GetZDO().GetString(ZDOVars.s_text, m_defaultText) : m_defaultText;
+  }
+
+  public void SetText(string text)
+  {
+    if (!PrivateArea.CheckAccess(transform.position)) return;
+    if (m_nview == null || !m_nview.IsValid()) return;
+    m_nview.ClaimOwnership();
+    m_nview.GetZDO().Set(ZDOVars.s_text, text ?? "");
+    UpdateText();
+  }
+
+  // Shows the stored text on the widget.
+  public void UpdateText()
+  {
+    string text = GetText();
+    if (m_currentText == text && m_textWidget != null && m_textWidget.text == text) return;
+    m_currentText = text;
+    if (m_textWidget != null) m_textWidget.text = text;
+  }
+
+  public bool Interact(Humanoid character, bool hold, bool alt)
+  {
+    if (hold) return false;
+    if (!PrivateArea.CheckAccess(transform.position)) return false;
+    TextInput.instance.RequestText(this, "$piece_sign_input", m_characterLimit);
+    return true;
+  }
+
+  public bool UseItem(Humanoid user, ItemDrop.ItemData item) => false;
+
+  public string GetHoverText() => Localization.instance.Localize("\"" + GetText() + "\"\n[<color=yellow><b>$KEY_Use</b></color>] $piece_use");
+
+  public string GetHoverName() => "";
+}
+
+public class TombStone : MonoBehaviour
+{
+  public string m_text = "$piece_tombstone";
+  public ZNetView m_nview;
+
+  public void Awake()
+  {
+    m_nview = GetComponent<ZNetView>();
+  }
+}
+
+public class Switch : MonoBehaviour, Hoverable, Interactable
+{
+  public string m_name = "";
+  public string m_hoverText = "";
+  public Func<Switch, Humanoid, ItemDrop.ItemData, bool> m_onUse;
+  public Func<string> m_onHover;
+
+  public bool Interact(Humanoid character, bool hold, bool alt)
+  {
+    if (hold || m_onUse == null) return false;
+    return m_onUse(this, character, null);
+  }
+
+  public bool UseItem(Humanoid user, ItemDrop.ItemData item) => m_onUse != null && m_onUse(this, user, item);
+
+  public string GetHoverText() => m_onHover != null ? m_onHover() : Localization.instance.Localize(m_hoverText);
+
+  public string GetHoverName() => m_name;
+}
+
+// Keeps a light's range at its base value (the game also fades it with camera distance).
+public class LightLod : MonoBehaviour
+{
+  public bool m_lightLod = true;
+  public float m_lightDistance = 40f;
+  public Light m_light;
+  private float m_baseRange;
+
+  internal float BaseRange => m_baseRange;
+
+  public void Awake()
+  {
+    m_light = GetComponent<Light>();
+    if (m_light != null) m_baseRange = m_light.range;
+  }
+
+  public void Update()
+  {
+    if (m_light != null && m_lightLod && m_baseRange > 0f) m_light.range = m_baseRange;
+  }
+}
+
+// Keeps a light's intensity around its base value (flicker amount 0 here: nothing is rendered).
+public class LightFlicker : MonoBehaviour
+{
+  public float m_flickerIntensity;
+  public Light m_light;
+  private float m_baseIntensity = 1f;
+
+  internal float BaseIntensity => m_baseIntensity;
+
+  public void Awake()
+  {
+    m_light = GetComponent<Light>();
+    if (m_light != null) m_baseIntensity = m_light.intensity;
+  }
+
+  public void Update()
+  {
+    if (m_light != null) m_light.intensity = m_baseIntensity * (1f + m_flickerIntensity);
+  }
+}
+
+public class PrivateArea : MonoBehaviour
+{
+  public static readonly List<PrivateArea> m_allAreas = new List<PrivateArea>();
+
+  public string m_name = "Guard stone";
+  public float m_radius = 10f;
+  public bool m_enabledByDefault = true;
+  public ZNetView m_nview;
+  public Piece m_piece;
+  // Player IDs allowed besides the creator.
+  public List<long> m_permitted = new List<long>();
+  public int m_flashCount;
+
+  public void Awake()
+  {
+    m_nview = GetComponent<ZNetView>();
+    m_piece = GetComponent<Piece>();
+  }
+
+  public void OnEnable()
+  {
+    if (!m_allAreas.Contains(this)) m_allAreas.Add(this);
+  }
+
+  public void OnDisable()
+  {
+    m_allAreas.Remove(this);
+  }
+
+  public bool IsEnabled()
+  {
+    return m_nview != null && m_nview.IsValid() ? m_nview.GetZDO().GetBool(ZDOVars.s_enabled, m_enabledByDefault) : m_enabledByDefault;
+  }
+
+  public void SetEnabled(bool enabled)
+  {
+    if (m_nview != null && m_nview.IsValid()) m_nview.GetZDO().Set(ZDOVars.s_enabled, enabled);
+    else m_enabledByDefault = enabled;
+  }
+
+  public void AddPermitted(long playerID)
+  {
+    if (!m_permitted.Contains(playerID)) m_permitted.Add(playerID);
+  }
+
+  public void RemovePermitted(long playerID) => m_permitted.Remove(playerID);
+
+  public bool IsPermitted(long playerID)
+  {
+    return (m_piece != null && m_piece.GetCreator() == playerID) || m_permitted.Contains(playerID);
+  }
+
+  public bool IsInside(Vector3 point, float radius) => Vector3.Distance(transform.position, point) < m_radius + radius;
+
+  public void FlashShield(bool flashConnected)
+  {
+    m_flashCount++;
+  }
+
+  // False when an enabled ward covering the point does not permit the local player.
+  public static bool CheckAccess(Vector3 point, float radius = 0f, bool flash = true, bool wardCheck = false)
+  {
+    long playerID = Player.m_localPlayer != null ? Player.m_localPlayer.GetPlayerID() : 0L;
+    bool access = true;
+    foreach (var area in m_allAreas)
+    {
+      if (area == null || !area.IsEnabled() || !area.IsInside(point, radius)) continue;
+      if (area.IsPermitted(playerID)) continue;
+      access = false;
+      if (flash) area.FlashShield(false);
+    }
+    return access;
+  }
+}
+
+public class CraftingStation : MonoBehaviour
+{
+  public static readonly List<CraftingStation> m_allStations = new List<CraftingStation>();
+
+  public string m_name = "";
+  public float m_rangeBuild = 10f;
+  public float m_useDistance = 2f;
+
+  public void OnEnable()
+  {
+    if (!m_allStations.Contains(this)) m_allStations.Add(this);
+  }
+
+  public void OnDisable()
+  {
+    m_allStations.Remove(this);
+  }
+
+  public static CraftingStation HaveBuildStationInRange(string name, Vector3 point)
+  {
+    foreach (var station in m_allStations)
+    {
+      if (station != null && station.m_name == name && Vector3.Distance(station.transform.position, point) < station.m_rangeBuild) return station;
+    }
+    return null;
+  }
+}
+
+public class Recipe : ScriptableObject
+{
+  public ItemDrop m_item;
+  public int m_amount = 1;
+  public bool m_enabled = true;
+  public CraftingStation m_craftingStation;
+  public CraftingStation m_repairStation;
+  public int m_minStationLevel = 1;
+  public Piece.Requirement[] m_resources = new Piece.Requirement[0];
+}

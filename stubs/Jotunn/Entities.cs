@@ -1,0 +1,350 @@
+// Stand-in for Jotunn's entities (Jotunn.Entities: CustomPrefab, CustomItem, CustomPiece, CustomStatusEffect, CustomLocalization, CustomRPC), written from this project's callers; not the real Jotunn.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Linq;
+using System.Text.Json;
+using Jotunn.Configs;
+using UnityEngine;
+
+namespace Jotunn.Entities
+{
+  /// <summary>A coroutine that handles one received RPC package.</summary>
+  public delegate IEnumerator CoroutineHandler(long sender, ZPackage package);
+
+  public abstract class CustomEntity
+  {
+    public bool FixReference { get; set; }
+
+    protected CustomEntity(bool fixReference)
+    {
+      FixReference = fixReference;
+    }
+  }
+
+  public class CustomPrefab : CustomEntity
+  {
+    public GameObject Prefab { get; }
+
+    public CustomPrefab(GameObject prefab, bool fixReference) : base(fixReference)
+    {
+      Prefab = prefab;
+    }
+
+    public bool IsValid()
+    {
+      return Prefab != null && !string.IsNullOrEmpty(Prefab.name);
+    }
+
+    public override string ToString()
+    {
+      return Prefab != null ? Prefab.name : "(null prefab)";
+    }
+  }
+
+  public class CustomItem : CustomEntity
+  {
+    public GameObject ItemPrefab { get; }
+    public ItemDrop ItemDrop { get; }
+    /// <summary>The recipe config, or null when the item has no recipe.</summary>
+    public ItemConfig Config { get; }
+    /// <summary>The recipe built from Config once the item is registered in ObjectDB.</summary>
+    public Recipe Recipe { get; internal set; }
+
+    public CustomItem(GameObject itemPrefab, bool fixReference) : base(fixReference)
+    {
+      ItemPrefab = itemPrefab;
+      ItemDrop = itemPrefab != null ? itemPrefab.GetComponent<ItemDrop>() : null;
+    }
+
+    public CustomItem(GameObject itemPrefab, bool fixReference, ItemConfig itemConfig) : this(itemPrefab, fixReference)
+    {
+      Config = itemConfig;
+      if (ItemDrop != null && itemConfig != null)
+      {
+        if (!string.IsNullOrEmpty(itemConfig.Name)) ItemDrop.m_itemData.m_shared.m_name = itemConfig.Name;
+        if (!string.IsNullOrEmpty(itemConfig.Description)) ItemDrop.m_itemData.m_shared.m_description = itemConfig.Description;
+      }
+    }
+
+    public bool IsValid()
+    {
+      return ItemPrefab != null && ItemDrop != null;
+    }
+
+    public override string ToString()
+    {
+      return ItemPrefab != null ? ItemPrefab.name : "(null item)";
+    }
+  }
+
+  public class CustomPiece : CustomEntity
+  {
+    public GameObject PiecePrefab { get; }
+    public Piece Piece { get; }
+    public PieceConfig Config { get; }
+    /// <summary>Prefab name of the piece table the piece goes into.</summary>
+    public string PieceTable { get; set; }
+    public string Category { get; set; }
+
+    public CustomPiece(GameObject piecePrefab, bool fixReference, PieceConfig pieceConfig) : base(fixReference)
+    {
+      PiecePrefab = piecePrefab;
+      Piece = piecePrefab != null ? piecePrefab.GetComponent<Piece>() : null;
+      Config = pieceConfig ?? new PieceConfig();
+      PieceTable = Config.PieceTable;
+      Category = Config.Category;
+      if (Piece != null)
+      {
+        if (!string.IsNullOrEmpty(Config.Name)) Piece.m_name = Config.Name;
+        if (!string.IsNullOrEmpty(Config.Description)) Piece.m_description = Config.Description;
+      }
+    }
+
+    public bool IsValid()
+    {
+      return PiecePrefab != null && Piece != null && !string.IsNullOrEmpty(PieceTable);
+    }
+
+    public override string ToString()
+    {
+      return PiecePrefab != null ? PiecePrefab.name : "(null piece)";
+    }
+  }
+
+  public class CustomStatusEffect : CustomEntity
+  {
+    public StatusEffect StatusEffect { get; }
+
+    public CustomStatusEffect(StatusEffect statusEffect, bool fixReference) : base(fixReference)
+    {
+      StatusEffect = statusEffect;
+    }
+
+    public bool IsValid()
+    {
+      return StatusEffect != null && !string.IsNullOrEmpty(StatusEffect.name);
+    }
+
+    public override string ToString()
+    {
+      return StatusEffect != null ? StatusEffect.name : "(null status effect)";
+    }
+  }
+
+  /// <summary>Translations of one mod, per language; every word is handed to the game's Localization.</summary>
+  public class CustomLocalization
+  {
+    private readonly Dictionary<string, Dictionary<string, string>> m_map = new Dictionary<string, Dictionary<string, string>>();
+
+    public IEnumerable<string> GetLanguages()
+    {
+      return m_map.Keys.ToList();
+    }
+
+    public IReadOnlyDictionary<string, string> GetTranslations(string language)
+    {
+      Dictionary<string, string> words;
+      return m_map.TryGetValue(language, out words) ? words : new Dictionary<string, string>();
+    }
+
+    public bool TryTranslate(string language, string token, out string text)
+    {
+      text = null;
+      Dictionary<string, string> words;
+      return m_map.TryGetValue(language, out words) && words.TryGetValue(token.TrimStart('$'), out text);
+    }
+
+    private static bool ValidLanguage(string language)
+    {
+      if (string.IsNullOrEmpty(language) || !char.IsUpper(language[0]))
+      {
+        Logger.LogWarning($"Language '{language}' must start with an upper-case letter (e.g. 'English'); its translations are ignored.");
+        return false;
+      }
+      return true;
+    }
+
+    /// <summary>Adds one word. An empty key or text throws ArgumentNullException.</summary>
+    public void AddTranslation(string language, string token, string text)
+    {
+      if (!ValidLanguage(language)) return;
+      if (string.IsNullOrEmpty(token)) throw new ArgumentNullException(nameof(token));
+      if (string.IsNullOrEmpty(text)) throw new ArgumentNullException(nameof(text), $"The translation of '{token}' ({language}) is empty");
+      string key = token.TrimStart('$');
+      Dictionary<string, string> words;
+      if (!m_map.TryGetValue(language, out words))
+      {
+        words = new Dictionary<string, string>();
+        m_map[language] = words;
+      }
+      words[key] = text;
+      Localization.instance.AddWord(language, key, text);
+    }
+
+    /// <summary>Adds every word of the dictionary, in order; stops (throws) at an empty key or text.</summary>
+    public void AddTranslation(string language, Dictionary<string, string> tokenValue)
+    {
+      if (!ValidLanguage(language)) return;
+      if (tokenValue == null) throw new ArgumentNullException(nameof(tokenValue));
+      foreach (KeyValuePair<string, string> pair in tokenValue)
+      {
+        AddTranslation(language, pair.Key, pair.Value);
+      }
+    }
+
+    /// <summary>
+    /// Adds a JSON object of token -> text. Invalid JSON (or not an object of texts) is warned about
+    /// and skipped; an empty text throws ArgumentNullException.
+    /// </summary>
+    public void AddJsonFile(string language, string fileContent)
+    {
+      if (!ValidLanguage(language)) return;
+      var words = new Dictionary<string, string>();
+      try
+      {
+        using (JsonDocument doc = JsonDocument.Parse(fileContent ?? string.Empty, new JsonDocumentOptions { AllowTrailingCommas = true, CommentHandling = JsonCommentHandling.Skip }))
+        {
+          if (doc.RootElement.ValueKind != JsonValueKind.Object)
+          {
+            throw new FormatException("the top level is not a JSON object");
+          }
+          foreach (JsonProperty property in doc.RootElement.EnumerateObject())
+          {
+            switch (property.Value.ValueKind)
+            {
+              case JsonValueKind.String:
+                words[property.Name] = property.Value.GetString();
+                break;
+              case JsonValueKind.Number:
+              case JsonValueKind.True:
+              case JsonValueKind.False:
+                words[property.Name] = property.Value.GetRawText();
+                break;
+              case JsonValueKind.Null:
+                words[property.Name] = null;
+                break;
+              default:
+                throw new FormatException($"the value of '{property.Name}' is not a text");
+            }
+          }
+        }
+      }
+      catch (Exception e) when (e is JsonException || e is FormatException)
+      {
+        Logger.LogWarning($"Could not read the {language} translation JSON: {e.Message}; the file is skipped.");
+        return;
+      }
+      AddTranslation(language, words);
+    }
+  }
+
+  /// <summary>One package handed over by a CustomRPC (kept for tests).</summary>
+  internal sealed class SentPackage
+  {
+    public string Rpc;
+    public long Sender;
+    public long Target;
+    public bool ToServer;
+    public byte[] Data;
+
+    public ZPackage Package()
+    {
+      return new ZPackage(Data);
+    }
+  }
+
+  /// <summary>
+  /// A named RPC. The game runs in this process: packages the server sends to peers are handled by
+  /// the client handler, packages sent to the server by the server handler, at once.
+  /// </summary>
+  public class CustomRPC
+  {
+    public string Name { get; }
+    internal CoroutineHandler OnServerReceive { get; }
+    internal CoroutineHandler OnClientReceive { get; }
+
+    /// <summary>Every package this RPC sent, oldest first.</summary>
+    internal readonly List<SentPackage> Sent = new List<SentPackage>();
+    /// <summary>Every package any RPC sent, oldest first.</summary>
+    internal static readonly List<SentPackage> AllSent = new List<SentPackage>();
+
+    internal CustomRPC(string name, CoroutineHandler serverReceive, CoroutineHandler clientReceive)
+    {
+      Name = name;
+      OnServerReceive = serverReceive;
+      OnClientReceive = clientReceive;
+    }
+
+    private static bool IsServer
+    {
+      get { return ZNet.instance == null || ZNet.instance.IsServer(); }
+    }
+
+    /// <summary>Sends to one peer (by uid), to the server (its own uid when this is the server), or to every peer (0).</summary>
+    public void SendPackage(long target, ZPackage package)
+    {
+      if (package == null) throw new ArgumentNullException(nameof(package));
+      long self = ZNet.GetUID();
+      if (!IsServer || target == self)
+      {
+        Deliver(self, target, true, package);
+      }
+      else if (target == ZNetView.Everybody)
+      {
+        SendPackage(ZNet.instance != null ? ZNet.instance.m_peers.ToList() : new List<ZNetPeer>(), package);
+      }
+      else
+      {
+        Deliver(self, target, false, package);
+      }
+    }
+
+    /// <summary>Sends to each of the peers.</summary>
+    public void SendPackage(List<ZNetPeer> peers, ZPackage package)
+    {
+      if (package == null) throw new ArgumentNullException(nameof(package));
+      if (peers == null) return;
+      foreach (ZNetPeer peer in peers.ToList())
+      {
+        if (peer != null) SendPackage(peer.m_uid, package);
+      }
+    }
+
+    private void Deliver(long sender, long target, bool toServer, ZPackage package)
+    {
+      byte[] data = package.GetArray();
+      var record = new SentPackage { Rpc = Name, Sender = sender, Target = target, ToServer = toServer, Data = data };
+      lock (Sent) Sent.Add(record);
+      lock (AllSent) AllSent.Add(record);
+
+      CoroutineHandler handler = toServer ? OnServerReceive : OnClientReceive;
+      if (handler == null) return;
+      try
+      {
+        RunToEnd(handler(sender, new ZPackage(data)));
+      }
+      catch (Exception e)
+      {
+        Logger.LogError($"Error in RPC {Name} handler: {e}");
+      }
+    }
+
+    private static void RunToEnd(IEnumerator routine)
+    {
+      if (routine == null) return;
+      var stack = new Stack<IEnumerator>();
+      stack.Push(routine);
+      while (stack.Count > 0)
+      {
+        IEnumerator top = stack.Peek();
+        if (!top.MoveNext())
+        {
+          stack.Pop();
+          continue;
+        }
+        if (top.Current is IEnumerator nested) stack.Push(nested);
+      }
+    }
+  }
+}

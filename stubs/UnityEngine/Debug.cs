@@ -1,0 +1,83 @@
+// Stand-in for Unity's Debug log (UnityEngine): prints to the console and keeps every line in Debug.History.
+using System;
+using System.Collections.Generic;
+
+namespace UnityEngine
+{
+  public static class Debug
+  {
+    private static readonly object s_lock = new object();
+
+    // "[Level] text" for every line logged, oldest first. Lock on it (or use Snapshot) when reading from another thread.
+    internal static readonly List<string> History = new List<string>();
+
+    // Whether lines are also written to the console.
+    internal static bool Echo = true;
+
+    internal static string[] Snapshot()
+    {
+      lock (s_lock)
+      {
+        return History.ToArray();
+      }
+    }
+
+    internal static void Write(string level, object message)
+    {
+      string line = "[" + level + "] " + (message?.ToString() ?? "Null");
+      lock (s_lock)
+      {
+        History.Add(line);
+        if (Echo)
+        {
+          System.Console.WriteLine(line);
+        }
+      }
+    }
+
+    public static void Log(object message)
+    {
+      Write("Info", message);
+    }
+
+    public static void Log(object message, Object context)
+    {
+      Write("Info", message);
+    }
+
+    public static void LogFormat(string format, params object[] args)
+    {
+      Write("Info", string.Format(format, args));
+    }
+
+    public static void LogWarning(object message)
+    {
+      Write("Warning", message);
+    }
+
+    public static void LogWarning(object message, Object context)
+    {
+      Write("Warning", message);
+    }
+
+    public static void LogError(object message)
+    {
+      Write("Error", message);
+    }
+
+    public static void LogError(object message, Object context)
+    {
+      Write("Error", message);
+    }
+
+    public static void LogException(Exception exception)
+    {
+      Write("Exception", exception);
+    }
+
+    public static void LogException(Exception exception, Object context)
+    {
+      Write("Exception", exception);
+    }
+  }
+}

@@ -1,0 +1,516 @@
+// The engine stand-in's own frame loop (not Unity API): time, Update/FixedUpdate/LateUpdate, invokes, coroutines, input and messages.
+using System;
+using System.Collections;
+using System.Collections.Concurrent;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using UnityEngine.SceneManagement;
+
+namespace UnityEngine
+{
+  public static class EngineLoop
+  {
+    private sealed class Invocation
+    {
+      public MonoBehaviour target;
+      public string method;
+      public double due;
+      public float repeat;
+    }
+
+    internal static double s_time;
+    private static readonly List<GameObject> s_scene = new List<GameObject>();
+    private static readonly List<Behaviour> s_behaviours = new List<Behaviour>();
+    private static readonly List<Invocation> s_invokes = new List<Invocation>();
+    private static readonly List<Coroutine> s_coroutines = new List<Coroutine>();
+    private static readonly List<(Object obj, double when)> s_pendingDestroy = new List<(Object, double)>();
+    private static readonly ConcurrentDictionary<(Type, string, int), MethodInfo> s_methods = new ConcurrentDictionary<(Type, string, int), MethodInfo>();
+
+    // Every asset: prefab GameObjects made by CreatePrefab and the non-GameObject assets of bundles.
+    internal static readonly List<Object> Assets = new List<Object>();
+
+    // Run after LateUpdate each step (UI mesh rebuilds and the like).
+    internal static event Action LateStep;
+
+    // ---- time ----
+
+    public static void Step(float dt)
+    {
+      Time.deltaTime = dt;
+      Time.unscaledDeltaTime = dt;
+      s_time += dt;
+      Time.frameCount++;
+      s_scene.RemoveAll(go =>
+      {
+        bool gone = go.m_destroyed || go.m_isAsset;
+        if (gone)
+        {
+          go.m_inSceneList = false;
+        }
+        return gone;
+      });
+      s_behaviours.RemoveAll(b =>
+      {
+        bool gone = b.m_destroyed || b.m_gameObject is null || b.m_gameObject.m_isAsset;
+        if (gone)
+        {
+          b.m_inLoopList = false;
+        }
+        return gone;
+      });
+
+      Behaviour[] list = s_behaviours.ToArray();
+      foreach (Behaviour b in list)
+      {
+        if (IsLive(b) && !b.m_started)
+        {
+          b.m_started = true;
+          Call(b, "Start");
+        }
+      }
+      foreach (Behaviour b in list)
+      {
+        if (IsLive(b) && b.m_started)
+        {
+          Call(b, "Update");
+        }
+      }
+      float fixedDt = Time.fixedDeltaTime;
+      Time.fixedDeltaTime = dt;
+      foreach (Behaviour b in list)
+      {
+        if (IsLive(b) && b.m_started)
+        {
+          Call(b, "FixedUpdate");
+        }
+      }
+      Time.fixedDeltaTime = fixedDt;
+      foreach (Behaviour b in list)
+      {
+        if (IsLive(b) && b.m_started)
+        {
+          Call(b, "LateUpdate");
+        }
+      }
+      RunInvokes();
+      RunCoroutines();
+      RunPendingDestroys();
+      try
+      {
+        LateStep?.Invoke();
+      }
+      catch (Exception e)
+      {
+        Debug.LogException(e);
+      }
+      Input.EndFrame();
+    }
+
+    public static void Run(float seconds, float step = 0.05f)
+    {
+      if (step <= 0f)
+      {
+        throw new ArgumentOutOfRangeException(nameof(step));
+      }
+      double remaining = seconds;
+      while (remaining > 1e-6)
+      {
+        float s = (float)Math.Min(step, remaining);
+        Step(s);
+        remaining -= s;
+      }
+    }
+
+    private static bool IsLive(Behaviour b)
+    {
+      return !b.m_destroyed && b.m_live && b.m_gameObject is not null && !b.m_gameObject.m_isAsset;
+    }
+
+    // ---- input ----
+
+    public static void PressKey(KeyCode key)
+    {
+      Input.s_down.Add(key);
+      Input.s_held.Add(key);
+    }
+
+    public static void HoldKey(KeyCode key)
+    {
+      Input.s_held.Add(key);
+    }
+
+    public static void ReleaseKey(KeyCode key)
+    {
+      if (Input.s_held.Remove(key))
+      {
+        Input.s_up.Add(key);
+      }
+    }
+
+    public static void Scroll(float notches)
+    {
+      Input.s_scroll = new Vector2(0f, notches);
+    }
+
+    public static void SetMousePosition(Vector3 position)
+    {
+      Input.s_mousePosition = position;
+    }
+
+    // ---- messages ----
+
+    // Calls message(argument) (or message()) on every behaviour of an active target that declares it.
+    public static void Send(GameObject target, string message, object argument = null)
+    {
+      if (target == null || !target.activeInHierarchy || target.m_isAsset)
+      {
+        return;
+      }
+      foreach (Component c in target.m_components.ToArray())
+      {
+        if (c is Behaviour b && !b.m_destroyed && b.m_awoken)
+        {
+          MethodInfo m = FindMessage(b.GetType(), message, 1);
+          if (m != null && (argument == null || m.GetParameters()[0].ParameterType.IsInstanceOfType(argument)))
+          {
+            Invoke(b, m, new[] { argument });
+          }
+          else if ((m = FindMessage(b.GetType(), message, 0)) != null)
+          {
+            Invoke(b, m, null);
+          }
+        }
+      }
+    }
+
+    // ---- scenes and assets ----
+
+    public static void LoadScene(string name)
+    {
+      SceneManager.SetActive(name);
+    }
+
+    // A GameObject asset: not in the scene; its behaviours get no lifecycle until it is instantiated.
+    public static GameObject CreatePrefab(string name)
+    {
+      var go = new GameObject(name, true);
+      Assets.Add(go);
+      return go;
+    }
+
+    // A copy of a prefab (or scene object) that is itself an asset, like a cloned prefab in Jotunn: no lifecycle runs.
+    internal static GameObject CreatePrefabCopy(GameObject original, string name)
+    {
+      var go = (GameObject)Object.InstantiateCore(original, null, false, Vector3.zero, Quaternion.identity, true);
+      go.name = name;
+      Assets.Add(go);
+      return go;
+    }
+
+    internal static T FindAsset<T>(string name) where T : Object
+    {
+      for (int i = Assets.Count - 1; i >= 0; i--)
+      {
+        if (Assets[i] is T t && !t.m_destroyed && t.name == name)
+        {
+          return t;
+        }
+      }
+      return null;
+    }
+
+    // ---- registry ----
+
+    internal static void RegisterGameObject(GameObject go)
+    {
+      if (!go.m_inSceneList)
+      {
+        go.m_inSceneList = true;
+        s_scene.Add(go);
+      }
+      foreach (Component c in go.m_components)
+      {
+        if (c is Behaviour b)
+        {
+          RegisterBehaviour(b);
+        }
+      }
+    }
+
+    internal static void RegisterBehaviour(Behaviour b)
+    {
+      if (!b.m_inLoopList)
+      {
+        b.m_inLoopList = true;
+        s_behaviours.Add(b);
+      }
+    }
+
+    internal static IEnumerable<T> SceneObjects<T>(bool includeInactive) where T : Object
+    {
+      foreach (GameObject go in s_scene.ToArray())
+      {
+        if (go.m_destroyed || go.m_isAsset || (!includeInactive && !go.activeInHierarchy))
+        {
+          continue;
+        }
+        if (go is T asT)
+        {
+          yield return asT;
+          continue;
+        }
+        foreach (Component c in go.m_components.ToArray())
+        {
+          if (!c.m_destroyed && c is T t)
+          {
+            yield return t;
+          }
+        }
+      }
+    }
+
+    // ---- message calls ----
+
+    internal static MethodInfo FindMessage(Type type, string name, int argCount)
+    {
+      return s_methods.GetOrAdd((type, name, argCount), key =>
+      {
+        for (Type t = key.Item1; t != null && t != typeof(MonoBehaviour) && t != typeof(Behaviour); t = t.BaseType)
+        {
+          foreach (MethodInfo m in t.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+          {
+            if (m.Name == key.Item2 && m.GetParameters().Length == key.Item3 && !m.IsGenericMethodDefinition)
+            {
+              return m;
+            }
+          }
+        }
+        return null;
+      });
+    }
+
+    internal static void Call(Behaviour b, string message)
+    {
+      MethodInfo m = FindMessage(b.GetType(), message, 0);
+      if (m != null)
+      {
+        Invoke(b, m, null);
+      }
+    }
+
+    private static object Invoke(object target, MethodInfo m, object[] args)
+    {
+      try
+      {
+        object result = m.Invoke(target, args);
+        if (result is IEnumerator routine && target is MonoBehaviour mb && m.Name == "Start")
+        {
+          StartCoroutine(mb, routine);
+        }
+        return result;
+      }
+      catch (TargetInvocationException e)
+      {
+        Debug.LogException(e.InnerException ?? e);
+      }
+      catch (Exception e)
+      {
+        Debug.LogException(e);
+      }
+      return null;
+    }
+
+    // ---- invokes ----
+
+    internal static void AddInvoke(MonoBehaviour target, string method, float time, float repeat)
+    {
+      s_invokes.Add(new Invocation { target = target, method = method, due = s_time + time, repeat = repeat });
+    }
+
+    internal static void CancelInvokes(Behaviour target, string method)
+    {
+      s_invokes.RemoveAll(i => ReferenceEquals(i.target, target) && (method == null || i.method == method));
+    }
+
+    internal static bool IsInvoking(Behaviour target, string method)
+    {
+      return s_invokes.Any(i => ReferenceEquals(i.target, target) && (method == null || i.method == method));
+    }
+
+    private static void RunInvokes()
+    {
+      foreach (Invocation inv in s_invokes.ToArray())
+      {
+        int guard = 0;
+        while (s_invokes.Contains(inv) && inv.due <= s_time + 1e-6 && guard++ < 100000)
+        {
+          if (inv.target.m_destroyed)
+          {
+            s_invokes.Remove(inv);
+            break;
+          }
+          if (inv.repeat < 0f)
+          {
+            s_invokes.Remove(inv);
+          }
+          else
+          {
+            inv.due += inv.repeat > 0f ? inv.repeat : Math.Max(Time.deltaTime, 1e-3);
+          }
+          MethodInfo m = FindMessage(inv.target.GetType(), inv.method, 0);
+          if (m == null)
+          {
+            Debug.LogError("Trying to Invoke method: " + inv.target.GetType().Name + "." + inv.method + " couldn't be called.");
+            s_invokes.Remove(inv);
+            break;
+          }
+          Invoke(inv.target, m, null);
+        }
+      }
+    }
+
+    // ---- coroutines ----
+
+    internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator routine)
+    {
+      if (routine == null)
+      {
+        throw new NullReferenceException("routine is null");
+      }
+      if (owner.m_destroyed || owner.m_gameObject.m_isAsset || !owner.m_gameObject.activeInHierarchy)
+      {
+        Debug.LogError("Coroutine couldn't be started because the the game object '" + owner.name + "' is inactive!");
+        return null;
+      }
+      var c = new Coroutine { m_owner = owner, m_root = routine };
+      c.m_stack.Push(routine);
+      s_coroutines.Add(c);
+      Advance(c);
+      return c;
+    }
+
+    internal static void StopCoroutines(Behaviour owner, IEnumerator routine)
+    {
+      foreach (Coroutine c in s_coroutines)
+      {
+        if (ReferenceEquals(c.m_owner, owner) && (routine == null || ReferenceEquals(c.m_root, routine)))
+        {
+          c.m_done = true;
+        }
+      }
+    }
+
+    private static void RunCoroutines()
+    {
+      foreach (Coroutine c in s_coroutines.ToArray())
+      {
+        if (c.m_done)
+        {
+          continue;
+        }
+        if (c.m_owner.m_destroyed || !c.m_owner.m_gameObject.activeInHierarchy)
+        {
+          c.m_done = true;
+          continue;
+        }
+        if (c.m_frame == Time.frameCount || s_time + 1e-6 < c.m_waitUntil || (c.m_waitFor != null && !c.m_waitFor.m_done))
+        {
+          continue;
+        }
+        Advance(c);
+      }
+      s_coroutines.RemoveAll(c => c.m_done);
+    }
+
+    // Runs the coroutine until its next yield.
+    private static void Advance(Coroutine c)
+    {
+      c.m_frame = Time.frameCount;
+      c.m_waitUntil = 0;
+      c.m_waitFor = null;
+      while (!c.m_done && c.m_stack.Count > 0)
+      {
+        IEnumerator top = c.m_stack.Peek();
+        bool more;
+        try
+        {
+          more = top.MoveNext();
+        }
+        catch (Exception e)
+        {
+          Debug.LogException(e);
+          c.m_done = true;
+          return;
+        }
+        if (!more)
+        {
+          c.m_stack.Pop();
+          continue;
+        }
+        object y = top.Current;
+        switch (y)
+        {
+          case WaitForSeconds w:
+            c.m_waitUntil = s_time + w.m_Seconds;
+            return;
+          case Coroutine other:
+            c.m_waitFor = other;
+            return;
+          case IEnumerator nested:
+            c.m_stack.Push(nested);
+            continue;
+          default:
+            return;
+        }
+      }
+      c.m_done = true;
+    }
+
+    // ---- delayed destroy ----
+
+    internal static void ScheduleDestroy(Object obj, float t)
+    {
+      s_pendingDestroy.Add((obj, s_time + t));
+    }
+
+    private static void RunPendingDestroys()
+    {
+      if (s_pendingDestroy.Count == 0)
+      {
+        return;
+      }
+      foreach (var p in s_pendingDestroy.ToArray())
+      {
+        if (p.when <= s_time + 1e-6)
+        {
+          s_pendingDestroy.Remove(p);
+          Object.DestroyNow(p.obj);
+        }
+      }
+    }
+  }
+
+  public static class Time
+  {
+    public static float time => (float)EngineLoop.s_time;
+
+    public static double timeAsDouble => EngineLoop.s_time;
+
+    public static float unscaledTime => (float)EngineLoop.s_time;
+
+    public static float realtimeSinceStartup => (float)EngineLoop.s_time;
+
+    public static float fixedTime => (float)EngineLoop.s_time;
+
+    public static float deltaTime { get; internal set; }
+
+    public static float unscaledDeltaTime { get; internal set; }
+
+    public static float fixedDeltaTime { get; set; } = 0.02f;
+
+    public static float timeScale { get; set; } = 1f;
+
+    public static int frameCount { get; internal set; }
+  }
+}

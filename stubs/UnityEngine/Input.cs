@@ -1,0 +1,143 @@
+// Stand-in for Unity's Input and KeyCode (UnityEngine), written from this project's callers; not the real engine. Keys are handed in through EngineLoop.
+using System.Collections.Generic;
+
+namespace UnityEngine
+{
+  public enum KeyCode
+  {
+    None = 0,
+    Backspace = 8,
+    Tab = 9,
+    Return = 13,
+    Escape = 27,
+    Space = 32,
+    Alpha0 = 48,
+    Alpha1 = 49,
+    Alpha2 = 50,
+    Alpha3 = 51,
+    Alpha4 = 52,
+    Alpha5 = 53,
+    Alpha6 = 54,
+    Alpha7 = 55,
+    Alpha8 = 56,
+    Alpha9 = 57,
+    A = 97,
+    B = 98,
+    C = 99,
+    D = 100,
+    E = 101,
+    F = 102,
+    G = 103,
+    H = 104,
+    I = 105,
+    J = 106,
+    K = 107,
+    L = 108,
+    M = 109,
+    N = 110,
+    O = 111,
+    P = 112,
+    Q = 113,
+    R = 114,
+    S = 115,
+    T = 116,
+    U = 117,
+    V = 118,
+    W = 119,
+    X = 120,
+    Y = 121,
+    Z = 122,
+    Delete = 127,
+    KeypadEnter = 271,
+    UpArrow = 273,
+    DownArrow = 274,
+    RightArrow = 275,
+    LeftArrow = 276,
+    Insert = 277,
+    Home = 278,
+    End = 279,
+    PageUp = 280,
+    PageDown = 281,
+    F1 = 282,
+    F2 = 283,
+    F3 = 284,
+    F4 = 285,
+    F5 = 286,
+    F6 = 287,
+    F7 = 288,
+    F8 = 289,
+    F9 = 290,
+    F10 = 291,
+    F11 = 292,
+    F12 = 293,
+    RightShift = 303,
+    LeftShift = 304,
+    RightControl = 305,
+    LeftControl = 306,
+    RightAlt = 307,
+    LeftAlt = 308,
+    Mouse0 = 323,
+    Mouse1 = 324,
+    Mouse2 = 325
+  }
+
+  public static class Input
+  {
+    internal static readonly HashSet<KeyCode> s_down = new HashSet<KeyCode>();
+    internal static readonly HashSet<KeyCode> s_held = new HashSet<KeyCode>();
+    internal static readonly HashSet<KeyCode> s_up = new HashSet<KeyCode>();
+    internal static Vector2 s_scroll;
+    internal static Vector3 s_mousePosition;
+
+    public static bool GetKeyDown(KeyCode key)
+    {
+      return s_down.Contains(key);
+    }
+
+    public static bool GetKey(KeyCode key)
+    {
+      return s_held.Contains(key);
+    }
+
+    public static bool GetKeyUp(KeyCode key)
+    {
+      return s_up.Contains(key);
+    }
+
+    public static bool GetMouseButtonDown(int button)
+    {
+      return GetKeyDown(KeyCode.Mouse0 + button);
+    }
+
+    public static bool GetMouseButton(int button)
+    {
+      return GetKey(KeyCode.Mouse0 + button);
+    }
+
+    public static bool GetMouseButtonUp(int button)
+    {
+      return GetKeyUp(KeyCode.Mouse0 + button);
+    }
+
+    public static bool anyKeyDown => s_down.Count > 0;
+
+    public static bool anyKey => s_held.Count > 0;
+
+    public static Vector2 mouseScrollDelta => s_scroll;
+
+    public static Vector3 mousePosition => s_mousePosition;
+
+    // "Mouse ScrollWheel" gives 0.1 per notch; other axes are not simulated.
+    public static float GetAxis(string axisName)
+    {
+      return axisName == "Mouse ScrollWheel" ? s_scroll.y * 0.1f : 0f;
+    }
+
+    internal static void EndFrame()
+    {
+      s_down.Clear();
+      s_up.Clear();
+      s_scroll = Vector2.zero;
+    }
+  }
+}

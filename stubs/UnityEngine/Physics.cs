@@ -1,0 +1,212 @@
+// Stand-in for Unity's physics queries and components (UnityEngine): overlap by real distance; nothing is simulated.
+using System;
+using System.Collections.Generic;
+
+namespace UnityEngine
+{
+  public enum QueryTriggerInteraction
+  {
+    UseGlobal,
+    Ignore,
+    Collide
+  }
+
+  public enum RigidbodyInterpolation
+  {
+    None,
+    Interpolate,
+    Extrapolate
+  }
+
+  public struct LayerMask
+  {
+    // The game's layer table (fixed here).
+    private static readonly string[] s_names = BuildNames();
+
+    private static string[] BuildNames()
+    {
+      var names = new string[32];
+      names[0] = "Default";
+      names[1] = "TransparentFX";
+      names[2] = "Ignore Raycast";
+      names[4] = "Water";
+      names[5] = "UI";
+      names[8] = "effect";
+      names[9] = "character";
+      names[10] = "piece";
+      names[11] = "terrain";
+      names[12] = "item";
+      names[13] = "ghost";
+      names[14] = "character_trigger";
+      names[15] = "static_solid";
+      names[16] = "piece_nonsolid";
+      names[17] = "character_ghost";
+      names[18] = "hitbox";
+      names[19] = "character_noenv";
+      names[20] = "vehicle";
+      names[22] = "viewblock";
+      names[23] = "Default_small";
+      names[24] = "WaterVolume";
+      names[25] = "weapon";
+      names[26] = "blocker";
+      names[27] = "pathblocker";
+      names[28] = "smoke";
+      names[29] = "character_net";
+      names[30] = "skybox";
+      names[31] = "LavaVolume";
+      return names;
+    }
+
+    private int m_Mask;
+
+    public int value
+    {
+      get => m_Mask;
+      set => m_Mask = value;
+    }
+
+    public static implicit operator int(LayerMask mask) => mask.m_Mask;
+
+    public static implicit operator LayerMask(int intVal) => new LayerMask { m_Mask = intVal };
+
+    public static int NameToLayer(string layerName)
+    {
+      return Array.IndexOf(s_names, layerName);
+    }
+
+    public static string LayerToName(int layer)
+    {
+      return layer >= 0 && layer < 32 ? s_names[layer] ?? "" : "";
+    }
+
+    public static int GetMask(params string[] layerNames)
+    {
+      int mask = 0;
+      foreach (string n in layerNames)
+      {
+        int layer = NameToLayer(n);
+        if (layer >= 0)
+        {
+          mask |= 1 << layer;
+        }
+      }
+      return mask;
+    }
+  }
+
+  public static class Physics
+  {
+    public static bool queriesHitTriggers { get; set; } = true;
+
+    private static List<Collider> Overlap(Vector3 position, float radius, int layerMask, QueryTriggerInteraction q)
+    {
+      bool triggers = q == QueryTriggerInteraction.Collide || (q == QueryTriggerInteraction.UseGlobal && queriesHitTriggers);
+      var hits = new List<Collider>();
+      foreach (Collider c in EngineLoop.SceneObjects<Collider>(false))
+      {
+        if (!c.enabled || (c.isTrigger && !triggers) || (layerMask & (1 << c.gameObject.layer)) == 0)
+        {
+          continue;
+        }
+        if (Vector3.Distance(c.transform.position, position) <= radius)
+        {
+          hits.Add(c);
+        }
+      }
+      return hits;
+    }
+
+    public static Collider[] OverlapSphere(Vector3 position, float radius, int layerMask = -1, QueryTriggerInteraction queryTriggerInteraction = QueryTriggerInteraction.UseGlobal)
+    {
+      return Overlap(position, radius, layerMask, queryTriggerInteraction).ToArray();
+    }
+
+    public static int OverlapSphereNonAlloc(Vector3 position, float radius, Collider[] results, int layerMask = -1, QueryTriggerInteraction queryTriggerInteraction = QueryTriggerInteraction.UseGlobal)
+    {
+      List<Collider> hits = Overlap(position, radius, layerMask, queryTriggerInteraction);
+      int n = Math.Min(hits.Count, results.Length);
+      for (int i = 0; i < n; i++)
+      {
+        results[i] = hits[i];
+      }
+      return n;
+    }
+  }
+
+  public class Collider : Component
+  {
+    public bool enabled { get; set; } = true;
+
+    public bool isTrigger { get; set; }
+
+    public Rigidbody attachedRigidbody => GetComponentInParent<Rigidbody>(true);
+  }
+
+  public class BoxCollider : Collider
+  {
+    public Vector3 center { get; set; }
+
+    public Vector3 size { get; set; } = Vector3.one;
+  }
+
+  public class SphereCollider : Collider
+  {
+    public Vector3 center { get; set; }
+
+    public float radius { get; set; } = 0.5f;
+  }
+
+  public class CapsuleCollider : Collider
+  {
+    public Vector3 center { get; set; }
+
+    public float radius { get; set; } = 0.5f;
+
+    public float height { get; set; } = 2f;
+  }
+
+  public class MeshCollider : Collider
+  {
+    public bool convex { get; set; }
+  }
+
+  public class Rigidbody : Component
+  {
+    public RigidbodyInterpolation interpolation { get; set; }
+
+    public bool isKinematic { get; set; }
+
+    public bool useGravity { get; set; } = true;
+
+    public float mass { get; set; } = 1f;
+
+    public Vector3 velocity { get; set; }
+
+    public Vector3 position
+    {
+      get => transform.position;
+      set => transform.position = value;
+    }
+  }
+
+  // What OnCollisionEnter/Exit receive; the tests build one with the collider that touched.
+  public class Collision
+  {
+    public Collision()
+    {
+    }
+
+    internal Collision(Collider other)
+    {
+      collider = other;
+    }
+
+    public Collider collider { get; internal set; }
+
+    public GameObject gameObject => collider ? collider.gameObject : null;
+
+    public Transform transform => collider ? collider.transform : null;
+
+    public Rigidbody rigidbody => collider ? collider.attachedRigidbody : null;
+  }
+}

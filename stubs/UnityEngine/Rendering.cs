@@ -1,0 +1,461 @@
+// Stand-in for Unity's rendering types: Renderer, Material, Texture2D, Sprite, Light, ParticleSystem, Animator, Canvas, Gizmos (UnityEngine); nothing is drawn.
+using System;
+using System.Collections.Generic;
+using StbImageSharp;
+
+namespace UnityEngine
+{
+  public enum FilterMode
+  {
+    Point,
+    Bilinear,
+    Trilinear
+  }
+
+  public enum TextureFormat
+  {
+    Alpha8 = 1,
+    RGB24 = 3,
+    RGBA32 = 4,
+    ARGB32 = 5,
+    DXT1 = 10,
+    DXT5 = 12
+  }
+
+  public enum LightType
+  {
+    Spot,
+    Directional,
+    Point,
+    Area
+  }
+
+  public enum LightShadows
+  {
+    None,
+    Hard,
+    Soft
+  }
+
+  public enum RenderMode
+  {
+    ScreenSpaceOverlay,
+    ScreenSpaceCamera,
+    WorldSpace
+  }
+
+  public class Renderer : Component
+  {
+    internal Material[] m_materials = new Material[0];
+    internal bool m_instanced;
+
+    public bool enabled { get; set; } = true;
+
+    public Material sharedMaterial
+    {
+      get => m_materials.Length > 0 ? m_materials[0] : null;
+      set
+      {
+        if (m_materials.Length == 0)
+        {
+          m_materials = new Material[1];
+        }
+        m_materials[0] = value;
+      }
+    }
+
+    public Material[] sharedMaterials
+    {
+      get => (Material[])m_materials.Clone();
+      set => m_materials = value == null ? new Material[0] : (Material[])value.Clone();
+    }
+
+    // Like Unity: the first access gives this renderer its own copies of its materials.
+    public Material material
+    {
+      get
+      {
+        Instance();
+        return sharedMaterial;
+      }
+      set => sharedMaterial = value;
+    }
+
+    public Material[] materials
+    {
+      get
+      {
+        Instance();
+        return sharedMaterials;
+      }
+      set => sharedMaterials = value;
+    }
+
+    private void Instance()
+    {
+      if (m_instanced)
+      {
+        return;
+      }
+      m_instanced = true;
+      for (int i = 0; i < m_materials.Length; i++)
+      {
+        if (m_materials[i])
+        {
+          m_materials[i] = new Material(m_materials[i]) { name = m_materials[i].name + " (Instance)" };
+        }
+      }
+    }
+  }
+
+  public class MeshRenderer : Renderer
+  {
+  }
+
+  public class SkinnedMeshRenderer : Renderer
+  {
+    public Mesh sharedMesh { get; set; }
+  }
+
+  public class Mesh : Object
+  {
+  }
+
+  public class MeshFilter : Component
+  {
+    public Mesh sharedMesh { get; set; }
+
+    public Mesh mesh
+    {
+      get => sharedMesh;
+      set => sharedMesh = value;
+    }
+  }
+
+  // Only the property-name ids that materials use.
+  public sealed class Shader : Object
+  {
+    private static readonly Dictionary<string, int> s_ids = new Dictionary<string, int>();
+    private static readonly List<string> s_names = new List<string>();
+
+    public static int PropertyToID(string name)
+    {
+      lock (s_ids)
+      {
+        if (!s_ids.TryGetValue(name, out int id))
+        {
+          id = s_names.Count + 1;
+          s_ids[name] = id;
+          s_names.Add(name);
+        }
+        return id;
+      }
+    }
+
+    internal static string IDToName(int id)
+    {
+      lock (s_ids)
+      {
+        return id >= 1 && id <= s_names.Count ? s_names[id - 1] : "#" + id;
+      }
+    }
+  }
+
+  // A material is just its named properties. Bundle JSON sets them through the fields
+  // "floats", "colors" and "textures" (name -> value), e.g. "floats": { "_RippleDistance": 1 }.
+  public class Material : Object
+  {
+    internal Dictionary<string, float> floats = new Dictionary<string, float>();
+    internal Dictionary<string, Color> colors = new Dictionary<string, Color>();
+    internal Dictionary<string, Texture> textures = new Dictionary<string, Texture>();
+
+    internal Material()
+    {
+      name = "";
+    }
+
+    public Material(Shader shader) : this()
+    {
+      this.shader = shader;
+    }
+
+    public Material(Material source) : this()
+    {
+      name = source.name;
+      shader = source.shader;
+      floats = new Dictionary<string, float>(source.floats);
+      colors = new Dictionary<string, Color>(source.colors);
+      textures = new Dictionary<string, Texture>(source.textures);
+    }
+
+    public Shader shader { get; set; }
+
+    public Texture mainTexture
+    {
+      get => GetTexture("_MainTex");
+      set => SetTexture("_MainTex", value);
+    }
+
+    public Color color
+    {
+      get => GetColor("_Color");
+      set => SetColor("_Color", value);
+    }
+
+    public bool HasProperty(string name)
+    {
+      return floats.ContainsKey(name) || colors.ContainsKey(name) || textures.ContainsKey(name);
+    }
+
+    public bool HasProperty(int nameID) => HasProperty(Shader.IDToName(nameID));
+
+    public void SetFloat(string name, float value) => floats[name] = value;
+
+    public void SetFloat(int nameID, float value) => SetFloat(Shader.IDToName(nameID), value);
+
+    public float GetFloat(string name) => floats.TryGetValue(name, out float v) ? v : 0f;
+
+    public float GetFloat(int nameID) => GetFloat(Shader.IDToName(nameID));
+
+    public void SetInt(string name, int value) => SetFloat(name, value);
+
+    public int GetInt(string name) => (int)GetFloat(name);
+
+    public void SetColor(string name, Color value) => colors[name] = value;
+
+    public void SetColor(int nameID, Color value) => SetColor(Shader.IDToName(nameID), value);
+
+    public Color GetColor(string name) => colors.TryGetValue(name, out Color c) ? c : default;
+
+    public Color GetColor(int nameID) => GetColor(Shader.IDToName(nameID));
+
+    public void SetTexture(string name, Texture value) => textures[name] = value;
+
+    public void SetTexture(int nameID, Texture value) => SetTexture(Shader.IDToName(nameID), value);
+
+    public Texture GetTexture(string name) => textures.TryGetValue(name, out Texture t) ? t : null;
+
+    public Texture GetTexture(int nameID) => GetTexture(Shader.IDToName(nameID));
+  }
+
+  public class Texture : Object
+  {
+    public FilterMode filterMode { get; set; } = FilterMode.Bilinear;
+
+    public int anisoLevel { get; set; } = 1;
+
+    public virtual int width { get; set; }
+
+    public virtual int height { get; set; }
+  }
+
+  public class Texture2D : Texture
+  {
+    // RGBA, 4 bytes a pixel, rows from the top as the image file has them.
+    internal byte[] m_pixels;
+
+    internal Texture2D() : this(2, 2)
+    {
+    }
+
+    public Texture2D(int width, int height) : this(width, height, TextureFormat.RGBA32, true)
+    {
+    }
+
+    public Texture2D(int width, int height, TextureFormat textureFormat, bool mipChain)
+    {
+      name = "";
+      this.width = width;
+      this.height = height;
+      format = textureFormat;
+      m_pixels = new byte[Math.Max(0, width * height * 4)];
+    }
+
+    public TextureFormat format { get; private set; }
+
+    // Decodes PNG/JPG/... with StbImageSharp; the texture takes the image's size. False for data that is no image.
+    public bool LoadImage(byte[] data)
+    {
+      return LoadImage(data, false);
+    }
+
+    public bool LoadImage(byte[] data, bool markNonReadable)
+    {
+      if (data == null || data.Length == 0)
+      {
+        return false;
+      }
+      try
+      {
+        ImageResult image = ImageResult.FromMemory(data, ColorComponents.RedGreenBlueAlpha);
+        width = image.Width;
+        height = image.Height;
+        m_pixels = image.Data;
+        format = TextureFormat.RGBA32;
+        return true;
+      }
+      catch (Exception)
+      {
+        return false;
+      }
+    }
+
+    // Unity counts rows from the bottom.
+    public Color GetPixel(int x, int y)
+    {
+      if (x < 0 || y < 0 || x >= width || y >= height || m_pixels == null)
+      {
+        return Color.clear;
+      }
+      int i = ((height - 1 - y) * width + x) * 4;
+      return new Color32(m_pixels[i], m_pixels[i + 1], m_pixels[i + 2], m_pixels[i + 3]);
+    }
+
+    public void Apply()
+    {
+    }
+  }
+
+  public class Sprite : Object
+  {
+    public Texture2D texture { get; private set; }
+
+    public Rect rect { get; private set; }
+
+    public Vector2 pivot { get; private set; }
+
+    public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot)
+    {
+      return Create(texture, rect, pivot, 100f);
+    }
+
+    public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot, float pixelsPerUnit)
+    {
+      return new Sprite { texture = texture, rect = rect, pivot = pivot, name = texture ? texture.name : "" };
+    }
+  }
+
+  public sealed class Light : Behaviour
+  {
+    public LightType type { get; set; } = LightType.Point;
+
+    public Color color { get; set; } = Color.white;
+
+    public float intensity { get; set; } = 1f;
+
+    public float range { get; set; } = 10f;
+
+    public LightShadows shadows { get; set; }
+  }
+
+  public sealed class ParticleSystem : Component
+  {
+    internal bool m_playing;
+
+    public bool isPlaying => m_playing;
+
+    public bool isStopped => !m_playing;
+
+    public void Play()
+    {
+      Play(true);
+    }
+
+    public void Play(bool withChildren)
+    {
+      foreach (ParticleSystem ps in Family(withChildren))
+      {
+        ps.m_playing = true;
+      }
+    }
+
+    public void Stop()
+    {
+      Stop(true);
+    }
+
+    public void Stop(bool withChildren)
+    {
+      foreach (ParticleSystem ps in Family(withChildren))
+      {
+        ps.m_playing = false;
+      }
+    }
+
+    public void Clear()
+    {
+    }
+
+    private ParticleSystem[] Family(bool withChildren)
+    {
+      return withChildren ? GetComponentsInChildren<ParticleSystem>(true) : new[] { this };
+    }
+  }
+
+  public class Animator : Behaviour
+  {
+    internal readonly Dictionary<string, object> m_parameters = new Dictionary<string, object>();
+    internal readonly HashSet<string> m_triggers = new HashSet<string>();
+
+    public float speed { get; set; } = 1f;
+
+    public bool GetBool(string name) => m_parameters.TryGetValue(name, out object v) && v is bool b && b;
+
+    public void SetBool(string name, bool value) => m_parameters[name] = value;
+
+    public int GetInteger(string name) => m_parameters.TryGetValue(name, out object v) && v is int i ? i : 0;
+
+    public void SetInteger(string name, int value) => m_parameters[name] = value;
+
+    public float GetFloat(string name) => m_parameters.TryGetValue(name, out object v) && v is float f ? f : 0f;
+
+    public void SetFloat(string name, float value) => m_parameters[name] = value;
+
+    public void SetTrigger(string name) => m_triggers.Add(name);
+
+    public void ResetTrigger(string name) => m_triggers.Remove(name);
+  }
+
+  public sealed class Canvas : Behaviour
+  {
+    public RenderMode renderMode { get; set; }
+
+    public float scaleFactor { get; set; } = 1f;
+
+    public int sortingOrder { get; set; }
+  }
+
+  public sealed class CanvasRenderer : Component
+  {
+  }
+
+  public sealed class CanvasGroup : Behaviour
+  {
+    public float alpha { get; set; } = 1f;
+
+    public bool interactable { get; set; } = true;
+
+    public bool blocksRaycasts { get; set; } = true;
+  }
+
+  public static class Gizmos
+  {
+    public static Color color { get; set; } = Color.white;
+
+    public static void DrawWireSphere(Vector3 center, float radius)
+    {
+    }
+
+    public static void DrawSphere(Vector3 center, float radius)
+    {
+    }
+
+    public static void DrawLine(Vector3 from, Vector3 to)
+    {
+    }
+
+    public static void DrawWireCube(Vector3 center, Vector3 size)
+    {
+    }
+  }
+}
