@@ -1,0 +1,96 @@
+// Stand-in for BepInEx's TomlTypeConverter (value <-> .cfg text; BepInEx.Configuration), written from this project's callers; not the real BepInEx.
+using System;
+using System.Globalization;
+using System.Text;
+
+namespace BepInEx.Configuration
+{
+  public static class TomlTypeConverter
+  {
+    public static bool CanConvert(Type type)
+    {
+      return type == typeof(bool) || type == typeof(int) || type == typeof(float) || type == typeof(double)
+        || type == typeof(long) || type == typeof(string) || type.IsEnum || type == typeof(KeyboardShortcut);
+    }
+
+    public static string ConvertToString(object value, Type valueType)
+    {
+      if (valueType == typeof(bool)) return ((bool)value) ? "true" : "false";
+      if (valueType == typeof(int)) return ((int)value).ToString(CultureInfo.InvariantCulture);
+      if (valueType == typeof(long)) return ((long)value).ToString(CultureInfo.InvariantCulture);
+      if (valueType == typeof(float)) return ((float)value).ToString(CultureInfo.InvariantCulture);
+      if (valueType == typeof(double)) return ((double)value).ToString(CultureInfo.InvariantCulture);
+      if (valueType == typeof(string)) return Escape((string)value ?? string.Empty);
+      if (valueType.IsEnum) return value.ToString();
+      if (valueType == typeof(KeyboardShortcut)) return ((KeyboardShortcut)value).Serialize();
+      throw new InvalidOperationException($"Cannot convert a value of type {valueType.Name} to text");
+    }
+
+    public static object ConvertToValue(string value, Type valueType)
+    {
+      value = value ?? string.Empty;
+      if (valueType == typeof(bool)) return bool.Parse(value.Trim());
+      if (valueType == typeof(int)) return int.Parse(value.Trim(), NumberStyles.Integer, CultureInfo.InvariantCulture);
+      if (valueType == typeof(long)) return long.Parse(value.Trim(), NumberStyles.Integer, CultureInfo.InvariantCulture);
+      if (valueType == typeof(float)) return float.Parse(value.Trim(), NumberStyles.Float, CultureInfo.InvariantCulture);
+      if (valueType == typeof(double)) return double.Parse(value.Trim(), NumberStyles.Float, CultureInfo.InvariantCulture);
+      if (valueType == typeof(string)) return Unescape(value);
+      if (valueType.IsEnum)
+      {
+        object parsed = Enum.Parse(valueType, value.Trim(), true);
+        return parsed;
+      }
+      if (valueType == typeof(KeyboardShortcut)) return KeyboardShortcut.Deserialize(value);
+      throw new InvalidOperationException($"Cannot convert text to a value of type {valueType.Name}");
+    }
+
+    public static T ConvertToValue<T>(string value)
+    {
+      return (T)ConvertToValue(value, typeof(T));
+    }
+
+    private static string Escape(string text)
+    {
+      var sb = new StringBuilder(text.Length);
+      foreach (char c in text)
+      {
+        switch (c)
+        {
+          case '\\': sb.Append("\\\\"); break;
+          case '\n': sb.Append("\\n"); break;
+          case '\r': sb.Append("\\r"); break;
+          case '\t': sb.Append("\\t"); break;
+          case '"': sb.Append("\\\""); break;
+          default: sb.Append(c); break;
+        }
+      }
+      return sb.ToString();
+    }
+
+    private static string Unescape(string text)
+    {
+      if (text.IndexOf('\\') < 0) return text;
+      var sb = new StringBuilder(text.Length);
+      for (int i = 0; i < text.Length; i++)
+      {
+        char c = text[i];
+        if (c != '\\' || i + 1 >= text.Length)
+        {
+          sb.Append(c);
+          continue;
+        }
+        char n = text[++i];
+        switch (n)
+        {
+          case 'n': sb.Append('\n'); break;
+          case 'r': sb.Append('\r'); break;
+          case 't': sb.Append('\t'); break;
+          case '"': sb.Append('"'); break;
+          case '\\': sb.Append('\\'); break;
+          default: sb.Append('\\').Append(n); break;
+        }
+      }
+      return sb.ToString();
+    }
+  }
+}
