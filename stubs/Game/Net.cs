@@ -77,6 +77,8 @@ public static class ZDOVars
   public static int s_quality = "quality".GetStableHashCode();
   public static int s_worldLevel = "worldLevel".GetStableHashCode();
   public static int s_text = "text".GetStableHashCode();
+  public static int s_author = "author".GetStableHashCode();
+  public static int s_authorDisplayName = "authorDisplayName".GetStableHashCode();
   public static int s_tamedTime = "TameLastFeeding".GetStableHashCode();
   public static int s_tamed = "tamed".GetStableHashCode();
   public static int s_health = "health".GetStableHashCode();
