@@ -119,6 +119,10 @@ namespace CoreWoodExtras.Tests
         Assert.False(roast.Interact(Host.LocalPlayer, true, false));
         Assert.Equal(5, inventory.CountItems(Raw));
         Assert.Contains("( Roasting )", roast.GetHoverText());
+
+        // Meat sent by a second player at the same time comes back.
+        roast.GetComponent<ZNetView>().InvokeRPC("RPC_MM_HogRoast_Add", 5);
+        Assert.Equal(10, inventory.CountItems(Raw));
       }
       finally
       {
