@@ -123,7 +123,7 @@ namespace CoreWoodExtras
                 return;
             }
 
-            string path = Path.Combine(CoreWoodPlugin._basePath, "Images", text);
+            string path = Path.Combine(CoreWoodPlugin._basePath, "Images", Path.GetFileName(text));
             if (!File.Exists(path))
             {
                 Jotunn.Logger.LogWarning("[CoreWoodExtras] Picture frame: no image file " + path);
