@@ -316,6 +316,31 @@ public class Inventory
     return true;
   }
 
+  // The inventory screen's drag and drop: an amount of an item from another inventory (or this one) into
+  // slot (x, y), onto an empty slot or a stack of the same item with room; otherwise nothing moves.
+  [MethodImpl(MethodImplOptions.NoInlining)]
+  public bool MoveItemToThis(Inventory fromInventory, ItemDrop.ItemData item, int amount, int x, int y)
+  {
+    if (item == null || fromInventory == null || !fromInventory.m_inventory.Contains(item) || x < 0 || y < 0 || x >= m_width || y >= m_height) return false;
+    amount = Math.Min(amount, item.m_stack);
+    var target = GetItemAt(x, y);
+    if (target == item || amount <= 0) return false;
+    if (target == null)
+    {
+      var moved = item.Clone();
+      moved.m_stack = amount;
+      AddItem(moved, x, y);
+    }
+    else if (SameKind(target, item.m_shared.m_name, item.m_quality) && target.m_stack + amount <= target.m_shared.m_maxStackSize)
+    {
+      target.m_stack += amount;
+      Changed();
+    }
+    else return false;
+    fromInventory.RemoveItem(item, amount);
+    return true;
+  }
+
   // Adds an amount of a prefab's item (the prefab needs an ItemDrop).
   public bool AddItem(GameObject prefab, int amount)
   {

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using HarmonyLib;
 
 namespace CoreWoodExtras.Containers;
 
@@ -20,5 +21,23 @@ public static class RestrictContainers
     public static bool IsRestrictedContainer(string containerName, out HashSet<string> allowed)
     {
         return s_restrictions.TryGetValue(containerName, out allowed);
+    }
+
+    // A player's item enters a container's inventory here (the inventory screen's move); an item the
+    // container does not take is refused and stays where it was.
+    [HarmonyPatch(typeof(Inventory), nameof(Inventory.MoveItemToThis))]
+    private static class InventoryMoveItemToThisPatch
+    {
+        private static bool Prefix(Inventory __instance, Inventory fromInventory, ItemDrop.ItemData item, ref bool __result)
+        {
+            if (fromInventory == __instance || item == null ||
+                !IsRestrictedContainer(__instance.m_name, out HashSet<string> allowed) || allowed.Contains(item.PrefabName()))
+                return true;
+
+            if (Player.m_localPlayer)
+                Player.m_localPlayer.Message(MessageHud.MessageType.Center, "$message_restricted");
+            __result = false;
+            return false;
+        }
     }
 }
