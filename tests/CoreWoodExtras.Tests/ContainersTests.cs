@@ -130,11 +130,12 @@ namespace CoreWoodExtras.Tests
       var mushroom = Drop("Mushroom", new Vector3(400, 0, 14), 2);
       var wood = Drop("Wood", new Vector3(401, 0, 0), 3);
       var far = Drop("Carrot", new Vector3(416, 0, 0), 1);
-      EngineLoop.Run(4.1f);
+      EngineLoop.Run(2.1f);
       Assert.Equal(5, box.CountItems("$item_carrot"));
       Assert.Equal(2, box.CountItems("$item_mushroomcommon"));
       Assert.True(carrot == null && mushroom == null);
       Assert.False(wood == null || far == null);
+      EngineLoop.Run(2f);
       Assert.True(filled.activeSelf);
       box.RemoveAll();
       EngineLoop.Run(2.1f);
@@ -209,11 +210,21 @@ namespace CoreWoodExtras.Tests
       Assert.True(boar.IsHungry());
       Assert.Equal(1, box.CountItems("$item_carrot"));
 
+      // A teleport clears the cooldowns; a death removes the animal's entry; a removed trough leaves
+      // the registry.
       Character animal = boar.m_character;
+      Player player = Host.LocalPlayer;
       Assert.True(UtilityMethods.LastFeedCheckTimes.ContainsKey(animal));
+      player.TeleportTo(player.transform.position, Quaternion.identity, true);
+      EngineLoop.Run(2.1f);
+      Assert.False(UtilityMethods.LastFeedCheckTimes.ContainsKey(animal));
+      boar.IsHungry();
       animal.OnDeath();
       Assert.False(UtilityMethods.LastFeedCheckTimes.ContainsKey(animal));
+      Container container = trough.GetComponent<Container>();
+      Assert.Contains(container, UtilityMethods.RegisteredContainers);
       Remove(trough);
+      Assert.DoesNotContain(container, UtilityMethods.RegisteredContainers);
     }
 
     [Fact]
