@@ -436,6 +436,9 @@ namespace Jotunn.Managers
 
     private static GameObject s_front;
 
+    /// <summary>The game's bold font, for custom GUI text.</summary>
+    public Font AveriaSerifBold { get; } = new Font();
+
     /// <summary>False: the stand-in always has a (never drawn) screen.</summary>
     public static bool IsHeadless()
     {

@@ -534,6 +534,11 @@ namespace UnityEngine.UI
     }
   }
 
+  // Clips its children to its rect when drawn (nothing is drawn here).
+  public class RectMask2D : UIBehaviour
+  {
+  }
+
   public class LayoutElement : UIBehaviour
   {
     public bool ignoreLayout;
