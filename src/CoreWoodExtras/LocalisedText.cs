@@ -158,7 +158,7 @@ namespace CoreWoodExtras
                 { "piece_mm_corewwood_window_tall", "Core Wood Window Tall" },
                 { "piece_mm_corewwood_window_small", "Core Wood Window Animated (S)" },
                 { "piece_mm_corewwood_window_medium", "Core Wood Window Animated (M)" },
-                { "piece_mm_corewwood_window_large", "Core Wood Shutter Animated (L)" },
+                { "piece_mm_corewwood_window_large", "Core Wood Window Animated (L)" },
                 { "piece_mm_corewwood_shutter_small", "Core Wood Shutter Animated (S)" },
                 { "piece_mm_corewwood_shutter_medium", "Core Wood Shutter Animated (M)" },
                 { "piece_mm_corewwood_shutter_large", "Core Wood Shutter Animated (L)" },
