@@ -12,10 +12,14 @@ namespace CoreWoodExtras.Tests
   {
     public string ConfigPath { get; }
 
+    /// <summary>The log lines written by the start, before any test ran.</summary>
+    public string[] StartLog { get; }
+
     public GameFixture()
     {
       ConfigPath = Path.Combine(Path.GetTempPath(), "corewood-tests-" + Guid.NewGuid().ToString("N"), "config");
       Host.Start(ConfigPath);
+      StartLog = UnityEngine.Debug.Snapshot();
     }
   }
 
