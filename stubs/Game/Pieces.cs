@@ -508,9 +508,7 @@ public class LightLod : MonoBehaviour
   public bool m_lightLod = true;
   public float m_lightDistance = 40f;
   public Light m_light;
-  private float m_baseRange;
-
-  internal float BaseRange => m_baseRange;
+  public float m_baseRange;
 
   public void Awake()
   {
@@ -529,9 +527,7 @@ public class LightFlicker : MonoBehaviour
 {
   public float m_flickerIntensity;
   public Light m_light;
-  private float m_baseIntensity = 1f;
-
-  internal float BaseIntensity => m_baseIntensity;
+  public float m_baseIntensity = 1f;
 
   public void Awake()
   {

@@ -15,6 +15,7 @@ namespace CoreWoodExtras.Tests
     public GameFixture()
     {
       ConfigPath = Path.Combine(Path.GetTempPath(), "corewood-tests-" + Guid.NewGuid().ToString("N"), "config");
+      TranslationTests.WriteStartFiles(ConfigPath);
       Host.Start(ConfigPath);
     }
   }
