@@ -18,6 +18,7 @@ namespace CoreWoodExtras.Tests
     public GameFixture()
     {
       ConfigPath = Path.Combine(Path.GetTempPath(), "corewood-tests-" + Guid.NewGuid().ToString("N"), "config");
+      TranslationTests.WriteStartFiles(ConfigPath);
       Host.Start(ConfigPath);
       StartLog = UnityEngine.Debug.Snapshot();
     }
