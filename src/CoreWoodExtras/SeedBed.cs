@@ -736,7 +736,7 @@ namespace CoreWoodExtras
                 var aTrough = UtilityMethods.IsTrough(a);
                 if (aTrough != UtilityMethods.IsTrough(b))
                 {
-                    return aTrough ? 1 : -1;
+                    return aTrough ? -1 : 1;
                 }
                 var aDistance = (a.transform.position - transform.position).sqrMagnitude;
                 return aDistance.CompareTo((b.transform.position - transform.position).sqrMagnitude);
