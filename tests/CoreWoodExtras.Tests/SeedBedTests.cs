@@ -68,10 +68,199 @@ namespace CoreWoodExtras.Tests
 
     private string ItemsFile => Path.Combine(m_game.ConfigPath, "CoreWoodExtras", "SeedBedItems.json");
 
+    // Replaces the file in one step, waits for the watcher's reload to log, then lets its repeated events settle.
+    private void WriteItems(string json, string logged)
+    {
+      int before = Logged(logged);
+      File.WriteAllText(ItemsFile + ".tmp", json);
+      File.Move(ItemsFile + ".tmp", ItemsFile, true);
+      WaitFor(() => Logged(logged) > before);
+      Thread.Sleep(200);
+    }
+
     private void RestoreItemsFile()
     {
       File.Delete(ItemsFile);
       WaitFor(() => File.Exists(ItemsFile) && SeedBedConversions.Items.Count == 20);
+    }
+
+    private void PlantAndRipen(params (SeedBed bed, string seeds)[] beds)
+    {
+      foreach (var (bed, seeds) in beds)
+      {
+        Give(seeds, 5);
+        var item = m_player.GetInventory().GetAllItems().First(i => i.m_dropPrefab.name == seeds);
+        Assert.True(bed.UseItem(m_player, item));
+      }
+      EngineLoop.Run(61f, 0.5f);
+    }
+
+    private static int Stored(Container chest, string sharedName) => chest.GetInventory().CountItems(sharedName);
+
+    [Fact]
+    public void AutoHarvestStoresInTroughThenNearestChestElseGround()
+    {
+      MainConfig.SeedBedAutoHarvest.Value = true;
+      var at = new Vector3(100f, 0f, 0f);
+      var bed = PlaceBed(at);
+      var trough = PlaceChest(at + new Vector3(0f, 0f, 10f), "mm_corewood_trough");
+      var open = PlaceChest(at + new Vector3(1f, 0f, 0f));
+      var locked = PlaceChest(at + new Vector3(1.5f, 0f, 0f));
+      var chest = PlaceChest(at + new Vector3(3f, 0f, 0f));
+      var far = PlaceChest(at + new Vector3(20f, 0f, 0f));
+      var all = new[] { trough, open, locked, chest, far };
+      try
+      {
+        open.m_nview.GetZDO().Set(ZDOVars.s_inUse, 1);
+        locked.m_privacy = Container.PrivacySetting.Private;
+        locked.m_piece.SetCreator(424242L);
+
+        PlantAndRipen((bed, "CarrotSeeds"));
+        EngineLoop.Run(3f, 0.5f);
+        Assert.Equal(15, Stored(trough, "$item_carrot"));
+        Assert.Contains("Empty", bed.GetHoverText());
+
+        // The trough does not take seeds: they go to the nearest chest the bed's builder may use.
+        PlantAndRipen((bed, "Carrot"));
+        EngineLoop.Run(3f, 0.5f);
+        Assert.Equal(15, Stored(chest, "$item_carrotseeds"));
+        Assert.All(new[] { trough, open, locked, far }, c => Assert.Equal(0, Stored(c, "$item_carrotseeds")));
+
+        Object.Destroy(chest.gameObject);
+        PlantAndRipen((bed, "Carrot"));
+        EngineLoop.Run(3f, 0.5f);
+        Assert.Equal(15, OnGround("$item_carrotseeds", bed.transform.position));
+      }
+      finally
+      {
+        Object.Destroy(bed.gameObject);
+        foreach (var c in all) if (c != null) Object.Destroy(c.gameObject);
+      }
+    }
+
+    [Fact]
+    public void AutoReplantKeepsSeedsOrTakesThemFromAChest()
+    {
+      MainConfig.SeedBedAutoReplant.Value = true;
+      var barley = PlaceBed(new Vector3(-100f, 0f, 0f));
+      var carrots = PlaceBed(new Vector3(-100f, 0f, 50f));
+      var chest = PlaceChest(new Vector3(-102f, 0f, 50f));
+      try
+      {
+        chest.GetInventory().AddItem(ZNetScene.instance.GetPrefab("CarrotSeeds"), 7);
+        PlantAndRipen((barley, "Barley"), (carrots, "CarrotSeeds"));
+        Assert.True(barley.Interact(m_player, false, false));
+        Assert.True(carrots.Interact(m_player, false, false));
+        EngineLoop.Run(2f, 0.5f);
+
+        Assert.Equal(10, OnGround("$item_barley", barley.transform.position));
+        Assert.Contains("Germinating", barley.GetHoverText());
+        Assert.Equal(15, OnGround("$item_carrot", carrots.transform.position));
+        Assert.Contains("$item_carrot, Germinating", carrots.GetHoverText());
+        Assert.Equal(2, Stored(chest, "$item_carrotseeds"));
+      }
+      finally
+      {
+        Object.Destroy(barley.gameObject);
+        Object.Destroy(carrots.gameObject);
+        Object.Destroy(chest.gameObject);
+      }
+    }
+
+    [Fact]
+    public void DestroyedBedDropsSeedsOrProduce()
+    {
+      var ready = PlaceBed(new Vector3(0f, 0f, 60f));
+      var growing = PlaceBed(new Vector3(0f, 0f, 70f));
+      PlantAndRipen((ready, "OnionSeeds"));
+      Give("CarrotSeeds", 5);
+      Assert.True(growing.Interact(m_player, false, false));
+
+      var readyAt = ready.transform.position;
+      var growingAt = growing.transform.position;
+      ready.GetComponent<WearNTear>().Destroy();
+      growing.GetComponent<WearNTear>().Destroy();
+      Assert.Equal(15, OnGround("$item_onion", readyAt));
+      Assert.Equal(5, OnGround("$item_carrotseeds", growingAt));
+      Assert.Equal(0, OnGround("$item_onionseeds", readyAt));
+    }
+
+    [Fact]
+    public void ItemsFileIsCreatedReloadedAndABrokenFileKeepsTheList()
+    {
+      var bed = PlaceBed(new Vector3(0f, 0f, -40f));
+      try
+      {
+        WriteItems("{ \"herbs\": [\"$item_carrot\"], \"conversions\": [ { \"from\": \"Carrot\", \"to\": \"Onion\", " +
+          "\"seedAmount\": 0, \"producedItems\": -3 }, { \"from\": \"Nope\", \"to\": \"Carrot\" }, 7 ] }", "Loaded 2 seed bed conversion(s) and 1 herb(s)");
+        Assert.Equal(1, SeedBedConversions.Items[0].seedAmount);
+        Assert.Equal(1, SeedBedConversions.Items[0].producedItems);
+        Assert.True(SeedBedConversions.IsHerb("Carrot", "$item_carrot"));
+        Assert.False(SeedBedConversions.IsHerb("Thistle", "$item_thistle"));
+        Give("Carrot", 1);
+        Assert.True(bed.Interact(m_player, false, false));
+        Assert.Equal(0, Held("$item_carrot"));
+        Assert.Contains("$item_onion, Germinating", bed.GetHoverText());
+        Assert.True(Logged("Seed bed conversion 'Nope' -> 'Carrot' skipped, unknown item.") > 0);
+
+        WriteItems("{ \"conversions\": [ { \"from\": \"Barley\", \"to\": \"Barley\" }, ] }", "Failed to load SeedBedItems.json");
+        Assert.Equal("Onion", SeedBedConversions.Items[0].to);
+        Assert.Equal(2, SeedBedConversions.Items.Count);
+      }
+      finally
+      {
+        Object.Destroy(bed.gameObject);
+        RestoreItemsFile();
+      }
+      Assert.Contains("\"from\": \"TurnipSeeds\", \"to\": \"Turnip\", \"seedAmount\": 5, \"producedItems\": 15", File.ReadAllText(ItemsFile));
+      Assert.True(SeedBedConversions.IsHerb("Thistle", "$item_thistle"));
+    }
+
+    [Fact]
+    public void ServerListGoesToPeersAndClientsRevertOnLeaving()
+    {
+      var znet = ZNet.instance;
+      var rpc = NetworkManager.Instance.GetRPC("MM_SeedBedItems");
+      ZNetPeer peer = null;
+      try
+      {
+        peer = znet.ConnectPeer("Client");
+        var joined = rpc.Sent.Last();
+        Assert.Equal(peer.m_uid, joined.Target);
+        Assert.Contains("\"from\": \"CarrotSeeds\"", new ZPackage(joined.Data).ReadString());
+
+        // The server edits its file: the next frame sends it to the peers.
+        WriteItems("{ \"conversions\": [ { \"from\": \"Barley\", \"to\": \"Barley\" } ] }", "server's seed bed items are in use");
+        EngineLoop.Step(0.02f);
+        var changed = rpc.Sent.Last();
+        Assert.Equal(peer.m_uid, changed.Target);
+        Assert.Contains("Barley", new ZPackage(changed.Data).ReadString());
+        Assert.Single(SeedBedConversions.Items);
+
+        var broken = new ZPackage();
+        broken.Write("not json");
+        rpc.SendPackage(peer.m_uid, broken);
+        Assert.True(Logged("Failed to load the server's seed bed items") > 0);
+        Assert.Single(SeedBedConversions.Items);
+
+        // As a client, its own edits wait until it leaves the server.
+        znet.m_isServer = false;
+        int sent = rpc.Sent.Count;
+        WriteItems("{ \"conversions\": [ { \"from\": \"Flax\", \"to\": \"Flax\" }, { \"from\": \"Onion\", \"to\": \"OnionSeeds\" } ] }", "server's seed bed items are in use");
+        EngineLoop.Step(0.02f);
+        Assert.Equal(sent, rpc.Sent.Count);
+        Assert.Equal("Barley", SeedBedConversions.Items.Single().from);
+
+        znet.OnDestroy();
+        Assert.Equal(new[] { "Flax", "Onion" }, SeedBedConversions.Items.Select(i => i.from));
+      }
+      finally
+      {
+        ZNet.instance = znet;
+        znet.m_isServer = true;
+        znet.Disconnect(peer);
+        RestoreItemsFile();
+      }
     }
 
     [Fact]
