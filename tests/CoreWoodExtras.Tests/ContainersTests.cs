@@ -15,20 +15,6 @@ namespace CoreWoodExtras.Tests
 
     private static Inventory Bag => Host.LocalPlayer.GetInventory();
 
-    private static GameObject Place(string prefab, Vector3 position)
-    {
-      Player player = Host.LocalPlayer;
-      player.m_noPlacementCost = true;
-      try
-      {
-        return player.PlacePiece(ZNetScene.instance.GetPrefab(prefab).GetComponent<Piece>(), position, Quaternion.identity);
-      }
-      finally
-      {
-        player.m_noPlacementCost = false;
-      }
-    }
-
     private static ItemDrop.ItemData Give(string prefab, int amount, int x, int y = 3)
     {
       var item = ObjectDB.instance.GetItemPrefab(prefab).GetComponent<ItemDrop>().m_itemData.Clone();
@@ -57,7 +43,7 @@ namespace CoreWoodExtras.Tests
     {
       foreach (var (prefab, own) in new[] { ("mm_corewood_crate_carrot", "Carrot"), ("mm_corewood_dynamic_stack", "RoundLog"), ("mm_corewood_trough", "Carrot") })
       {
-        var go = Place(prefab, new Vector3(300, 0, 300));
+        var go = GameFixture.Place(prefab, new Vector3(300, 0, 300));
         Inventory box = go.GetComponent<Container>().GetInventory();
         var good = Give(own, 3, 0);
         Assert.True(box.MoveItemToThis(Bag, good, 3, 0, 0));
@@ -76,8 +62,8 @@ namespace CoreWoodExtras.Tests
     [Fact]
     public void PlainChestTakesAnythingAndRestrictedMovesInsideStay()
     {
-      var chest = Place("mm_corewood_chest_public", new Vector3(300, 0, 310));
-      var crate = Place("mm_corewood_crate_carrot", new Vector3(300, 0, 320));
+      var chest = GameFixture.Place("mm_corewood_chest_public", new Vector3(300, 0, 310));
+      var crate = GameFixture.Place("mm_corewood_crate_carrot", new Vector3(300, 0, 320));
       var wood = Give("Wood", 2, 0);
       Assert.True(chest.GetComponent<Container>().GetInventory().MoveItemToThis(Bag, wood, 2, 0, 0));
       // Inside the crate an item moves freely, and a refused move keeps the crate as it was.
@@ -121,7 +107,7 @@ namespace CoreWoodExtras.Tests
     [Fact]
     public void TroughCollectsAcceptedFoodAndShowsItsFill()
     {
-      var trough = Place("mm_corewood_trough", new Vector3(400, 0, 0));
+      var trough = GameFixture.Place("mm_corewood_trough", new Vector3(400, 0, 0));
       Inventory box = trough.GetComponent<Container>().GetInventory();
       var filled = Utils.FindChild(trough.transform, "Enabled").gameObject;
       EngineLoop.Step(0.05f);
@@ -146,7 +132,7 @@ namespace CoreWoodExtras.Tests
     [Fact]
     public void TroughCollectsNothingWhileOpenOrSwitchedOff()
     {
-      var trough = Place("mm_corewood_trough", new Vector3(400, 0, 100));
+      var trough = GameFixture.Place("mm_corewood_trough", new Vector3(400, 0, 100));
       Container container = trough.GetComponent<Container>();
       var carrot = Drop("Carrot", new Vector3(402, 0, 100), 1);
       InventoryGui.instance.Show(container);
@@ -162,7 +148,7 @@ namespace CoreWoodExtras.Tests
 
     private static (Tameable, Inventory, GameObject) TroughAndBoar(Vector3 at)
     {
-      var trough = Place("mm_corewood_trough", at);
+      var trough = GameFixture.Place("mm_corewood_trough", at);
       Inventory box = trough.GetComponent<Container>().GetInventory();
       box.AddItem(ObjectDB.instance.GetItemPrefab("Carrot"), 2);
       var boar = Object.Instantiate(ZNetScene.instance.GetPrefab("Boar"), at + new Vector3(10, 0, 0), Quaternion.identity);
@@ -230,7 +216,7 @@ namespace CoreWoodExtras.Tests
     [Fact]
     public void CrateShowsStackedMeshesByFillAndGhostHasNone()
     {
-      var crate = Place("mm_corewood_crate_carrot", new Vector3(700, 0, 0));
+      var crate = GameFixture.Place("mm_corewood_crate_carrot", new Vector3(700, 0, 0));
       Inventory box = crate.GetComponent<Container>().GetInventory();
       var meshes = new[] { "stack1", "stack2", "stack3", "stack4" }.Select(n => Utils.FindChild(crate.transform, n).gameObject).ToArray();
       EngineLoop.Step(0.05f);
@@ -252,7 +238,7 @@ namespace CoreWoodExtras.Tests
     [Fact]
     public void StackableChestIsNamedByTextOrHotbarItem()
     {
-      var chest = Place("mm_corewood_stackable_chest", new Vector3(800, 0, 0));
+      var chest = GameFixture.Place("mm_corewood_stackable_chest", new Vector3(800, 0, 0));
       Container container = chest.GetComponent<Container>();
       var front = chest.GetComponent<NamedChest>().textFront;
       Player player = Host.LocalPlayer;
@@ -284,7 +270,7 @@ namespace CoreWoodExtras.Tests
     [Fact]
     public void ChestNamingHonoursHotbarSettingInUseFlagAndOpening()
     {
-      var chest = Place("mm_corewood_stackable_chest", new Vector3(800, 0, 100));
+      var chest = GameFixture.Place("mm_corewood_stackable_chest", new Vector3(800, 0, 100));
       Container container = chest.GetComponent<Container>();
       Sign sign = chest.GetComponent<Sign>();
       Player player = Host.LocalPlayer;

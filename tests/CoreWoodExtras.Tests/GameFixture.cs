@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using CoreWoodExtras.Example;
+using UnityEngine;
 using Xunit;
 
 namespace CoreWoodExtras.Tests
@@ -21,6 +22,16 @@ namespace CoreWoodExtras.Tests
       TranslationTests.WriteStartFiles(ConfigPath);
       Host.Start(ConfigPath);
       StartLog = UnityEngine.Debug.Snapshot();
+    }
+
+    /// <summary>The local player builds the piece there, at no cost.</summary>
+    public static GameObject Place(string prefab, Vector3 at)
+    {
+      Player player = Host.LocalPlayer;
+      player.m_noPlacementCost = true;
+      GameObject go = player.PlacePiece(ZNetScene.instance.GetPrefab(prefab).GetComponent<Piece>(), at, Quaternion.identity);
+      player.m_noPlacementCost = false;
+      return go;
     }
   }
 

@@ -16,15 +16,6 @@ namespace CoreWoodExtras.Tests
     {
     }
 
-    private static GameObject Place(string prefab, Vector3 position)
-    {
-      var player = Host.LocalPlayer;
-      player.m_noPlacementCost = true;
-      var go = player.PlacePiece(ZNetScene.instance.GetPrefab(prefab).GetComponent<Piece>(), position, Quaternion.identity);
-      player.m_noPlacementCost = false;
-      return go;
-    }
-
     private static Inventory Meat(int raw)
     {
       var inventory = Host.LocalPlayer.GetInventory();
@@ -48,8 +39,8 @@ namespace CoreWoodExtras.Tests
     public void RoastsFiveRawMeatWhileTheFireBurnsAndHandsBackCookedMeat()
     {
       MainConfig.HogRoastCookDuration.Value = 30f;
-      var fire = Place("fire_pit", Spot).GetComponent<Fireplace>();
-      var roast = Place("mm_corewood_hog_roast", Spot).GetComponent<HogRoast>();
+      var fire = GameFixture.Place("fire_pit", Spot).GetComponent<Fireplace>();
+      var roast = GameFixture.Place("mm_corewood_hog_roast", Spot).GetComponent<HogRoast>();
       fire.m_nview.InvokeRPC("RPC_ToggleOn");
       var inventory = Meat(5);
       try
@@ -88,7 +79,7 @@ namespace CoreWoodExtras.Tests
     [Fact]
     public void MistakesAreRefusedAndRawMeatInHandStartsTheRoast()
     {
-      var roast = Place("mm_corewood_hog_roast", Spot).GetComponent<HogRoast>();
+      var roast = GameFixture.Place("mm_corewood_hog_roast", Spot).GetComponent<HogRoast>();
       var inventory = Meat(5);
       GameObject fireObject = null;
       try
@@ -98,7 +89,7 @@ namespace CoreWoodExtras.Tests
         Assert.Contains("Needs a fire", roast.GetHoverText());
         Assert.Equal(5, inventory.CountItems(Raw));
 
-        fireObject = Place("fire_pit", Spot);
+        fireObject = GameFixture.Place("fire_pit", Spot);
         inventory.RemoveItem(Raw, 1);
         Assert.False(roast.Interact(Host.LocalPlayer, false, false));
         Assert.Equal("You need 5 raw meat.", MessageHud.s_lastMessage);
@@ -134,12 +125,12 @@ namespace CoreWoodExtras.Tests
     public void DestroyedRoasterDropsItsMeatAndRelightsTheFire()
     {
       MainConfig.HogRoastCookDuration.Value = 30f;
-      var fire = Place("fire_pit", Spot).GetComponent<Fireplace>();
+      var fire = GameFixture.Place("fire_pit", Spot).GetComponent<Fireplace>();
       fire.m_canTurnOff = true;
       try
       {
         // Destroyed while roasting: the raw meat comes back; a fire the player put out stays out.
-        var roast = Place("mm_corewood_hog_roast", Spot).GetComponent<HogRoast>();
+        var roast = GameFixture.Place("mm_corewood_hog_roast", Spot).GetComponent<HogRoast>();
         Meat(5);
         Assert.True(roast.Interact(Host.LocalPlayer, false, false));
         fire.m_nview.InvokeRPC("RPC_ToggleOn");
@@ -149,7 +140,7 @@ namespace CoreWoodExtras.Tests
 
         // Destroyed when done: the cooked meat comes back and the fire it put out burns again.
         fire.m_nview.InvokeRPC("RPC_ToggleOn");
-        roast = Place("mm_corewood_hog_roast", Spot).GetComponent<HogRoast>();
+        roast = GameFixture.Place("mm_corewood_hog_roast", Spot).GetComponent<HogRoast>();
         Meat(5);
         Assert.True(roast.Interact(Host.LocalPlayer, false, false));
         EngineLoop.Run(32f, 0.5f);

@@ -26,10 +26,7 @@ namespace CoreWoodExtras.Tests
 
     private static GameObject Place(string name, float x)
     {
-      Player player = Host.LocalPlayer;
-      player.m_noPlacementCost = true;
-      GameObject go = player.PlacePiece(ZNetScene.instance.GetPrefab(name).GetComponent<Piece>(), new Vector3(x, 0f, 5f), Quaternion.identity);
-      player.m_noPlacementCost = false;
+      GameObject go = GameFixture.Place(name, new Vector3(x, 0f, 5f));
       EngineLoop.Step(0.02f);
       return go;
     }

@@ -18,11 +18,8 @@ namespace CoreWoodExtras.Tests
 
     private static Scarecrow Place()
     {
-      var player = Host.LocalPlayer;
-      player.m_noPlacementCost = true;
-      var go = player.PlacePiece(ZNetScene.instance.GetPrefab("mm_scarecrow").GetComponent<Piece>(), Spot, Quaternion.identity);
-      player.m_noPlacementCost = false;
-      player.transform.position = Spot + new Vector3(0f, 0f, 0.5f);
+      var go = GameFixture.Place("mm_scarecrow", Spot);
+      Host.LocalPlayer.transform.position = Spot + new Vector3(0f, 0f, 0.5f);
       return go.GetComponentInChildren<Scarecrow>();
     }
 

@@ -29,10 +29,7 @@ namespace CoreWoodExtras.Tests
 
     private static GameObject PlaceBar()
     {
-      var player = Host.LocalPlayer;
-      player.m_noPlacementCost = true;
-      var bar = player.PlacePiece(ZNetScene.instance.GetPrefab("mm_corewood_bar").GetComponent<Piece>(), new Vector3(40f, 0f, 40f), Quaternion.identity);
-      player.m_noPlacementCost = false;
+      var bar = GameFixture.Place("mm_corewood_bar", new Vector3(40f, 0f, 40f));
       EngineLoop.Step(0.02f);
       return bar;
     }

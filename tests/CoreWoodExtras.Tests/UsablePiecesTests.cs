@@ -21,9 +21,7 @@ namespace CoreWoodExtras.Tests
     {
       var player = Host.LocalPlayer;
       Vector3 home = player.transform.position;
-      player.m_noPlacementCost = true;
-      var piece = player.PlacePiece(ZNetScene.instance.GetPrefab(name).GetComponent<Piece>(), Spot, Quaternion.identity);
-      player.m_noPlacementCost = false;
+      var piece = GameFixture.Place(name, Spot);
       player.transform.position = Spot;
       try
       {
