@@ -12,14 +12,6 @@ namespace Jotunn.Configs
     public RequirementConfig()
     {
     }
-
-    public RequirementConfig(string item, int amount, int amountPerLevel = 0, bool recover = false)
-    {
-      Item = item;
-      Amount = amount;
-      AmountPerLevel = amountPerLevel;
-      Recover = recover;
-    }
   }
 
   public class PieceConfig
@@ -35,7 +27,6 @@ namespace Jotunn.Configs
     public string CraftingStation { get; set; } = string.Empty;
     public string[] Usage { get; set; } = new string[0];
     public RequirementConfig[] Requirements { get; set; } = new RequirementConfig[0];
-    public bool? Enabled { get; set; }
   }
 
   public class ItemConfig

@@ -1,6 +1,4 @@
 // Stand-in for the ConfigurationManagerAttributes class that Jotunn ships (global namespace), written from this project's callers; not the real one.
-using System;
-using BepInEx.Configuration;
 
 /// <summary>Hints for a settings window, passed as a ConfigDescription tag.</summary>
 public sealed class ConfigurationManagerAttributes
@@ -11,12 +9,4 @@ public sealed class ConfigurationManagerAttributes
   public int? Order;
   /// <summary>Only an admin may change it; the server's value is synced to clients.</summary>
   public bool? IsAdminOnly;
-  public string Category;
-  public string DispName;
-  public string Description;
-  public bool? ReadOnly;
-  public bool? IsAdvanced;
-  public bool? HideDefaultButton;
-  public bool? ShowRangeAsPercent;
-  public Action<ConfigEntryBase> CustomDrawer;
 }

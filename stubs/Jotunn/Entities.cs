@@ -137,24 +137,6 @@ namespace Jotunn.Entities
   {
     private readonly Dictionary<string, Dictionary<string, string>> m_map = new Dictionary<string, Dictionary<string, string>>();
 
-    public IEnumerable<string> GetLanguages()
-    {
-      return m_map.Keys.ToList();
-    }
-
-    public IReadOnlyDictionary<string, string> GetTranslations(string language)
-    {
-      Dictionary<string, string> words;
-      return m_map.TryGetValue(language, out words) ? words : new Dictionary<string, string>();
-    }
-
-    public bool TryTranslate(string language, string token, out string text)
-    {
-      text = null;
-      Dictionary<string, string> words;
-      return m_map.TryGetValue(language, out words) && words.TryGetValue(token.TrimStart('$'), out text);
-    }
-
     private static bool ValidLanguage(string language)
     {
       if (string.IsNullOrEmpty(language) || !char.IsUpper(language[0]))
@@ -247,11 +229,6 @@ namespace Jotunn.Entities
     public long Target;
     public bool ToServer;
     public byte[] Data;
-
-    public ZPackage Package()
-    {
-      return new ZPackage(Data);
-    }
   }
 
   /// <summary>

@@ -3,17 +3,7 @@ namespace Jotunn
 {
   public class Logger
   {
-    public static void LogDebug(object data)
-    {
-      UnityEngine.Debug.Log(data);
-    }
-
     public static void LogInfo(object data)
-    {
-      UnityEngine.Debug.Log(data);
-    }
-
-    public static void LogMessage(object data)
     {
       UnityEngine.Debug.Log(data);
     }
@@ -24,11 +14,6 @@ namespace Jotunn
     }
 
     public static void LogError(object data)
-    {
-      UnityEngine.Debug.LogError(data);
-    }
-
-    public static void LogFatal(object data)
     {
       UnityEngine.Debug.LogError(data);
     }

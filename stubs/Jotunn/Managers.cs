@@ -411,23 +411,11 @@ namespace Jotunn.Managers
 
   public class SynchronizationManager
   {
-    public static SynchronizationManager Instance { get; } = new SynchronizationManager();
-
     /// <summary>Raised when a settings window closes.</summary>
     public static event Action OnConfigurationWindowClosed;
 
     /// <summary>Raised after admin-only settings were received from the server.</summary>
     public static event EventHandler<ConfigurationSynchronizationEventArgs> OnConfigurationSynchronized;
-
-    internal static void InvokeOnConfigurationWindowClosed()
-    {
-      OnConfigurationWindowClosed?.Invoke();
-    }
-
-    internal static void InvokeOnConfigurationSynchronized(ConfigurationSynchronizationEventArgs args)
-    {
-      OnConfigurationSynchronized?.Invoke(Instance, args ?? new ConfigurationSynchronizationEventArgs());
-    }
   }
 
   public class GUIManager
@@ -501,11 +489,6 @@ namespace Jotunn.Managers
         if (pair.Value == category) return pair.Key;
       }
       return category.ToString();
-    }
-
-    internal static IReadOnlyDictionary<string, Piece.PieceCategory> Custom
-    {
-      get { return s_custom; }
     }
 
     /// <summary>Sets the piece's category and makes sure the table has that category (with its label).</summary>

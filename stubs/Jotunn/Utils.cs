@@ -41,10 +41,6 @@ namespace Jotunn.Utils
 
   public class ConfigurationSynchronizationEventArgs : EventArgs
   {
-    /// <summary>True when this was the first sync after connecting.</summary>
-    public bool InitialSynchronization { get; set; }
-    public System.Collections.Generic.HashSet<string> UpdatedPluginGUIDs { get; set; } = new System.Collections.Generic.HashSet<string>();
-    public System.Collections.Generic.HashSet<string> UpdatedSections { get; set; } = new System.Collections.Generic.HashSet<string>();
   }
 
   /// <summary>
