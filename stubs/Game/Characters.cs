@@ -11,12 +11,9 @@ public class Character : MonoBehaviour
   public string m_name = "";
   public ZNetView m_nview;
   public SEMan m_seman;
-  public float m_health = 100f;
   public bool m_dead;
   public Action m_onDeath;
   public string m_lastMessage;
-
-  public static List<Character> GetAllCharacters() => s_characters;
 
   public virtual void Awake()
   {
@@ -43,16 +40,10 @@ public class Character : MonoBehaviour
 
   public bool IsOwner() => m_nview != null && m_nview.IsValid() && m_nview.IsOwner();
 
-  public bool IsTamed() => m_nview != null && m_nview.IsValid() && m_nview.GetZDO().GetBool(ZDOVars.s_tamed);
-
   public void SetTamed(bool tamed)
   {
     if (m_nview != null && m_nview.IsValid()) m_nview.GetZDO().Set(ZDOVars.s_tamed, tamed);
   }
-
-  public bool IsDead() => m_dead;
-
-  public virtual string GetHoverName() => Localization.instance.Localize(m_name);
 
   // Messages reach the HUD only for the local player, as in the game.
   public virtual void Message(MessageHud.MessageType type, string msg, int amount = 0)
@@ -113,9 +104,7 @@ public class Player : Humanoid
   public GameObject m_placementGhost;
   public Piece m_buildPiece;
   public PieceTable m_buildPieces;
-  public HashSet<string> m_knownRecipes = new HashSet<string>();
   public bool m_noPlacementCost;
-  public bool m_hideUnavailable;
 
   // Teleporting.
   public bool m_teleporting;
@@ -174,8 +163,6 @@ public class Player : Humanoid
   {
     if (m_skills != null) m_skills.RaiseSkill(skill, value);
   }
-
-  public static List<Player> GetAllPlayers() => s_players;
 
   public static Player GetClosestPlayer(Vector3 point, float maxRange)
   {
@@ -283,8 +270,6 @@ public class Player : Humanoid
     SetupPlacementGhost();
   }
 
-  public Piece GetSelectedPiece() => m_buildPiece;
-
   // (Re)creates the placement ghost for the selected piece: an inert copy (no ZDO).
   [MethodImpl(MethodImplOptions.NoInlining)]
   public void SetupPlacementGhost()
@@ -305,11 +290,6 @@ public class Player : Humanoid
       ZNetView.m_forceDisableInit = false;
     }
     m_placementGhost.name = m_buildPiece.gameObject.name;
-  }
-
-  public void UpdateAvailablePiecesList()
-  {
-    if (m_buildPieces != null) m_buildPieces.UpdateAvailable(m_knownRecipes, this, m_hideUnavailable, m_noPlacementCost);
   }
 
   public bool HaveRequirements(Piece piece)
@@ -355,8 +335,6 @@ public class Player : Humanoid
     m_teleportTimer = 0f;
     m_teleportTargetPos = pos;
   }
-
-  public bool IsTeleporting() => m_teleporting;
 
   [MethodImpl(MethodImplOptions.NoInlining)]
   public void UpdateTeleport(float dt)
@@ -483,8 +461,6 @@ public class Skills : MonoBehaviour
     }
   }
 
-  public float GetSkillLevel(SkillType type) => m_skillData.TryGetValue(type, out var skill) ? skill.m_level : 0f;
-
   public float GetSkillAccumulator(SkillType type) => m_skillData.TryGetValue(type, out var skill) ? skill.m_accumulator : 0f;
 }
 
@@ -499,8 +475,6 @@ public class SEMan
     m_character = character;
     m_nview = nview;
   }
-
-  public List<StatusEffect> GetStatusEffects() => m_statusEffects;
 
   public StatusEffect AddStatusEffect(int nameHash, bool resetTime = false, int itemLevel = 0, float skillLevel = 0f)
   {
@@ -556,8 +530,6 @@ public class SEMan
     return false;
   }
 
-  public void RemoveAllStatusEffects(bool quiet = false) => m_statusEffects.Clear();
-
   // Time passes for every effect; finished ones are removed.
   public void Update(float dt)
   {
@@ -577,16 +549,10 @@ public class SEMan
 public class ZSyncAnimation : MonoBehaviour
 {
   public readonly List<string> m_triggers = new List<string>();
-  public Dictionary<string, bool> m_bools = new Dictionary<string, bool>();
 
   public void SetTrigger(string name)
   {
     m_triggers.Add(name);
-  }
-
-  public void SetBool(string name, bool value)
-  {
-    m_bools[name] = value;
   }
 }
 
@@ -610,7 +576,6 @@ public class BaseAI : MonoBehaviour
 public class MonsterAI : BaseAI
 {
   public List<ItemDrop> m_consumeItems = new List<ItemDrop>();
-  public float m_consumeRange = 2f;
   public float m_consumeSearchRange = 5f;
   public float m_consumeSearchInterval = 10f;
   public Action<ItemDrop> m_onConsumedItem;
@@ -648,8 +613,6 @@ public class Tameable : MonoBehaviour
   public MonsterAI m_monsterAI;
   public Character m_character;
   public float m_fedDuration = 30f;
-  public float m_tamingTime = 1800f;
-  public bool m_commandable;
   public EffectList m_sootheEffect = new EffectList();
   public bool m_died;
 
@@ -661,13 +624,6 @@ public class Tameable : MonoBehaviour
     m_monsterAI = GetComponent<MonsterAI>();
     if (m_character != null) m_character.m_onDeath += OnDeath;
     if (m_monsterAI != null) m_monsterAI.m_onConsumedItem += OnConsumedItem;
-  }
-
-  public bool IsTamed() => m_character != null && m_character.IsTamed();
-
-  public void Tame()
-  {
-    if (m_character != null) m_character.SetTamed(true);
   }
 
   // Hungry when the last feeding (ticks in the ZDO) is longer ago than m_fedDuration seconds.

@@ -169,8 +169,6 @@ public class InventoryGui : MonoBehaviour
     return instance;
   }
 
-  public static bool IsVisible() => instance != null && instance.m_animator != null && instance.m_animator.GetBool("visible");
-
   [MethodImpl(MethodImplOptions.NoInlining)]
   public void Show(Container container, int activeGroup = 1)
   {

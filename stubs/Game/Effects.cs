@@ -13,28 +13,13 @@ public class EffectList
     public bool m_enabled = true;
     public int m_variant = -1;
     public bool m_attach;
-    public bool m_follow;
-    public bool m_inheritParentRotation;
-    public bool m_inheritParentScale;
-    public bool m_randomRotation;
     public bool m_scale;
-    public string m_childTransform = "";
   }
 
   public EffectData[] m_effectPrefabs = new EffectData[0];
 
   // Names of every prefab made by any EffectList, in order (for tests).
   public static readonly List<string> s_created = new List<string>();
-
-  public bool HasEffects()
-  {
-    if (m_effectPrefabs == null) return false;
-    foreach (var data in m_effectPrefabs)
-    {
-      if (data != null && data.m_enabled && data.m_prefab != null) return true;
-    }
-    return false;
-  }
 
   public GameObject[] Create(Vector3 basePos, Quaternion baseRot, Transform baseParent = null, float scale = 1f, int variant = -1)
   {
@@ -57,13 +42,10 @@ public class EffectList
 public class StatusEffect : ScriptableObject
 {
   public string m_name = "";
-  public string m_category = "";
-  public string m_tooltip = "";
   public float m_ttl;
   public float m_time;
   public Character m_character;
   public EffectList m_startEffects = new EffectList();
-  public EffectList m_stopEffects = new EffectList();
   public bool m_stopped;
 
   // The hash of the asset's name, as the game keys status effects.
@@ -90,8 +72,6 @@ public class StatusEffect : ScriptableObject
     m_stopped = true;
   }
 
-  public float GetRemaningTime() => m_ttl - m_time;
-
   // A copy for one character (keeps the name, so the hash stays the same).
   public StatusEffect Clone()
   {
@@ -103,10 +83,6 @@ public class StatusEffect : ScriptableObject
 
 public class SE_Stats : StatusEffect
 {
-  public float m_healthRegenMultiplier = 1f;
-  public float m_staminaRegenMultiplier = 1f;
-  public float m_addMaxCarryWeight;
-  public float m_speedModifier;
 }
 
 public class EffectArea : MonoBehaviour
@@ -135,8 +111,6 @@ public class EffectArea : MonoBehaviour
   public float m_radius = 5f;
   public List<Character> m_collidedWithCharacter = new List<Character>();
 
-  public static List<EffectArea> GetAllAreas() => s_allAreas;
-
   public void Awake()
   {
     if (!string.IsNullOrEmpty(m_statusEffect)) m_statusEffectHash = m_statusEffect.GetStableHashCode();
@@ -156,8 +130,6 @@ public class EffectArea : MonoBehaviour
   {
     s_allAreas.Remove(this);
   }
-
-  public Type GetEffectType() => m_type;
 
   // The reach: a SphereCollider's radius when the area has one, else m_radius.
   public float GetRadius()

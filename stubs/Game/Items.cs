@@ -42,10 +42,7 @@ public class ItemDrop : MonoBehaviour
       public string m_description = "";
       public ItemType m_itemType = ItemType.Material;
       public int m_maxStackSize = 1;
-      public int m_maxQuality = 1;
       public float m_weight = 1f;
-      public int m_value;
-      public bool m_teleportable = true;
       public float m_food;
       public float m_foodStamina;
       public float m_foodBurnTime;
@@ -55,9 +52,7 @@ public class ItemDrop : MonoBehaviour
 
     public SharedData m_shared = new SharedData();
     public int m_stack = 1;
-    public float m_durability = 100f;
     public int m_quality = 1;
-    public int m_variant;
     public int m_worldLevel;
     public bool m_equipped;
     public int m_gridX;
@@ -75,7 +70,6 @@ public class ItemDrop : MonoBehaviour
   }
 
   public ItemData m_itemData = new ItemData();
-  public bool m_autoPickup = true;
   public ZNetView m_nview;
   public float m_spawnTime;
   public const float c_autoPickupDelay = 0.5f;
@@ -147,8 +141,6 @@ public class ItemDrop : MonoBehaviour
     return true;
   }
 
-  public bool IsPiece() => GetComponent<Piece>() != null;
-
   public static void OnCreateNew(GameObject go, bool cheated = false)
   {
     ItemDrop drop = go != null ? go.GetComponent<ItemDrop>() : null;
@@ -191,9 +183,6 @@ public class Inventory
     m_width = w;
     m_height = h;
   }
-
-  public int GetWidth() => m_width;
-  public int GetHeight() => m_height;
 
   public void Changed()
   {
@@ -362,8 +351,6 @@ public class Inventory
     return count;
   }
 
-  public bool ContainsItemByName(string name) => CountItems(name) > 0;
-
   public void RemoveItem(string name, int amount, int itemQuality = -1, bool worldLevelBased = true)
   {
     bool changed = false;
@@ -511,15 +498,6 @@ public class ObjectDB : MonoBehaviour
     foreach (var se in m_StatusEffects)
     {
       if (se != null && se.NameHash() == nameHash) return se;
-    }
-    return null;
-  }
-
-  public Recipe GetRecipe(ItemDrop.ItemData item)
-  {
-    foreach (var recipe in m_recipes)
-    {
-      if (recipe.m_item != null && recipe.m_item.m_itemData.m_shared.m_name == item.m_shared.m_name) return recipe;
     }
     return null;
   }

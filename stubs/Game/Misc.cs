@@ -19,7 +19,6 @@ public interface Interactable
 
 public interface TextReceiver
 {
-  string GetText();
   void SetText(string text);
 }
 
@@ -109,8 +108,6 @@ public class Localization
   {
     m_language = string.IsNullOrEmpty(language) ? "English" : language;
   }
-
-  public string GetSelectedLanguage() => m_language;
 
   internal void AddWord(string language, string key, string text)
   {
@@ -234,8 +231,6 @@ public class Menu : MonoBehaviour
     s_updateCount++;
     if (Input.GetKeyDown(KeyCode.Escape)) m_visible = !m_visible;
   }
-
-  public static bool IsVisible() => instance != null && instance.m_visible;
 }
 
 public class Console : MonoBehaviour

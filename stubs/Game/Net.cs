@@ -26,9 +26,7 @@ public class ZDO
 
   public long GetOwner() => m_owner;
   public void SetOwner(long uid) => m_owner = uid;
-  public bool HasOwner() => m_owner != 0;
   public bool IsOwner() => m_owner == ZNet.GetUID();
-  public int GetPrefab() => m_prefab;
   public void SetPrefab(int prefab) => m_prefab = prefab;
 
   public int GetInt(int hash, int defaultValue = 0) => m_ints.TryGetValue(hash, out var v) ? v : defaultValue;
@@ -36,43 +34,26 @@ public class ZDO
   public long GetLong(int hash, long defaultValue = 0) => m_longs.TryGetValue(hash, out var v) ? v : defaultValue;
   public long GetLong(string name, long defaultValue = 0) => GetLong(name.GetStableHashCode(), defaultValue);
   public float GetFloat(int hash, float defaultValue = 0f) => m_floats.TryGetValue(hash, out var v) ? v : defaultValue;
-  public float GetFloat(string name, float defaultValue = 0f) => GetFloat(name.GetStableHashCode(), defaultValue);
   // Bools are kept as ints (1/0), as the game does.
   public bool GetBool(int hash, bool defaultValue = false) => m_ints.TryGetValue(hash, out var v) ? v != 0 : defaultValue;
   public bool GetBool(string name, bool defaultValue = false) => GetBool(name.GetStableHashCode(), defaultValue);
   public string GetString(int hash, string defaultValue = "") => m_strings.TryGetValue(hash, out var v) ? v : defaultValue;
-  public string GetString(string name, string defaultValue = "") => GetString(name.GetStableHashCode(), defaultValue);
 
   public void Set(int hash, int value) => m_ints[hash] = value;
   public void Set(int hash, long value) => m_longs[hash] = value;
   public void Set(int hash, float value) => m_floats[hash] = value;
   public void Set(int hash, bool value) => m_ints[hash] = value ? 1 : 0;
   public void Set(int hash, string value) => m_strings[hash] = value ?? "";
-  public void Set(string name, int value) => Set(name.GetStableHashCode(), value);
-  public void Set(string name, long value) => Set(name.GetStableHashCode(), value);
-  public void Set(string name, float value) => Set(name.GetStableHashCode(), value);
   public void Set(string name, bool value) => Set(name.GetStableHashCode(), value);
-  public void Set(string name, string value) => Set(name.GetStableHashCode(), value);
-
-  internal void Clear()
-  {
-    m_ints.Clear();
-    m_longs.Clear();
-    m_floats.Clear();
-    m_strings.Clear();
-  }
 }
 
 public static class ZDOVars
 {
   public static int s_inUse = "inUse".GetStableHashCode();
   public static int s_creator = "creator".GetStableHashCode();
-  public static int s_creatorName = "creatorName".GetStableHashCode();
   public static int s_state = "state".GetStableHashCode();
   public static int s_fuel = "fuel".GetStableHashCode();
-  public static int s_lastTime = "lastTime".GetStableHashCode();
   public static int s_items = "items".GetStableHashCode();
-  public static int s_addedDefaultItems = "addedDefaultItems".GetStableHashCode();
   public static int s_stack = "stack".GetStableHashCode();
   public static int s_quality = "quality".GetStableHashCode();
   public static int s_worldLevel = "worldLevel".GetStableHashCode();
@@ -81,8 +62,6 @@ public static class ZDOVars
   public static int s_authorDisplayName = "authorDisplayName".GetStableHashCode();
   public static int s_tamedTime = "TameLastFeeding".GetStableHashCode();
   public static int s_tamed = "tamed".GetStableHashCode();
-  public static int s_health = "health".GetStableHashCode();
-  public static int s_permitted = "permitted".GetStableHashCode();
   public static int s_enabled = "enabled".GetStableHashCode();
   public static int s_picked = "picked".GetStableHashCode();
 }
@@ -109,18 +88,10 @@ public class ZPackage
   public void Write(string data) { m_writer.Write(data ?? ""); }
   public void Write(int data) { m_writer.Write(data); }
   public void Write(long data) { m_writer.Write(data); }
-  public void Write(bool data) { m_writer.Write(data); }
-  public void Write(float data) { m_writer.Write(data); }
-  public void Write(byte[] data) { m_writer.Write(data.Length); m_writer.Write(data); }
-  public void Write(ZPackage pkg) { Write(pkg.GetArray()); }
 
   public string ReadString() => m_reader.ReadString();
   public int ReadInt() => m_reader.ReadInt32();
   public long ReadLong() => m_reader.ReadInt64();
-  public bool ReadBool() => m_reader.ReadBoolean();
-  public float ReadSingle() => m_reader.ReadSingle();
-  public byte[] ReadByteArray() => m_reader.ReadBytes(m_reader.ReadInt32());
-  public ZPackage ReadPackage() => new ZPackage(ReadByteArray());
 
   public byte[] GetArray()
   {
@@ -131,20 +102,11 @@ public class ZPackage
   public int Size() => (int)m_stream.Length;
   public int GetPos() => (int)m_stream.Position;
   public void SetPos(int pos) { m_writer.Flush(); m_stream.Position = pos; }
-
-  // A copy positioned at the start, for handing one package to several receivers.
-  internal ZPackage Copy() => new ZPackage(GetArray());
 }
 
 // A connection's RPC endpoint; calls made on it are kept (a peer lives in the same process).
 public class ZRpc
 {
-  public readonly List<KeyValuePair<string, object[]>> m_invoked = new List<KeyValuePair<string, object[]>>();
-
-  public void Invoke(string method, params object[] parameters)
-  {
-    m_invoked.Add(new KeyValuePair<string, object[]>(method, parameters));
-  }
 }
 
 public class ZNetPeer
@@ -189,22 +151,11 @@ public class ZNet : MonoBehaviour
 
   public bool IsServer() => m_isServer;
 
-  public List<ZNetPeer> GetPeers() => m_peers;
-
   public ZNetPeer GetPeer(ZRpc rpc)
   {
     foreach (var peer in m_peers)
     {
       if (peer.m_rpc == rpc) return peer;
-    }
-    return null;
-  }
-
-  public ZNetPeer GetPeer(long uid)
-  {
-    foreach (var peer in m_peers)
-    {
-      if (peer.m_uid == uid) return peer;
     }
     return null;
   }
@@ -252,8 +203,6 @@ public class ZNetView : MonoBehaviour
   public static long Everybody = 0L;
 
   public ZDO m_zdo;
-  public bool m_persistent = true;
-  public bool m_distant;
   private Dictionary<int, Delegate> m_functions = new Dictionary<int, Delegate>();
 
   internal static readonly List<ZNetView> s_instances = new List<ZNetView>();
@@ -303,7 +252,6 @@ public class ZNetView : MonoBehaviour
   }
 
   public bool IsOwner() => GetZDO() != null && m_zdo.IsOwner();
-  public bool HasOwner() => GetZDO() != null && m_zdo.HasOwner();
 
   public void ClaimOwnership()
   {
@@ -319,19 +267,9 @@ public class ZNetView : MonoBehaviour
 
   public string GetPrefabName() => Utils.GetPrefabName(gameObject);
 
-  public void SetPersistent(bool persistent) => m_persistent = persistent;
-
-  public void Destroy()
-  {
-    if (ZNetScene.instance != null) ZNetScene.instance.Destroy(gameObject);
-    else UnityEngine.Object.Destroy(gameObject);
-  }
-
   public void Register(string name, Action<long> f) => m_functions[name.GetStableHashCode()] = f;
   public void Register<T>(string name, Action<long, T> f) => m_functions[name.GetStableHashCode()] = f;
   public void Register<T, U>(string name, Action<long, T, U> f) => m_functions[name.GetStableHashCode()] = f;
-  public void Register<T, U, V>(string name, Action<long, T, U, V> f) => m_functions[name.GetStableHashCode()] = f;
-  public void Unregister(string name) => m_functions.Remove(name.GetStableHashCode());
 
   // Calls to the owner; every object is owned here, so the call is delivered at once.
   public void InvokeRPC(string method, params object[] parameters)
@@ -363,8 +301,6 @@ public class ZNetView : MonoBehaviour
       System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(e.InnerException).Throw();
     }
   }
-
-  internal bool HasRPC(string method) => m_functions.ContainsKey(method.GetStableHashCode());
 }
 
 public class ZNetScene : MonoBehaviour
@@ -418,8 +354,6 @@ public class ZNetScene : MonoBehaviour
   {
     return m_namedPrefabs.TryGetValue(hash, out var prefab) && prefab != null ? prefab : null;
   }
-
-  public bool IsAreaReady(Vector3 point) => true;
 
   public void Destroy(GameObject go)
   {

@@ -26,7 +26,6 @@ public class Piece : MonoBehaviour
     public ItemDrop m_resItem;
     public int m_amount = 1;
     public int m_amountPerLevel = 1;
-    public int m_extraAmountOnlyOneIngredient;
     public bool m_recover = true;
   }
 
@@ -40,8 +39,6 @@ public class Piece : MonoBehaviour
   public Requirement[] m_resources = new Requirement[0];
   public EffectList m_placeEffect = new EffectList();
   public bool m_canBeRemoved = true;
-  public int m_comfort;
-  public bool m_groundPiece;
   public ZNetView m_nview;
 
   public void Awake()
@@ -62,12 +59,6 @@ public class Piece : MonoBehaviour
   {
     if (m_nview != null && m_nview.IsValid() && m_nview.IsOwner()) m_nview.GetZDO().Set(ZDOVars.s_creator, uid);
   }
-
-  public bool IsPlacedByPlayer() => GetCreator() != 0L;
-
-  public bool IsCreator() => Player.m_localPlayer != null && GetCreator() == Player.m_localPlayer.GetPlayerID();
-
-  public bool CanBeRemoved() => m_canBeRemoved;
 }
 
 public class PieceTable : MonoBehaviour
@@ -75,8 +66,6 @@ public class PieceTable : MonoBehaviour
   public List<GameObject> m_pieces = new List<GameObject>();
   public List<Piece.PieceCategory> m_categories = new List<Piece.PieceCategory>();
   public List<string> m_categoryLabels = new List<string>();
-  public bool m_useCategories = true;
-  public bool m_canRemovePieces = true;
   public HashSet<Piece> m_availablePieces = new HashSet<Piece>();
   public HashSet<Piece> m_enabledPieces = new HashSet<Piece>();
   // One list per entry of m_categories, in that order.
@@ -92,12 +81,6 @@ public class PieceTable : MonoBehaviour
       i = m_categories.Count - 1;
     }
     return i;
-  }
-
-  public List<Piece> GetPiecesInCategory(Piece.PieceCategory category)
-  {
-    int i = m_categories.IndexOf(category);
-    return i >= 0 && i < m_availablePiecesByCategory.Count ? m_availablePiecesByCategory[i] : new List<Piece>();
   }
 
   // Enabled pieces are listed; those the player knows (all with no placement cost or no known list)
@@ -135,19 +118,11 @@ public class WearNTear : MonoBehaviour
   public EffectList m_destroyedEffect = new EffectList();
   public EffectList m_hitEffect = new EffectList();
   public EffectList m_switchEffect = new EffectList();
-  public float m_health = 100f;
 
   public void Awake()
   {
     m_nview = GetComponent<ZNetView>();
     if (m_nview != null) m_nview.EnsureZDO();
-  }
-
-  public void Damage(float damage)
-  {
-    m_hitEffect?.Create(transform.position, transform.rotation);
-    m_health -= damage;
-    if (m_health <= 0f) Destroy();
   }
 
   // Broken or removed: the destroy callbacks run, the break effect is made, the object goes away.
@@ -422,7 +397,6 @@ public class Sign : MonoBehaviour, Hoverable, Interactable, TextReceiver
   public string m_defaultText = "Sign";
   public int m_characterLimit = 50;
   public ZNetView m_nview;
-  public bool m_isViewable = true;
   private string m_currentText;
 
   public void Awake()
@@ -473,7 +447,6 @@ public class Sign : MonoBehaviour, Hoverable, Interactable, TextReceiver
 
 public class TombStone : MonoBehaviour
 {
-  public string m_text = "$piece_tombstone";
   public ZNetView m_nview;
 
   public void Awake()
@@ -506,7 +479,6 @@ public class Switch : MonoBehaviour, Hoverable, Interactable
 public class LightLod : MonoBehaviour
 {
   public bool m_lightLod = true;
-  public float m_lightDistance = 40f;
   public Light m_light;
   public float m_baseRange;
 
@@ -545,7 +517,6 @@ public class PrivateArea : MonoBehaviour
 {
   public static readonly List<PrivateArea> m_allAreas = new List<PrivateArea>();
 
-  public string m_name = "Guard stone";
   public float m_radius = 10f;
   public bool m_enabledByDefault = true;
   public ZNetView m_nview;
@@ -575,18 +546,10 @@ public class PrivateArea : MonoBehaviour
     return m_nview != null && m_nview.IsValid() ? m_nview.GetZDO().GetBool(ZDOVars.s_enabled, m_enabledByDefault) : m_enabledByDefault;
   }
 
-  public void SetEnabled(bool enabled)
-  {
-    if (m_nview != null && m_nview.IsValid()) m_nview.GetZDO().Set(ZDOVars.s_enabled, enabled);
-    else m_enabledByDefault = enabled;
-  }
-
   public void AddPermitted(long playerID)
   {
     if (!m_permitted.Contains(playerID)) m_permitted.Add(playerID);
   }
-
-  public void RemovePermitted(long playerID) => m_permitted.Remove(playerID);
 
   public bool IsPermitted(long playerID)
   {
@@ -622,7 +585,6 @@ public class CraftingStation : MonoBehaviour
 
   public string m_name = "";
   public float m_rangeBuild = 10f;
-  public float m_useDistance = 2f;
 
   public void OnEnable()
   {
@@ -650,7 +612,6 @@ public class Recipe : ScriptableObject
   public int m_amount = 1;
   public bool m_enabled = true;
   public CraftingStation m_craftingStation;
-  public CraftingStation m_repairStation;
   public int m_minStationLevel = 1;
   public Piece.Requirement[] m_resources = new Piece.Requirement[0];
 }
