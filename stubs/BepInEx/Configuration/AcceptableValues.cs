@@ -15,8 +15,6 @@ namespace BepInEx.Configuration
     /// <summary>Returns the nearest acceptable value.</summary>
     public abstract object Clamp(object value);
 
-    public abstract bool IsValid(object value);
-
     /// <summary>The comment line written above the setting in the .cfg file.</summary>
     public abstract string ToDescriptionString();
   }
@@ -42,12 +40,6 @@ namespace BepInEx.Configuration
       if (MinValue.CompareTo(v) > 0) return MinValue;
       if (MaxValue.CompareTo(v) < 0) return MaxValue;
       return v;
-    }
-
-    public override bool IsValid(object value)
-    {
-      T v = (T)value;
-      return MinValue.CompareTo(v) <= 0 && MaxValue.CompareTo(v) >= 0;
     }
 
     public override string ToDescriptionString()

@@ -33,16 +33,6 @@ namespace BepInEx.Configuration
       return HashCode.Combine(Section, Key);
     }
 
-    public static bool operator ==(ConfigDefinition a, ConfigDefinition b)
-    {
-      return a is null ? b is null : a.Equals(b);
-    }
-
-    public static bool operator !=(ConfigDefinition a, ConfigDefinition b)
-    {
-      return !(a == b);
-    }
-
     public override string ToString()
     {
       return Section + "." + Key;

@@ -63,31 +63,6 @@ namespace BepInEx.Configuration
 
     // ---- entries ----
 
-    public int Count
-    {
-      get { lock (m_ioLock) return m_entries.Count; }
-    }
-
-    public ICollection<ConfigDefinition> Keys
-    {
-      get { lock (m_ioLock) return m_order.Select(e => e.Definition).ToList(); }
-    }
-
-    public ConfigEntryBase this[ConfigDefinition key]
-    {
-      get { lock (m_ioLock) return m_entries[key]; }
-    }
-
-    public ConfigEntryBase this[string section, string key]
-    {
-      get { return this[new ConfigDefinition(section, key)]; }
-    }
-
-    public bool ContainsKey(ConfigDefinition key)
-    {
-      lock (m_ioLock) return m_entries.ContainsKey(key);
-    }
-
     public IEnumerator<KeyValuePair<ConfigDefinition, ConfigEntryBase>> GetEnumerator()
     {
       List<ConfigEntryBase> snapshot;
@@ -98,17 +73,6 @@ namespace BepInEx.Configuration
     IEnumerator IEnumerable.GetEnumerator()
     {
       return GetEnumerator();
-    }
-
-    public bool TryGetEntry<T>(string section, string key, out ConfigEntry<T> entry)
-    {
-      lock (m_ioLock)
-      {
-        ConfigEntryBase found;
-        m_entries.TryGetValue(new ConfigDefinition(section, key), out found);
-        entry = found as ConfigEntry<T>;
-        return entry != null;
-      }
     }
 
     // ---- binding ----

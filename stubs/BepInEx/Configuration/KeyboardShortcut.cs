@@ -39,20 +39,6 @@ namespace BepInEx.Configuration
       return true;
     }
 
-    /// <summary>True while the main key and every modifier are held.</summary>
-    public bool IsPressed()
-    {
-      if (MainKey == KeyCode.None || !Input.GetKey(MainKey))
-      {
-        return false;
-      }
-      foreach (KeyCode modifier in Modifiers)
-      {
-        if (!Input.GetKey(modifier)) return false;
-      }
-      return true;
-    }
-
     /// <summary>"F7", or "LeftShift + F7" (modifiers first, main key last).</summary>
     public string Serialize()
     {
@@ -99,16 +85,6 @@ namespace BepInEx.Configuration
       int hash = (int)MainKey;
       foreach (KeyCode k in Modifiers.OrderBy(k => k)) hash = hash * 31 + (int)k;
       return hash;
-    }
-
-    public static bool operator ==(KeyboardShortcut a, KeyboardShortcut b)
-    {
-      return a.Equals(b);
-    }
-
-    public static bool operator !=(KeyboardShortcut a, KeyboardShortcut b)
-    {
-      return !a.Equals(b);
     }
   }
 }

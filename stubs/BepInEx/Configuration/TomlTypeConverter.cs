@@ -44,11 +44,6 @@ namespace BepInEx.Configuration
       throw new InvalidOperationException($"Cannot convert text to a value of type {valueType.Name}");
     }
 
-    public static T ConvertToValue<T>(string value)
-    {
-      return (T)ConvertToValue(value, typeof(T));
-    }
-
     private static string Escape(string text)
     {
       var sb = new StringBuilder(text.Length);
