@@ -46,37 +46,9 @@ namespace UnityEngine
       return Read(null, stream);
     }
 
-    public static AssetBundle LoadFromMemory(byte[] binary)
-    {
-      return Read(null, new MemoryStream(binary));
-    }
-
-    public static AssetBundle LoadFromFile(string path)
-    {
-      if (!File.Exists(path))
-      {
-        Debug.LogError("Unable to open archive file: " + path);
-        return null;
-      }
-      using (FileStream fs = File.OpenRead(path))
-      {
-        return Read(Path.GetFileNameWithoutExtension(path), fs);
-      }
-    }
-
-    public static IEnumerable<AssetBundle> GetAllLoadedAssetBundles()
-    {
-      return s_loaded.Where(b => b).ToArray();
-    }
-
     public T LoadAsset<T>(string name) where T : Object
     {
       return LoadAsset(name, typeof(T)) as T;
-    }
-
-    public Object LoadAsset(string name)
-    {
-      return LoadAsset(name, typeof(Object));
     }
 
     // The asset of that name (also matched without case or as the file name of a path); for a component
@@ -121,24 +93,6 @@ namespace UnityEngine
     public T[] LoadAllAssets<T>() where T : Object
     {
       return m_assets.Where(a => a).OfType<T>().ToArray();
-    }
-
-    public string[] GetAllAssetNames()
-    {
-      return m_assets.Where(a => a).Select(a => a.name).ToArray();
-    }
-
-    public void Unload(bool unloadAllLoadedObjects)
-    {
-      s_loaded.Remove(this);
-      if (unloadAllLoadedObjects)
-      {
-        foreach (Object a in m_assets)
-        {
-          DestroyNow(a);
-        }
-      }
-      m_destroyed = true;
     }
 
     // ---- the reader ----
@@ -191,9 +145,6 @@ namespace UnityEngine
         }
       }
     }
-
-    // Members still waiting for a prefab: "Type.member -> json".
-    internal static string[] PendingReferences => s_pending.Select(p => p.member.DeclaringType?.Name + "." + p.member.Name + " -> " + p.json.GetRawText()).ToArray();
 
     private sealed class UnresolvedReference : Exception
     {
@@ -686,44 +637,6 @@ namespace UnityEngine
         }
       }
       return best;
-    }
-  }
-
-  public static class Resources
-  {
-    // Assets (prefabs and their components, bundle assets) and scene objects, inactive ones too.
-    public static T[] FindObjectsOfTypeAll<T>() where T : Object
-    {
-      var result = new List<T>();
-      foreach (Object asset in EngineLoop.Assets.ToArray())
-      {
-        if (!asset)
-        {
-          continue;
-        }
-        if (asset is GameObject go)
-        {
-          foreach (GameObject g in go.Walk(true))
-          {
-            if (g is T tg)
-            {
-              result.Add(tg);
-            }
-            result.AddRange(g.GetComponents<T>());
-          }
-        }
-        else if (asset is T t)
-        {
-          result.Add(t);
-        }
-      }
-      result.AddRange(EngineLoop.SceneObjects<T>(true));
-      return result.ToArray();
-    }
-
-    public static T Load<T>(string path) where T : Object
-    {
-      return EngineLoop.FindAsset<T>(Path.GetFileNameWithoutExtension(path));
     }
   }
 }

@@ -1,5 +1,4 @@
 // Stand-in for Unity's Component, Behaviour, MonoBehaviour and coroutine yield types (UnityEngine), written from this project's callers; not the real engine.
-using System;
 using System.Collections;
 
 namespace UnityEngine
@@ -24,35 +23,9 @@ namespace UnityEngine
       }
     }
 
-    public string tag
-    {
-      get => m_gameObject?.tag;
-      set => m_gameObject.tag = value;
-    }
-
-    public bool CompareTag(string tag)
-    {
-      return m_gameObject.CompareTag(tag);
-    }
-
     public T GetComponent<T>()
     {
       return m_gameObject.GetComponent<T>();
-    }
-
-    public Component GetComponent(Type type)
-    {
-      return m_gameObject.GetComponent(type);
-    }
-
-    public bool TryGetComponent<T>(out T component)
-    {
-      return m_gameObject.TryGetComponent(out component);
-    }
-
-    public T[] GetComponents<T>()
-    {
-      return m_gameObject.GetComponents<T>();
     }
 
     public T GetComponentInChildren<T>(bool includeInactive = false)
@@ -60,19 +33,9 @@ namespace UnityEngine
       return m_gameObject.GetComponentInChildren<T>(includeInactive);
     }
 
-    public T[] GetComponentsInChildren<T>(bool includeInactive = false)
-    {
-      return m_gameObject.GetComponentsInChildren<T>(includeInactive);
-    }
-
     public T GetComponentInParent<T>(bool includeInactive = false)
     {
       return m_gameObject.GetComponentInParent<T>(includeInactive);
-    }
-
-    public T[] GetComponentsInParent<T>(bool includeInactive = false)
-    {
-      return m_gameObject.GetComponentsInParent<T>(includeInactive);
     }
 
     internal void DestroyComponent()
@@ -88,28 +51,10 @@ namespace UnityEngine
 
   public class Behaviour : Component
   {
-    internal bool m_enabled = true;
     internal bool m_awoken;
     internal bool m_live;
     internal bool m_started;
     internal bool m_inLoopList;
-
-    public bool enabled
-    {
-      get => m_enabled;
-      set
-      {
-        if (m_enabled == value)
-        {
-          return;
-        }
-        m_enabled = value;
-        if (m_gameObject is not null && !m_destroyed)
-        {
-          Refresh(!m_gameObject.m_isAsset && m_gameObject.activeInHierarchy);
-        }
-      }
-    }
 
     public bool isActiveAndEnabled => m_live && !m_destroyed;
 
@@ -138,7 +83,7 @@ namespace UnityEngine
         }
         goActive = !m_gameObject.m_isAsset && m_gameObject.activeInHierarchy;
       }
-      bool shouldLive = goActive && m_enabled && m_awoken;
+      bool shouldLive = goActive && m_awoken;
       if (shouldLive && !m_live)
       {
         m_live = true;
@@ -174,39 +119,9 @@ namespace UnityEngine
 
   public class MonoBehaviour : Behaviour
   {
-    public static void print(object message)
-    {
-      Debug.Log(message);
-    }
-
-    public void Invoke(string methodName, float time)
-    {
-      EngineLoop.AddInvoke(this, methodName, time, -1f);
-    }
-
     public void InvokeRepeating(string methodName, float time, float repeatRate)
     {
       EngineLoop.AddInvoke(this, methodName, time, repeatRate);
-    }
-
-    public void CancelInvoke()
-    {
-      EngineLoop.CancelInvokes(this, null);
-    }
-
-    public void CancelInvoke(string methodName)
-    {
-      EngineLoop.CancelInvokes(this, methodName);
-    }
-
-    public bool IsInvoking()
-    {
-      return EngineLoop.IsInvoking(this, null);
-    }
-
-    public bool IsInvoking(string methodName)
-    {
-      return EngineLoop.IsInvoking(this, methodName);
     }
 
     public Coroutine StartCoroutine(IEnumerator routine)
@@ -220,16 +135,6 @@ namespace UnityEngine
       {
         routine.m_done = true;
       }
-    }
-
-    public void StopCoroutine(IEnumerator routine)
-    {
-      EngineLoop.StopCoroutines(this, routine);
-    }
-
-    public void StopAllCoroutines()
-    {
-      EngineLoop.StopCoroutines(this, null);
     }
   }
 
@@ -245,54 +150,6 @@ namespace UnityEngine
     {
       m_Seconds = seconds;
     }
-  }
-
-  public sealed class WaitForEndOfFrame : YieldInstruction
-  {
-  }
-
-  public sealed class WaitForFixedUpdate : YieldInstruction
-  {
-  }
-
-  public abstract class CustomYieldInstruction : IEnumerator
-  {
-    public abstract bool keepWaiting { get; }
-
-    public object Current => null;
-
-    public bool MoveNext()
-    {
-      return keepWaiting;
-    }
-
-    public void Reset()
-    {
-    }
-  }
-
-  public sealed class WaitUntil : CustomYieldInstruction
-  {
-    private readonly Func<bool> m_predicate;
-
-    public WaitUntil(Func<bool> predicate)
-    {
-      m_predicate = predicate;
-    }
-
-    public override bool keepWaiting => !m_predicate();
-  }
-
-  public sealed class WaitWhile : CustomYieldInstruction
-  {
-    private readonly Func<bool> m_predicate;
-
-    public WaitWhile(Func<bool> predicate)
-    {
-      m_predicate = predicate;
-    }
-
-    public override bool keepWaiting => m_predicate();
   }
 
   // A running coroutine: a stack of enumerators (nested IEnumerators run inside it).

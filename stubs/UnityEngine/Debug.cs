@@ -40,22 +40,7 @@ namespace UnityEngine
       Write("Info", message);
     }
 
-    public static void Log(object message, Object context)
-    {
-      Write("Info", message);
-    }
-
-    public static void LogFormat(string format, params object[] args)
-    {
-      Write("Info", string.Format(format, args));
-    }
-
     public static void LogWarning(object message)
-    {
-      Write("Warning", message);
-    }
-
-    public static void LogWarning(object message, Object context)
     {
       Write("Warning", message);
     }
@@ -65,17 +50,7 @@ namespace UnityEngine
       Write("Error", message);
     }
 
-    public static void LogError(object message, Object context)
-    {
-      Write("Error", message);
-    }
-
     public static void LogException(Exception exception)
-    {
-      Write("Exception", exception);
-    }
-
-    public static void LogException(Exception exception, Object context)
     {
       Write("Exception", exception);
     }

@@ -3,7 +3,6 @@ using System;
 using System.Collections;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
-using System.Linq;
 using System.Reflection;
 using UnityEngine.SceneManagement;
 
@@ -24,7 +23,6 @@ namespace UnityEngine
     private static readonly List<Behaviour> s_behaviours = new List<Behaviour>();
     private static readonly List<Invocation> s_invokes = new List<Invocation>();
     private static readonly List<Coroutine> s_coroutines = new List<Coroutine>();
-    private static readonly List<(Object obj, double when)> s_pendingDestroy = new List<(Object, double)>();
     private static readonly ConcurrentDictionary<(Type, string, int), MethodInfo> s_methods = new ConcurrentDictionary<(Type, string, int), MethodInfo>();
 
     // Every asset: prefab GameObjects made by CreatePrefab and the non-GameObject assets of bundles.
@@ -95,7 +93,6 @@ namespace UnityEngine
       }
       RunInvokes();
       RunCoroutines();
-      RunPendingDestroys();
       try
       {
         LateStep?.Invoke();
@@ -135,11 +132,6 @@ namespace UnityEngine
       Input.s_held.Add(key);
     }
 
-    public static void HoldKey(KeyCode key)
-    {
-      Input.s_held.Add(key);
-    }
-
     public static void ReleaseKey(KeyCode key)
     {
       if (Input.s_held.Remove(key))
@@ -151,11 +143,6 @@ namespace UnityEngine
     public static void Scroll(float notches)
     {
       Input.s_scroll = new Vector2(0f, notches);
-    }
-
-    public static void SetMousePosition(Vector3 position)
-    {
-      Input.s_mousePosition = position;
     }
 
     // ---- messages ----
@@ -195,15 +182,6 @@ namespace UnityEngine
     public static GameObject CreatePrefab(string name)
     {
       var go = new GameObject(name, true);
-      Assets.Add(go);
-      return go;
-    }
-
-    // A copy of a prefab (or scene object) that is itself an asset, like a cloned prefab in Jotunn: no lifecycle runs.
-    internal static GameObject CreatePrefabCopy(GameObject original, string name)
-    {
-      var go = (GameObject)Object.InstantiateCore(original, null, false, Vector3.zero, Quaternion.identity, true);
-      go.name = name;
       Assets.Add(go);
       return go;
     }
@@ -331,11 +309,6 @@ namespace UnityEngine
     internal static void CancelInvokes(Behaviour target, string method)
     {
       s_invokes.RemoveAll(i => ReferenceEquals(i.target, target) && (method == null || i.method == method));
-    }
-
-    internal static bool IsInvoking(Behaviour target, string method)
-    {
-      return s_invokes.Any(i => ReferenceEquals(i.target, target) && (method == null || i.method == method));
     }
 
     private static void RunInvokes()
@@ -467,49 +440,17 @@ namespace UnityEngine
       c.m_done = true;
     }
 
-    // ---- delayed destroy ----
-
-    internal static void ScheduleDestroy(Object obj, float t)
-    {
-      s_pendingDestroy.Add((obj, s_time + t));
-    }
-
-    private static void RunPendingDestroys()
-    {
-      if (s_pendingDestroy.Count == 0)
-      {
-        return;
-      }
-      foreach (var p in s_pendingDestroy.ToArray())
-      {
-        if (p.when <= s_time + 1e-6)
-        {
-          s_pendingDestroy.Remove(p);
-          Object.DestroyNow(p.obj);
-        }
-      }
-    }
   }
 
   public static class Time
   {
     public static float time => (float)EngineLoop.s_time;
 
-    public static double timeAsDouble => EngineLoop.s_time;
-
-    public static float unscaledTime => (float)EngineLoop.s_time;
-
-    public static float realtimeSinceStartup => (float)EngineLoop.s_time;
-
-    public static float fixedTime => (float)EngineLoop.s_time;
-
     public static float deltaTime { get; internal set; }
 
     public static float unscaledDeltaTime { get; internal set; }
 
     public static float fixedDeltaTime { get; set; } = 0.02f;
-
-    public static float timeScale { get; set; } = 1f;
 
     public static int frameCount { get; internal set; }
   }

@@ -57,8 +57,6 @@ namespace UnityEngine
 
     public Transform transform => m_transform;
 
-    public GameObject gameObject => this;
-
     public bool activeSelf => m_activeSelf;
 
     public bool activeInHierarchy
@@ -82,11 +80,6 @@ namespace UnityEngine
       }
       m_activeSelf = value;
       RefreshLifecycle();
-    }
-
-    public bool CompareTag(string tag)
-    {
-      return this.tag == tag;
     }
 
     // ---- components ----
@@ -194,12 +187,6 @@ namespace UnityEngine
       return null;
     }
 
-    public bool TryGetComponent<T>(out T component)
-    {
-      component = GetComponent<T>();
-      return component != null;
-    }
-
     public T[] GetComponents<T>()
     {
       return m_components.Where(c => !c.m_destroyed).OfType<T>().ToArray();
@@ -216,19 +203,6 @@ namespace UnityEngine
         }
       }
       return default;
-    }
-
-    public Component GetComponentInChildren(Type type, bool includeInactive = false)
-    {
-      foreach (GameObject go in Walk(includeInactive))
-      {
-        Component c = go.GetComponent(type);
-        if (c != null)
-        {
-          return c;
-        }
-      }
-      return null;
     }
 
     public T[] GetComponentsInChildren<T>(bool includeInactive = false)
@@ -259,19 +233,6 @@ namespace UnityEngine
       return default;
     }
 
-    public T[] GetComponentsInParent<T>(bool includeInactive = false)
-    {
-      var list = new List<T>();
-      for (Transform t = m_transform; t is not null; t = t.m_parent)
-      {
-        if (includeInactive || t.gameObject.activeInHierarchy)
-        {
-          list.AddRange(t.gameObject.GetComponents<T>());
-        }
-      }
-      return list.ToArray();
-    }
-
     // Depth-first: this object, then its children in order.
     internal IEnumerable<GameObject> Walk(bool includeInactive)
     {
@@ -287,18 +248,6 @@ namespace UnityEngine
           yield return go;
         }
       }
-    }
-
-    public static GameObject Find(string name)
-    {
-      foreach (GameObject go in EngineLoop.SceneObjects<GameObject>(false))
-      {
-        if (go.name == name)
-        {
-          return go;
-        }
-      }
-      return null;
     }
 
     // ---- lifecycle ----

@@ -87,7 +87,6 @@ namespace UnityEngine
     internal static readonly HashSet<KeyCode> s_held = new HashSet<KeyCode>();
     internal static readonly HashSet<KeyCode> s_up = new HashSet<KeyCode>();
     internal static Vector2 s_scroll;
-    internal static Vector3 s_mousePosition;
 
     public static bool GetKeyDown(KeyCode key)
     {
@@ -99,39 +98,7 @@ namespace UnityEngine
       return s_held.Contains(key);
     }
 
-    public static bool GetKeyUp(KeyCode key)
-    {
-      return s_up.Contains(key);
-    }
-
-    public static bool GetMouseButtonDown(int button)
-    {
-      return GetKeyDown(KeyCode.Mouse0 + button);
-    }
-
-    public static bool GetMouseButton(int button)
-    {
-      return GetKey(KeyCode.Mouse0 + button);
-    }
-
-    public static bool GetMouseButtonUp(int button)
-    {
-      return GetKeyUp(KeyCode.Mouse0 + button);
-    }
-
-    public static bool anyKeyDown => s_down.Count > 0;
-
-    public static bool anyKey => s_held.Count > 0;
-
     public static Vector2 mouseScrollDelta => s_scroll;
-
-    public static Vector3 mousePosition => s_mousePosition;
-
-    // "Mouse ScrollWheel" gives 0.1 per notch; other axes are not simulated.
-    public static float GetAxis(string axisName)
-    {
-      return axisName == "Mouse ScrollWheel" ? s_scroll.y * 0.1f : 0f;
-    }
 
     internal static void EndFrame()
     {

@@ -17,10 +17,6 @@ namespace UnityEngine
 
     public static Vector2 zero => new Vector2(0f, 0f);
     public static Vector2 one => new Vector2(1f, 1f);
-    public static Vector2 up => new Vector2(0f, 1f);
-    public static Vector2 down => new Vector2(0f, -1f);
-    public static Vector2 left => new Vector2(-1f, 0f);
-    public static Vector2 right => new Vector2(1f, 0f);
 
     public float sqrMagnitude => x * x + y * y;
     public float magnitude => (float)Math.Sqrt(sqrMagnitude);
@@ -34,26 +30,15 @@ namespace UnityEngine
       }
     }
 
-    public static float Distance(Vector2 a, Vector2 b) => (a - b).magnitude;
-    public static float Dot(Vector2 a, Vector2 b) => a.x * b.x + a.y * b.y;
     public static Vector2 Scale(Vector2 a, Vector2 b) => new Vector2(a.x * b.x, a.y * b.y);
-    public static Vector2 Lerp(Vector2 a, Vector2 b, float t)
-    {
-      t = Mathf.Clamp01(t);
-      return new Vector2(a.x + (b.x - a.x) * t, a.y + (b.y - a.y) * t);
-    }
 
     public static Vector2 operator +(Vector2 a, Vector2 b) => new Vector2(a.x + b.x, a.y + b.y);
     public static Vector2 operator -(Vector2 a, Vector2 b) => new Vector2(a.x - b.x, a.y - b.y);
     public static Vector2 operator -(Vector2 a) => new Vector2(-a.x, -a.y);
     public static Vector2 operator *(Vector2 a, float d) => new Vector2(a.x * d, a.y * d);
-    public static Vector2 operator *(float d, Vector2 a) => new Vector2(a.x * d, a.y * d);
     public static Vector2 operator /(Vector2 a, float d) => new Vector2(a.x / d, a.y / d);
-    public static bool operator ==(Vector2 a, Vector2 b) => (a - b).sqrMagnitude < 9.99999944E-11f;
-    public static bool operator !=(Vector2 a, Vector2 b) => !(a == b);
 
     public static implicit operator Vector3(Vector2 v) => new Vector3(v.x, v.y, 0f);
-    public static implicit operator Vector2(Vector3 v) => new Vector2(v.x, v.y);
 
     public bool Equals(Vector2 other) => x.Equals(other.x) && y.Equals(other.y);
     public override bool Equals(object obj) => obj is Vector2 v && Equals(v);
@@ -84,8 +69,6 @@ namespace UnityEngine
     public static Vector3 zero => new Vector3(0f, 0f, 0f);
     public static Vector3 one => new Vector3(1f, 1f, 1f);
     public static Vector3 up => new Vector3(0f, 1f, 0f);
-    public static Vector3 down => new Vector3(0f, -1f, 0f);
-    public static Vector3 left => new Vector3(-1f, 0f, 0f);
     public static Vector3 right => new Vector3(1f, 0f, 0f);
     public static Vector3 forward => new Vector3(0f, 0f, 1f);
     public static Vector3 back => new Vector3(0f, 0f, -1f);
@@ -102,21 +85,9 @@ namespace UnityEngine
       }
     }
 
-    public void Normalize()
-    {
-      this = normalized;
-    }
-
     public static float Distance(Vector3 a, Vector3 b) => (a - b).magnitude;
-    public static float Dot(Vector3 a, Vector3 b) => a.x * b.x + a.y * b.y + a.z * b.z;
     public static Vector3 Cross(Vector3 a, Vector3 b) => new Vector3(a.y * b.z - a.z * b.y, a.z * b.x - a.x * b.z, a.x * b.y - a.y * b.x);
     public static Vector3 Scale(Vector3 a, Vector3 b) => new Vector3(a.x * b.x, a.y * b.y, a.z * b.z);
-
-    public static Vector3 Lerp(Vector3 a, Vector3 b, float t)
-    {
-      t = Mathf.Clamp01(t);
-      return new Vector3(a.x + (b.x - a.x) * t, a.y + (b.y - a.y) * t, a.z + (b.z - a.z) * t);
-    }
 
     public static Vector3 MoveTowards(Vector3 current, Vector3 target, float maxDistanceDelta)
     {
@@ -131,12 +102,8 @@ namespace UnityEngine
 
     public static Vector3 operator +(Vector3 a, Vector3 b) => new Vector3(a.x + b.x, a.y + b.y, a.z + b.z);
     public static Vector3 operator -(Vector3 a, Vector3 b) => new Vector3(a.x - b.x, a.y - b.y, a.z - b.z);
-    public static Vector3 operator -(Vector3 a) => new Vector3(-a.x, -a.y, -a.z);
     public static Vector3 operator *(Vector3 a, float d) => new Vector3(a.x * d, a.y * d, a.z * d);
-    public static Vector3 operator *(float d, Vector3 a) => new Vector3(a.x * d, a.y * d, a.z * d);
     public static Vector3 operator /(Vector3 a, float d) => new Vector3(a.x / d, a.y / d, a.z / d);
-    public static bool operator ==(Vector3 a, Vector3 b) => (a - b).sqrMagnitude < 9.99999944E-11f;
-    public static bool operator !=(Vector3 a, Vector3 b) => !(a == b);
 
     public bool Equals(Vector3 other) => x.Equals(other.x) && y.Equals(other.y) && z.Equals(other.z);
     public override bool Equals(object obj) => obj is Vector3 v && Equals(v);
@@ -188,14 +155,6 @@ namespace UnityEngine
         return identity;
       }
       return new Quaternion(-q.x / n, -q.y / n, -q.z / n, q.w / n);
-    }
-
-    public static float Dot(Quaternion a, Quaternion b) => a.x * b.x + a.y * b.y + a.z * b.z + a.w * b.w;
-
-    public static float Angle(Quaternion a, Quaternion b)
-    {
-      float d = Math.Min(Math.Abs(Dot(a, b)), 1f);
-      return d > 0.999999f ? 0f : (float)(Math.Acos(d) * 2.0 * Mathf.Rad2Deg);
     }
 
     public Vector3 eulerAngles
@@ -256,9 +215,6 @@ namespace UnityEngine
       return v + t * q.w + Vector3.Cross(u, t);
     }
 
-    public static bool operator ==(Quaternion a, Quaternion b) => Dot(a, b) > 0.999999f;
-    public static bool operator !=(Quaternion a, Quaternion b) => !(a == b);
-
     public bool Equals(Quaternion other) => x.Equals(other.x) && y.Equals(other.y) && z.Equals(other.z) && w.Equals(other.w);
     public override bool Equals(object obj) => obj is Quaternion q && Equals(q);
     public override int GetHashCode() => HashCode.Combine(x, y, z, w);
@@ -285,28 +241,8 @@ namespace UnityEngine
     }
 
     public static Color white => new Color(1f, 1f, 1f, 1f);
-    public static Color black => new Color(0f, 0f, 0f, 1f);
     public static Color red => new Color(1f, 0f, 0f, 1f);
-    public static Color green => new Color(0f, 1f, 0f, 1f);
     public static Color blue => new Color(0f, 0f, 1f, 1f);
-    public static Color yellow => new Color(1f, 0.921568632f, 0.0156862754f, 1f);
-    public static Color cyan => new Color(0f, 1f, 1f, 1f);
-    public static Color magenta => new Color(1f, 0f, 1f, 1f);
-    public static Color gray => new Color(0.5f, 0.5f, 0.5f, 1f);
-    public static Color grey => gray;
-    public static Color clear => new Color(0f, 0f, 0f, 0f);
-
-    public static Color Lerp(Color a, Color b, float t)
-    {
-      t = Mathf.Clamp01(t);
-      return new Color(a.r + (b.r - a.r) * t, a.g + (b.g - a.g) * t, a.b + (b.b - a.b) * t, a.a + (b.a - a.a) * t);
-    }
-
-    public static Color operator *(Color c, float d) => new Color(c.r * d, c.g * d, c.b * d, c.a * d);
-    public static Color operator *(Color a, Color b) => new Color(a.r * b.r, a.g * b.g, a.b * b.b, a.a * b.a);
-    public static Color operator +(Color a, Color b) => new Color(a.r + b.r, a.g + b.g, a.b + b.b, a.a + b.a);
-    public static bool operator ==(Color a, Color b) => a.Equals(b);
-    public static bool operator !=(Color a, Color b) => !a.Equals(b);
 
     public static implicit operator Color32(Color c)
     {
@@ -369,23 +305,16 @@ namespace UnityEngine
     {
     }
 
-    public Vector2 position => new Vector2(x, y);
     public Vector2 size => new Vector2(width, height);
     public Vector2 center => new Vector2(x + width / 2f, y + height / 2f);
-    public Vector2 min => new Vector2(xMin, yMin);
-    public Vector2 max => new Vector2(xMax, yMax);
     public float xMin => Math.Min(x, x + width);
     public float xMax => Math.Max(x, x + width);
     public float yMin => Math.Min(y, y + height);
     public float yMax => Math.Max(y, y + height);
 
-    public bool Contains(Vector2 p) => p.x >= xMin && p.x < xMax && p.y >= yMin && p.y < yMax;
-
     public bool Equals(Rect o) => x.Equals(o.x) && y.Equals(o.y) && width.Equals(o.width) && height.Equals(o.height);
     public override bool Equals(object obj) => obj is Rect r && Equals(r);
     public override int GetHashCode() => HashCode.Combine(x, y, width, height);
-    public static bool operator ==(Rect a, Rect b) => a.Equals(b);
-    public static bool operator !=(Rect a, Rect b) => !a.Equals(b);
     public override string ToString() => string.Format(CultureInfo.InvariantCulture, "(x:{0:F2}, y:{1:F2}, width:{2:F2}, height:{3:F2})", x, y, width, height);
   }
 
@@ -394,9 +323,6 @@ namespace UnityEngine
     public const float PI = (float)Math.PI;
     public const float Deg2Rad = PI / 180f;
     public const float Rad2Deg = 180f / PI;
-    public const float Infinity = float.PositiveInfinity;
-    public const float NegativeInfinity = float.NegativeInfinity;
-    public static readonly float Epsilon = float.Epsilon;
 
     public static int Clamp(int value, int min, int max) => value < min ? min : value > max ? max : value;
     public static float Clamp(float value, float min, float max) => value < min ? min : value > max ? max : value;
@@ -407,42 +333,17 @@ namespace UnityEngine
     public static float Min(float a, float b) => a < b ? a : b;
     public static int Abs(int value) => Math.Abs(value);
     public static float Abs(float value) => Math.Abs(value);
-    public static float Sign(float f) => f >= 0f ? 1f : -1f;
     public static float Ceil(float f) => (float)Math.Ceiling(f);
     public static int CeilToInt(float f) => (int)Math.Ceiling(f);
-    public static float Floor(float f) => (float)Math.Floor(f);
-    public static int FloorToInt(float f) => (int)Math.Floor(f);
-    public static float Round(float f) => (float)Math.Round(f);
     public static int RoundToInt(float f) => (int)Math.Round(f);
-    public static float Sqrt(float f) => (float)Math.Sqrt(f);
-    public static float Pow(float f, float p) => (float)Math.Pow(f, p);
     public static float Sin(float f) => (float)Math.Sin(f);
     public static float Cos(float f) => (float)Math.Cos(f);
-    public static float Atan2(float y, float x) => (float)Math.Atan2(y, x);
     public static float Lerp(float a, float b, float t) => a + (b - a) * Clamp01(t);
-    public static float LerpUnclamped(float a, float b, float t) => a + (b - a) * t;
-    public static float InverseLerp(float a, float b, float value) => a != b ? Clamp01((value - a) / (b - a)) : 0f;
-    public static float Repeat(float t, float length) => Clamp(t - Floor(t / length) * length, 0f, length);
-
-    public static float MoveTowards(float current, float target, float maxDelta)
-    {
-      return Math.Abs(target - current) <= maxDelta ? target : current + Sign(target - current) * maxDelta;
-    }
-
-    public static bool Approximately(float a, float b)
-    {
-      return Math.Abs(b - a) < Math.Max(1E-06f * Math.Max(Math.Abs(a), Math.Abs(b)), Epsilon * 8f);
-    }
   }
 
   public static class Random
   {
     private static System.Random s_random = new System.Random();
-
-    public static void InitState(int seed)
-    {
-      s_random = new System.Random(seed);
-    }
 
     // Float range includes max; int range excludes max.
     public static float Range(float minInclusive, float maxInclusive)
@@ -454,8 +355,6 @@ namespace UnityEngine
     {
       return maxExclusive <= minInclusive ? minInclusive : s_random.Next(minInclusive, maxExclusive);
     }
-
-    public static float value => (float)s_random.NextDouble();
 
     public static Vector3 insideUnitSphere
     {
@@ -471,22 +370,5 @@ namespace UnityEngine
         }
       }
     }
-
-    public static Vector2 insideUnitCircle
-    {
-      get
-      {
-        while (true)
-        {
-          var v = new Vector2(Range(-1f, 1f), Range(-1f, 1f));
-          if (v.sqrMagnitude <= 1f)
-          {
-            return v;
-          }
-        }
-      }
-    }
-
-    public static Quaternion rotation => Quaternion.Euler(Range(0f, 360f), Range(0f, 360f), Range(0f, 360f));
   }
 }

@@ -41,11 +41,6 @@ namespace UnityEngine
       set => m_name = value;
     }
 
-    public int GetInstanceID()
-    {
-      return m_instanceId;
-    }
-
     internal static bool IsNull(Object o)
     {
       return o is null || o.m_destroyed;
@@ -102,21 +97,6 @@ namespace UnityEngine
       DestroyNow(obj);
     }
 
-    public static void Destroy(Object obj, float t)
-    {
-      if (t <= 0f)
-      {
-        DestroyNow(obj);
-        return;
-      }
-      EngineLoop.ScheduleDestroy(obj, t);
-    }
-
-    public static void DestroyImmediate(Object obj)
-    {
-      DestroyNow(obj);
-    }
-
     public static void DontDestroyOnLoad(Object target)
     {
     }
@@ -154,11 +134,6 @@ namespace UnityEngine
     public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object
     {
       return (T)InstantiateCore(original, null, true, position, rotation);
-    }
-
-    public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation, Transform parent) where T : Object
-    {
-      return (T)InstantiateCore(original, parent, true, position, rotation);
     }
 
     public static T Instantiate<T>(T original, Transform parent) where T : Object
@@ -375,21 +350,6 @@ namespace UnityEngine
       }
       return found.ToArray();
     }
-
-    public static T FindFirstObjectByType<T>() where T : Object
-    {
-      return EngineLoop.SceneObjects<T>(false).FirstOrDefault();
-    }
-
-    public static T FindObjectOfType<T>() where T : Object
-    {
-      return EngineLoop.SceneObjects<T>(false).FirstOrDefault();
-    }
-
-    public static T[] FindObjectsOfType<T>() where T : Object
-    {
-      return EngineLoop.SceneObjects<T>(false).ToArray();
-    }
   }
 
   public class ScriptableObject : Object
@@ -410,33 +370,6 @@ namespace UnityEngine
   [AttributeUsage(AttributeTargets.Field)]
   public sealed class SerializeField : Attribute
   {
-  }
-
-  [AttributeUsage(AttributeTargets.Field)]
-  public sealed class HideInInspector : Attribute
-  {
-  }
-
-  [AttributeUsage(AttributeTargets.Field, AllowMultiple = true)]
-  public sealed class HeaderAttribute : Attribute
-  {
-    public readonly string header;
-
-    public HeaderAttribute(string header)
-    {
-      this.header = header;
-    }
-  }
-
-  [AttributeUsage(AttributeTargets.Field)]
-  public sealed class TooltipAttribute : Attribute
-  {
-    public readonly string tooltip;
-
-    public TooltipAttribute(string tooltip)
-    {
-      this.tooltip = tooltip;
-    }
   }
 
   [AttributeUsage(AttributeTargets.Field)]
@@ -463,16 +396,5 @@ namespace UnityEngine
     {
       m_Type0 = requiredComponent;
     }
-
-    public RequireComponent(Type requiredComponent, Type requiredComponent2)
-    {
-      m_Type0 = requiredComponent;
-      m_Type1 = requiredComponent2;
-    }
-  }
-
-  [AttributeUsage(AttributeTargets.Class)]
-  public sealed class DisallowMultipleComponent : Attribute
-  {
   }
 }

@@ -57,26 +57,9 @@ namespace UnityEngine
       return names;
     }
 
-    private int m_Mask;
-
-    public int value
-    {
-      get => m_Mask;
-      set => m_Mask = value;
-    }
-
-    public static implicit operator int(LayerMask mask) => mask.m_Mask;
-
-    public static implicit operator LayerMask(int intVal) => new LayerMask { m_Mask = intVal };
-
     public static int NameToLayer(string layerName)
     {
       return Array.IndexOf(s_names, layerName);
-    }
-
-    public static string LayerToName(int layer)
-    {
-      return layer >= 0 && layer < 32 ? s_names[layer] ?? "" : "";
     }
 
     public static int GetMask(params string[] layerNames)
@@ -144,49 +127,24 @@ namespace UnityEngine
 
   public class BoxCollider : Collider
   {
-    public Vector3 center { get; set; }
-
-    public Vector3 size { get; set; } = Vector3.one;
   }
 
   public class SphereCollider : Collider
   {
-    public Vector3 center { get; set; }
-
     public float radius { get; set; } = 0.5f;
   }
 
   public class CapsuleCollider : Collider
   {
-    public Vector3 center { get; set; }
-
-    public float radius { get; set; } = 0.5f;
-
-    public float height { get; set; } = 2f;
   }
 
   public class MeshCollider : Collider
   {
-    public bool convex { get; set; }
   }
 
   public class Rigidbody : Component
   {
     public RigidbodyInterpolation interpolation { get; set; }
-
-    public bool isKinematic { get; set; }
-
-    public bool useGravity { get; set; } = true;
-
-    public float mass { get; set; } = 1f;
-
-    public Vector3 velocity { get; set; }
-
-    public Vector3 position
-    {
-      get => transform.position;
-      set => transform.position = value;
-    }
   }
 
   // What OnCollisionEnter/Exit receive; the tests build one with the collider that touched.
@@ -202,8 +160,6 @@ namespace UnityEngine
     }
 
     public Collider collider { get; internal set; }
-
-    public GameObject gameObject => collider ? collider.gameObject : null;
 
     public Transform transform => collider ? collider.transform : null;
 

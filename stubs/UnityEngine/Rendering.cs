@@ -22,14 +22,6 @@ namespace UnityEngine
     DXT5 = 12
   }
 
-  public enum LightType
-  {
-    Spot,
-    Directional,
-    Point,
-    Area
-  }
-
   public enum LightShadows
   {
     None,
@@ -81,16 +73,6 @@ namespace UnityEngine
       set => sharedMaterial = value;
     }
 
-    public Material[] materials
-    {
-      get
-      {
-        Instance();
-        return sharedMaterials;
-      }
-      set => sharedMaterials = value;
-    }
-
     private void Instance()
     {
       if (m_instanced)
@@ -110,26 +92,6 @@ namespace UnityEngine
 
   public class MeshRenderer : Renderer
   {
-  }
-
-  public class SkinnedMeshRenderer : Renderer
-  {
-    public Mesh sharedMesh { get; set; }
-  }
-
-  public class Mesh : Object
-  {
-  }
-
-  public class MeshFilter : Component
-  {
-    public Mesh sharedMesh { get; set; }
-
-    public Mesh mesh
-    {
-      get => sharedMesh;
-      set => sharedMesh = value;
-    }
   }
 
   // Only the property-name ids that materials use.
@@ -196,18 +158,10 @@ namespace UnityEngine
       set => SetTexture("_MainTex", value);
     }
 
-    public Color color
-    {
-      get => GetColor("_Color");
-      set => SetColor("_Color", value);
-    }
-
     public bool HasProperty(string name)
     {
       return floats.ContainsKey(name) || colors.ContainsKey(name) || textures.ContainsKey(name);
     }
-
-    public bool HasProperty(int nameID) => HasProperty(Shader.IDToName(nameID));
 
     public void SetFloat(string name, float value) => floats[name] = value;
 
@@ -215,27 +169,11 @@ namespace UnityEngine
 
     public float GetFloat(string name) => floats.TryGetValue(name, out float v) ? v : 0f;
 
-    public float GetFloat(int nameID) => GetFloat(Shader.IDToName(nameID));
-
-    public void SetInt(string name, int value) => SetFloat(name, value);
-
-    public int GetInt(string name) => (int)GetFloat(name);
-
     public void SetColor(string name, Color value) => colors[name] = value;
-
-    public void SetColor(int nameID, Color value) => SetColor(Shader.IDToName(nameID), value);
-
-    public Color GetColor(string name) => colors.TryGetValue(name, out Color c) ? c : default;
-
-    public Color GetColor(int nameID) => GetColor(Shader.IDToName(nameID));
 
     public void SetTexture(string name, Texture value) => textures[name] = value;
 
-    public void SetTexture(int nameID, Texture value) => SetTexture(Shader.IDToName(nameID), value);
-
     public Texture GetTexture(string name) => textures.TryGetValue(name, out Texture t) ? t : null;
-
-    public Texture GetTexture(int nameID) => GetTexture(Shader.IDToName(nameID));
   }
 
   public class Texture : Object
@@ -299,48 +237,10 @@ namespace UnityEngine
         return false;
       }
     }
-
-    // Unity counts rows from the bottom.
-    public Color GetPixel(int x, int y)
-    {
-      if (x < 0 || y < 0 || x >= width || y >= height || m_pixels == null)
-      {
-        return Color.clear;
-      }
-      int i = ((height - 1 - y) * width + x) * 4;
-      return new Color32(m_pixels[i], m_pixels[i + 1], m_pixels[i + 2], m_pixels[i + 3]);
-    }
-
-    public void Apply()
-    {
-    }
-  }
-
-  public class Sprite : Object
-  {
-    public Texture2D texture { get; private set; }
-
-    public Rect rect { get; private set; }
-
-    public Vector2 pivot { get; private set; }
-
-    public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot)
-    {
-      return Create(texture, rect, pivot, 100f);
-    }
-
-    public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot, float pixelsPerUnit)
-    {
-      return new Sprite { texture = texture, rect = rect, pivot = pivot, name = texture ? texture.name : "" };
-    }
   }
 
   public sealed class Light : Behaviour
   {
-    public LightType type { get; set; } = LightType.Point;
-
-    public Color color { get; set; } = Color.white;
-
     public float intensity { get; set; } = 1f;
 
     public float range { get; set; } = 10f;
@@ -350,70 +250,15 @@ namespace UnityEngine
 
   public sealed class ParticleSystem : Component
   {
-    internal bool m_playing;
-
-    public bool isPlaying => m_playing;
-
-    public bool isStopped => !m_playing;
-
-    public void Play()
-    {
-      Play(true);
-    }
-
-    public void Play(bool withChildren)
-    {
-      foreach (ParticleSystem ps in Family(withChildren))
-      {
-        ps.m_playing = true;
-      }
-    }
-
-    public void Stop()
-    {
-      Stop(true);
-    }
-
-    public void Stop(bool withChildren)
-    {
-      foreach (ParticleSystem ps in Family(withChildren))
-      {
-        ps.m_playing = false;
-      }
-    }
-
-    public void Clear()
-    {
-    }
-
-    private ParticleSystem[] Family(bool withChildren)
-    {
-      return withChildren ? GetComponentsInChildren<ParticleSystem>(true) : new[] { this };
-    }
   }
 
   public class Animator : Behaviour
   {
     internal readonly Dictionary<string, object> m_parameters = new Dictionary<string, object>();
-    internal readonly HashSet<string> m_triggers = new HashSet<string>();
-
-    public float speed { get; set; } = 1f;
 
     public bool GetBool(string name) => m_parameters.TryGetValue(name, out object v) && v is bool b && b;
 
     public void SetBool(string name, bool value) => m_parameters[name] = value;
-
-    public int GetInteger(string name) => m_parameters.TryGetValue(name, out object v) && v is int i ? i : 0;
-
-    public void SetInteger(string name, int value) => m_parameters[name] = value;
-
-    public float GetFloat(string name) => m_parameters.TryGetValue(name, out object v) && v is float f ? f : 0f;
-
-    public void SetFloat(string name, float value) => m_parameters[name] = value;
-
-    public void SetTrigger(string name) => m_triggers.Add(name);
-
-    public void ResetTrigger(string name) => m_triggers.Remove(name);
   }
 
   public sealed class Canvas : Behaviour
@@ -421,21 +266,10 @@ namespace UnityEngine
     public RenderMode renderMode { get; set; }
 
     public float scaleFactor { get; set; } = 1f;
-
-    public int sortingOrder { get; set; }
   }
 
   public sealed class CanvasRenderer : Component
   {
-  }
-
-  public sealed class CanvasGroup : Behaviour
-  {
-    public float alpha { get; set; } = 1f;
-
-    public bool interactable { get; set; } = true;
-
-    public bool blocksRaycasts { get; set; } = true;
   }
 
   public static class Gizmos
@@ -446,15 +280,7 @@ namespace UnityEngine
     {
     }
 
-    public static void DrawSphere(Vector3 center, float radius)
-    {
-    }
-
     public static void DrawLine(Vector3 from, Vector3 to)
-    {
-    }
-
-    public static void DrawWireCube(Vector3 center, Vector3 size)
     {
     }
   }

@@ -14,8 +14,6 @@ namespace UnityEngine.SceneManagement
     internal string m_name;
 
     public string name => m_name ?? "";
-
-    public bool isLoaded => m_name != null;
   }
 
   public static class SceneManager

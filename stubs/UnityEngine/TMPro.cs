@@ -36,9 +36,6 @@ namespace TMPro
   public static class ShaderUtilities
   {
     public static int ID_FaceDilate = Shader.PropertyToID("_FaceDilate");
-    public static int ID_OutlineWidth = Shader.PropertyToID("_OutlineWidth");
-    public static int ID_OutlineColor = Shader.PropertyToID("_OutlineColor");
-    public static int ID_FaceColor = Shader.PropertyToID("_FaceColor");
   }
 
   public abstract class TMP_Text : MaskableGraphic
@@ -64,12 +61,6 @@ namespace TMPro
 
     public TMP_FontAsset font { get; set; }
 
-    public Material fontSharedMaterial
-    {
-      get => m_fontMaterial ?? font?.material;
-      set => m_fontMaterial = value;
-    }
-
     // Like TMP: the first read gives this text its own copy of the font's material.
     public Material fontMaterial
     {
@@ -91,10 +82,6 @@ namespace TMPro
   }
 
   public class TextMeshProUGUI : TMP_Text
-  {
-  }
-
-  public class TextMeshPro : TMP_Text
   {
   }
 }

@@ -71,23 +71,6 @@ namespace UnityEngine
       set => m_localRotation = m_parent is null ? value : Quaternion.Inverse(m_parent.rotation) * value;
     }
 
-    public Vector3 eulerAngles
-    {
-      get => rotation.eulerAngles;
-      set => rotation = Quaternion.Euler(value);
-    }
-
-    public Vector3 lossyScale
-    {
-      get => m_parent is null ? m_localScale : Vector3.Scale(m_parent.lossyScale, m_localScale);
-    }
-
-    public Vector3 forward => rotation * Vector3.forward;
-
-    public Vector3 right => rotation * Vector3.right;
-
-    public Vector3 up => rotation * Vector3.up;
-
     public Vector3 TransformPoint(Vector3 p)
     {
       Vector3 inParent = m_localPosition + m_localRotation * Vector3.Scale(m_localScale, p);
@@ -101,25 +84,9 @@ namespace UnityEngine
       return new Vector3(Div(v.x, m_localScale.x), Div(v.y, m_localScale.y), Div(v.z, m_localScale.z));
     }
 
-    public Vector3 TransformDirection(Vector3 d)
-    {
-      return rotation * d;
-    }
-
-    public Vector3 InverseTransformDirection(Vector3 d)
-    {
-      return Quaternion.Inverse(rotation) * d;
-    }
-
     private static float Div(float a, float b)
     {
       return b == 0f ? 0f : a / b;
-    }
-
-    public void SetPositionAndRotation(Vector3 position, Quaternion rotation)
-    {
-      this.position = position;
-      this.rotation = rotation;
     }
 
     public void SetParent(Transform parent)
@@ -177,11 +144,6 @@ namespace UnityEngine
       List<Transform> list = m_parent.m_children;
       list.Remove(this);
       list.Insert(Mathf.Clamp(index, 0, list.Count), this);
-    }
-
-    public void SetAsFirstSibling()
-    {
-      SetSiblingIndex(0);
     }
 
     public void SetAsLastSibling()
@@ -289,27 +251,6 @@ namespace UnityEngine
         }
         return new Rect(-Vector2.Scale(pivot, size), size);
       }
-    }
-
-    public void SetSizeWithCurrentAnchors(RectTransform.Axis axis, float size)
-    {
-      Vector2 parentSize = m_parent is RectTransform p ? p.rect.size : Vector2.zero;
-      Vector2 d = sizeDelta;
-      if (axis == Axis.Horizontal)
-      {
-        d.x = size - (anchorMax.x - anchorMin.x) * parentSize.x;
-      }
-      else
-      {
-        d.y = size - (anchorMax.y - anchorMin.y) * parentSize.y;
-      }
-      sizeDelta = d;
-    }
-
-    public enum Axis
-    {
-      Horizontal,
-      Vertical
     }
   }
 }

@@ -18,12 +18,6 @@ namespace UnityEngine.Events
 
     public void AddListener(UnityAction call) => m_listeners.Add(call);
 
-    public void RemoveListener(UnityAction call) => m_listeners.Remove(call);
-
-    public void RemoveAllListeners() => m_listeners.Clear();
-
-    internal int ListenerCount => m_listeners.Count;
-
     public void Invoke()
     {
       foreach (UnityAction a in m_listeners.ToArray())
@@ -38,12 +32,6 @@ namespace UnityEngine.Events
     private readonly List<UnityAction<T0>> m_listeners = new List<UnityAction<T0>>();
 
     public void AddListener(UnityAction<T0> call) => m_listeners.Add(call);
-
-    public void RemoveListener(UnityAction<T0> call) => m_listeners.Remove(call);
-
-    public void RemoveAllListeners() => m_listeners.Clear();
-
-    internal int ListenerCount => m_listeners.Count;
 
     public void Invoke(T0 arg0)
     {
@@ -63,37 +51,14 @@ namespace UnityEngine.EventSystems
 
   public interface IPointerClickHandler : IEventSystemHandler
   {
-    void OnPointerClick(PointerEventData eventData);
-  }
-
-  public interface IPointerEnterHandler : IEventSystemHandler
-  {
-    void OnPointerEnter(PointerEventData eventData);
-  }
-
-  public interface IPointerExitHandler : IEventSystemHandler
-  {
-    void OnPointerExit(PointerEventData eventData);
-  }
-
-  public interface IBeginDragHandler : IEventSystemHandler
-  {
-    void OnBeginDrag(PointerEventData eventData);
   }
 
   public interface IDragHandler : IEventSystemHandler
   {
-    void OnDrag(PointerEventData eventData);
   }
 
   public interface IEndDragHandler : IEventSystemHandler
   {
-    void OnEndDrag(PointerEventData eventData);
-  }
-
-  public interface IScrollHandler : IEventSystemHandler
-  {
-    void OnScroll(PointerEventData eventData);
   }
 
   public class UIBehaviour : MonoBehaviour
@@ -102,7 +67,6 @@ namespace UnityEngine.EventSystems
 
   public class EventSystem : UIBehaviour
   {
-    public static EventSystem current { get; set; }
   }
 
   public class BaseEventData
@@ -114,24 +78,11 @@ namespace UnityEngine.EventSystems
 
   public class PointerEventData : BaseEventData
   {
-    public enum InputButton
-    {
-      Left,
-      Right,
-      Middle
-    }
-
     public PointerEventData(EventSystem eventSystem) : base(eventSystem)
     {
     }
 
-    public Vector2 position { get; set; }
-
     public Vector2 delta { get; set; }
-
-    public Vector2 scrollDelta { get; set; }
-
-    public InputButton button { get; set; }
   }
 }
 
@@ -159,8 +110,6 @@ namespace UnityEngine.UI
     internal readonly List<int> Indices = new List<int>();
 
     public int currentVertCount => Vertices.Count;
-
-    public int currentIndexCount => Indices.Count;
 
     public void Clear()
     {
@@ -227,8 +176,6 @@ namespace UnityEngine.UI
       set => m_Material = value;
     }
 
-    public bool raycastTarget { get; set; } = true;
-
     public RectTransform rectTransform
     {
       get
@@ -252,11 +199,6 @@ namespace UnityEngine.UI
       {
         s_dirty.Add(this);
       }
-    }
-
-    public virtual void SetAllDirty()
-    {
-      SetVerticesDirty();
     }
 
     protected virtual void OnPopulateMesh(VertexHelper vh)
@@ -309,29 +251,10 @@ namespace UnityEngine.UI
 
   public abstract class MaskableGraphic : Graphic
   {
-    public bool maskable { get; set; } = true;
   }
 
   public class Image : MaskableGraphic
   {
-    public enum Type
-    {
-      Simple,
-      Sliced,
-      Tiled,
-      Filled
-    }
-
-    public Sprite sprite { get; set; }
-
-    public Type type { get; set; }
-
-    public bool preserveAspect { get; set; }
-  }
-
-  public class RawImage : MaskableGraphic
-  {
-    public Texture texture { get; set; }
   }
 
   public class Text : MaskableGraphic
@@ -457,8 +380,6 @@ namespace UnityEngine.UI
 
     public Text textComponent { get; set; }
 
-    public Graphic placeholder { get; set; }
-
     public string text
     {
       get => m_Text;
@@ -498,119 +419,12 @@ namespace UnityEngine.UI
     }
   }
 
-  public class ScrollRect : UIBehaviour, IScrollHandler
-  {
-    private float m_Vertical = 1f;
-
-    public RectTransform content { get; set; }
-
-    public RectTransform viewport { get; set; }
-
-    public bool horizontal { get; set; } = true;
-
-    public bool vertical { get; set; } = true;
-
-    public float scrollSensitivity { get; set; } = 1f;
-
-    // 1 = top, 0 = bottom.
-    public float verticalNormalizedPosition
-    {
-      get => m_Vertical;
-      set => m_Vertical = Mathf.Clamp01(value);
-    }
-
-    public virtual void OnScroll(PointerEventData data)
-    {
-      if (!vertical || !content)
-      {
-        return;
-      }
-      float viewH = viewport ? viewport.rect.height : ((RectTransform)transform).rect.height;
-      float hidden = content.rect.height - viewH;
-      if (hidden > 0f)
-      {
-        verticalNormalizedPosition += data.scrollDelta.y * scrollSensitivity / hidden;
-      }
-    }
-  }
-
   // Clips its children to its rect when drawn (nothing is drawn here).
   public class RectMask2D : UIBehaviour
   {
   }
 
-  public class LayoutElement : UIBehaviour
-  {
-    public bool ignoreLayout;
-    public float minWidth = -1f;
-    public float minHeight = -1f;
-    public float preferredWidth = -1f;
-    public float preferredHeight = -1f;
-    public float flexibleWidth = -1f;
-    public float flexibleHeight = -1f;
-  }
-
-  public class RectOffset
-  {
-    public int left;
-    public int right;
-    public int top;
-    public int bottom;
-
-    public RectOffset()
-    {
-    }
-
-    public RectOffset(int left, int right, int top, int bottom)
-    {
-      this.left = left;
-      this.right = right;
-      this.top = top;
-      this.bottom = bottom;
-    }
-  }
-
-  public abstract class LayoutGroup : UIBehaviour
-  {
-    public RectOffset padding = new RectOffset();
-    public TextAnchor childAlignment;
-  }
-
-  public abstract class HorizontalOrVerticalLayoutGroup : LayoutGroup
-  {
-    public float spacing;
-    public bool childForceExpandWidth = true;
-    public bool childForceExpandHeight = true;
-    public bool childControlWidth = true;
-    public bool childControlHeight = true;
-  }
-
-  public class VerticalLayoutGroup : HorizontalOrVerticalLayoutGroup
-  {
-  }
-
-  public class HorizontalLayoutGroup : HorizontalOrVerticalLayoutGroup
-  {
-  }
-
-  public class ContentSizeFitter : UIBehaviour
-  {
-    public enum FitMode
-    {
-      Unconstrained,
-      MinSize,
-      PreferredSize
-    }
-
-    public FitMode horizontalFit;
-    public FitMode verticalFit;
-  }
-
   public class GraphicRaycaster : UIBehaviour
-  {
-  }
-
-  public class CanvasScaler : UIBehaviour
   {
   }
 }
