@@ -476,22 +476,9 @@ public class ObjectDB : MonoBehaviour
     }
   }
 
-  public GameObject GetItemPrefab(string name)
-  {
-    if (name == null) return null;
-    var found = GetItemPrefab(name.GetStableHashCode());
-    if (found != null) return found;
-    foreach (var item in m_items)
-    {
-      if (item != null && item.name == name) return item;
-    }
-    return null;
-  }
+  public GameObject GetItemPrefab(string name) => ZNetScene.FindPrefab(name, m_itemByHash, m_items);
 
-  public GameObject GetItemPrefab(int hash)
-  {
-    return m_itemByHash.TryGetValue(hash, out var prefab) && prefab != null ? prefab : null;
-  }
+  public GameObject GetItemPrefab(int hash) => ZNetScene.FindPrefab(hash, m_itemByHash);
 
   public StatusEffect GetStatusEffect(int nameHash)
   {

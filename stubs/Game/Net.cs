@@ -337,22 +337,27 @@ public class ZNetScene : MonoBehaviour
     if (instance == this) instance = null;
   }
 
-  public GameObject GetPrefab(string name)
+  public GameObject GetPrefab(string name) => FindPrefab(name, m_namedPrefabs, m_prefabs);
+
+  public GameObject GetPrefab(int hash) => FindPrefab(hash, m_namedPrefabs);
+
+  // A prefab by name (ZNetScene and ObjectDB alike): through the hash table, else by a scan of the
+  // list, so prefabs added to the list after Awake are found too.
+  internal static GameObject FindPrefab(string name, Dictionary<int, GameObject> byHash, List<GameObject> prefabs)
   {
     if (name == null) return null;
-    var found = GetPrefab(name.GetStableHashCode());
+    var found = FindPrefab(name.GetStableHashCode(), byHash);
     if (found != null) return found;
-    // Prefabs added to m_prefabs after Awake are found too.
-    foreach (var prefab in m_prefabs)
+    foreach (var prefab in prefabs)
     {
       if (prefab != null && prefab.name == name) return prefab;
     }
     return null;
   }
 
-  public GameObject GetPrefab(int hash)
+  internal static GameObject FindPrefab(int hash, Dictionary<int, GameObject> byHash)
   {
-    return m_namedPrefabs.TryGetValue(hash, out var prefab) && prefab != null ? prefab : null;
+    return byHash.TryGetValue(hash, out var prefab) && prefab != null ? prefab : null;
   }
 
   public void Destroy(GameObject go)
