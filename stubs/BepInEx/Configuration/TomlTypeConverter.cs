@@ -44,20 +44,18 @@ namespace BepInEx.Configuration
       throw new InvalidOperationException($"Cannot convert text to a value of type {valueType.Name}");
     }
 
+    // Each escaped character and the letter written after the backslash for it.
+    private const string Escaped = "\\\n\r\t\"";
+    private const string EscapeLetters = "\\nrt\"";
+
     private static string Escape(string text)
     {
       var sb = new StringBuilder(text.Length);
       foreach (char c in text)
       {
-        switch (c)
-        {
-          case '\\': sb.Append("\\\\"); break;
-          case '\n': sb.Append("\\n"); break;
-          case '\r': sb.Append("\\r"); break;
-          case '\t': sb.Append("\\t"); break;
-          case '"': sb.Append("\\\""); break;
-          default: sb.Append(c); break;
-        }
+        int k = Escaped.IndexOf(c);
+        if (k < 0) sb.Append(c);
+        else sb.Append('\\').Append(EscapeLetters[k]);
       }
       return sb.ToString();
     }
@@ -75,15 +73,9 @@ namespace BepInEx.Configuration
           continue;
         }
         char n = text[++i];
-        switch (n)
-        {
-          case 'n': sb.Append('\n'); break;
-          case 'r': sb.Append('\r'); break;
-          case 't': sb.Append('\t'); break;
-          case '"': sb.Append('"'); break;
-          case '\\': sb.Append('\\'); break;
-          default: sb.Append('\\').Append(n); break;
-        }
+        int k = EscapeLetters.IndexOf(n);
+        if (k < 0) sb.Append('\\').Append(n);
+        else sb.Append(Escaped[k]);
       }
       return sb.ToString();
     }
