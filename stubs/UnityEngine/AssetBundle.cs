@@ -1,4 +1,4 @@
-// Stand-in for Unity's AssetBundle and Resources (UnityEngine): a bundle is a JSON text (format in README.md) read into prefab assets.
+// Stand-in for Unity's AssetBundle (UnityEngine): a bundle is a JSON text (format in README.md) read into prefab assets.
 using System;
 using System.Collections;
 using System.Collections.Generic;

@@ -1,4 +1,4 @@
-// Stand-in for Unity's audio types: AudioSource, AudioClip (UnityEngine) and AudioMixer, AudioMixerGroup, AudioMixerSnapshot (UnityEngine.Audio); no sound is played.
+// Stand-in for Unity's audio types: AudioSource (UnityEngine) and AudioMixer, AudioMixerGroup, AudioMixerSnapshot (UnityEngine.Audio); no sound is played.
 using UnityEngine.Audio;
 
 namespace UnityEngine

@@ -1,4 +1,4 @@
-// Stand-in for Unity's rendering types: Renderer, Material, Texture2D, Sprite, Light, ParticleSystem, Animator, Canvas, Gizmos (UnityEngine); nothing is drawn.
+// Stand-in for Unity's rendering types: Renderer, Material, Texture2D, Light, ParticleSystem, Animator, Canvas, Gizmos (UnityEngine); nothing is drawn.
 using System;
 using System.Collections.Generic;
 using StbImageSharp;
