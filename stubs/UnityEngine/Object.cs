@@ -33,12 +33,12 @@ namespace UnityEngine
       m_instanceId = Interlocked.Increment(ref s_nextId);
     }
 
-    internal string m_name;
+    internal string m_objectName;
 
     public virtual string name
     {
-      get => m_name;
-      set => m_name = value;
+      get => m_objectName;
+      set => m_objectName = value;
     }
 
     internal static bool IsNull(Object o)
