@@ -39,13 +39,9 @@ public class ItemDrop : MonoBehaviour
     public class SharedData
     {
       public string m_name = "";
-      public string m_description = "";
       public ItemType m_itemType = ItemType.Material;
       public int m_maxStackSize = 1;
       public float m_weight = 1f;
-      public float m_food;
-      public float m_foodStamina;
-      public float m_foodBurnTime;
       public StatusEffect m_consumeStatusEffect;
       public PieceTable m_buildPieces;
     }

@@ -31,14 +31,10 @@ namespace Jotunn.Configs
 
   public class ItemConfig
   {
-    public string Name { get; set; }
-    public string Description { get; set; }
     /// <summary>How many items one craft gives.</summary>
     public int Amount { get; set; } = 1;
     /// <summary>Prefab name of the crafting station of the recipe.</summary>
     public string CraftingStation { get; set; } = string.Empty;
-    public int MinStationLevel { get; set; } = 1;
-    public bool Enabled { get; set; } = true;
     public RequirementConfig[] Requirements { get; set; } = new RequirementConfig[0];
   }
 

@@ -60,11 +60,6 @@ namespace Jotunn.Entities
     public CustomItem(GameObject itemPrefab, bool fixReference, ItemConfig itemConfig) : this(itemPrefab, fixReference)
     {
       Config = itemConfig;
-      if (ItemDrop != null && itemConfig != null)
-      {
-        if (!string.IsNullOrEmpty(itemConfig.Name)) ItemDrop.m_itemData.m_shared.m_name = itemConfig.Name;
-        if (!string.IsNullOrEmpty(itemConfig.Description)) ItemDrop.m_itemData.m_shared.m_description = itemConfig.Description;
-      }
     }
 
     public bool IsValid()

@@ -226,8 +226,6 @@ namespace Jotunn.Managers
       recipe.name = "Recipe_" + item.ItemPrefab.name;
       recipe.m_item = item.ItemDrop;
       recipe.m_amount = config.Amount;
-      recipe.m_enabled = config.Enabled;
-      recipe.m_minStationLevel = config.MinStationLevel;
       if (!string.IsNullOrEmpty(config.CraftingStation))
       {
         recipe.m_craftingStation = PieceManager.FindCraftingStation(config.CraftingStation, item.ToString());
