@@ -36,7 +36,7 @@ namespace BepInEx
       info.Instance = this;
       Info = info;
 
-      Config = new ConfigFile(Path.Combine(Paths.ConfigPath, metadata.GUID + ".cfg"), true, metadata);
+      Config = new ConfigFile(Path.Combine(Paths.ConfigPath, metadata.GUID + ".cfg"), false, metadata);
     }
   }
 }
