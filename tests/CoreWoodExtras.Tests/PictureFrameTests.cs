@@ -80,7 +80,7 @@ namespace CoreWoodExtras.Tests
     }
 
     [Fact]
-    public void WebLinkDownloadedOnlyWhileWebImagesOn()
+    public async Task WebLinkDownloadedOnlyWhileWebImagesOn()
     {
       int port;
       var probe = new TcpListener(IPAddress.Loopback, 0);
@@ -140,7 +140,7 @@ namespace CoreWoodExtras.Tests
       {
         MainConfig.pictureFrameWebImages.Value = true;
         server.Stop();
-        serving.Wait(2000);
+        await Task.WhenAny(serving, Task.Delay(2000));
         ZNetScene.instance.Destroy(online);
         ZNetScene.instance.Destroy(offline);
       }
