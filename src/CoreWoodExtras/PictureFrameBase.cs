@@ -44,6 +44,14 @@ namespace CoreWoodExtras
             InvokeRepeating(nameof(UpdatePicture), 2f, 2f);
         }
 
+        private void OnDestroy()
+        {
+            if (m_texture != null)
+            {
+                Destroy(m_texture);
+            }
+        }
+
         public string GetText()
         {
             return m_nview != null && m_nview.IsValid() ? m_nview.GetZDO().GetString(ZDOVars.s_text, "") : "";
@@ -141,8 +149,8 @@ namespace CoreWoodExtras
                 yield return null;
             }
 
-            // A text changed while downloading has started its own load.
-            if (url != m_loadedText || !this)
+            // A text changed, or Web Images switched off, while downloading has started its own load.
+            if (url != m_loadedText || !m_loadedWeb || !this)
             {
                 yield break;
             }
