@@ -168,10 +168,8 @@ public class MessageHud : MonoBehaviour
 
   public static MessageHud instance;
 
-  // Every message shown (also without a MessageHud in the scene), newest last.
-  public static readonly List<string> s_messages = new List<string>();
+  // The last message shown (also without a MessageHud in the scene).
   public static string s_lastMessage;
-  public static MessageType s_lastType;
 
   public void Awake()
   {
@@ -192,9 +190,7 @@ public class MessageHud : MonoBehaviour
   {
     string shown = Localization.instance.Localize(text);
     if (amount > 1) shown += " x" + amount;
-    s_lastType = type;
     s_lastMessage = shown;
-    lock (s_messages) s_messages.Add(shown);
   }
 }
 

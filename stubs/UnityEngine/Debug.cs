@@ -1,4 +1,4 @@
-// Stand-in for Unity's Debug log (UnityEngine): prints to the console and keeps every line in Debug.History.
+// Stand-in for Unity's Debug log (UnityEngine): prints to the console and keeps every line for Debug.Snapshot().
 using System;
 using System.Collections.Generic;
 
@@ -8,8 +8,8 @@ namespace UnityEngine
   {
     private static readonly object s_lock = new object();
 
-    // "[Level] text" for every line logged, oldest first. Lock on it (or use Snapshot) when reading from another thread.
-    internal static readonly List<string> History = new List<string>();
+    // "[Level] text" for every line logged, oldest first; read it through Snapshot().
+    private static readonly List<string> s_history = new List<string>();
 
     // Whether lines are also written to the console.
     internal static bool Echo = true;
@@ -18,7 +18,7 @@ namespace UnityEngine
     {
       lock (s_lock)
       {
-        return History.ToArray();
+        return s_history.ToArray();
       }
     }
 
@@ -27,7 +27,7 @@ namespace UnityEngine
       string line = "[" + level + "] " + (message?.ToString() ?? "Null");
       lock (s_lock)
       {
-        History.Add(line);
+        s_history.Add(line);
         if (Echo)
         {
           System.Console.WriteLine(line);

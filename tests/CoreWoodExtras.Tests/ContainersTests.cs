@@ -66,7 +66,7 @@ namespace CoreWoodExtras.Tests
       var crate = GameFixture.Place("mm_corewood_crate_carrot", new Vector3(300, 0, 320));
       var wood = Give("Wood", 2, 0);
       Assert.True(chest.GetComponent<Container>().GetInventory().MoveItemToThis(Bag, wood, 2, 0, 0));
-      // Inside the crate an item moves freely, and a refused move keeps the crate as it was.
+      // Inside the crate an item moves freely.
       Inventory box = crate.GetComponent<Container>().GetInventory();
       box.AddItem(ObjectDB.instance.GetItemPrefab("Carrot"), 5);
       Assert.True(box.MoveItemToThis(box, box.GetItemAt(0, 0), 5, 3, 1));
