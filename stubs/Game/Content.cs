@@ -73,7 +73,7 @@ internal static class GameContent
   }
 
   // "@prefab:name" in any bundle: the scene's prefab, else an item, else the content's own.
-  private static GameObject ResolvePrefab(string name)
+  internal static GameObject ResolvePrefab(string name)
   {
     if (ZNetScene.instance != null)
     {

@@ -59,17 +59,7 @@ namespace Jotunn.Managers
       if (string.IsNullOrEmpty(name)) return null;
       CustomPrefab custom;
       if (m_byName.TryGetValue(name, out custom) && custom.Prefab != null) return custom.Prefab;
-      if (ZNetScene.instance != null)
-      {
-        GameObject found = ZNetScene.instance.GetPrefab(name);
-        if (found != null) return found;
-      }
-      if (ObjectDB.instance != null)
-      {
-        GameObject found = ObjectDB.instance.GetItemPrefab(name);
-        if (found != null) return found;
-      }
-      return Cache.GetPrefab<GameObject>(name);
+      return GameContent.ResolvePrefab(name) ?? Cache.GetPrefab<GameObject>(name);
     }
 
     internal static void RegisterInZNetScene(ZNetScene scene, GameObject prefab)
