@@ -326,6 +326,17 @@ public class Inventory
     return true;
   }
 
+  // The inventory screen's quick move: the whole stack of an item from another inventory, onto stacks of
+  // the same item with room, then into free slots; what moved leaves fromInventory.
+  [MethodImpl(MethodImplOptions.NoInlining)]
+  public void MoveItemToThis(Inventory fromInventory, ItemDrop.ItemData item)
+  {
+    if (item == null || fromInventory == null || fromInventory == this || !fromInventory.m_inventory.Contains(item)) return;
+    int before = CountItems(item.m_shared.m_name, item.m_quality);
+    AddItem(item.Clone());
+    fromInventory.RemoveItem(item, CountItems(item.m_shared.m_name, item.m_quality) - before);
+  }
+
   // Adds an amount of a prefab's item (the prefab needs an ItemDrop).
   public bool AddItem(GameObject prefab, int amount)
   {

@@ -54,6 +54,12 @@ namespace CoreWoodExtras.Tests
         Assert.Equal(3, box.CountItems(good.m_shared.m_name));
         Assert.Equal(0, box.CountItems("$item_wood"));
         Assert.Equal(0, Bag.CountItems(good.m_shared.m_name));
+        // The quick move: the right item goes in, a wrong one stays with the player.
+        box.MoveItemToThis(Bag, Give(own, 2, 2));
+        box.MoveItemToThis(Bag, wood);
+        Assert.Equal(5, box.CountItems(good.m_shared.m_name));
+        Assert.Equal(0, Bag.CountItems(good.m_shared.m_name));
+        Assert.Equal(0, box.CountItems("$item_wood"));
         Assert.True(Bag.RemoveItem(wood));
         Remove(go);
       }

@@ -23,21 +23,39 @@ public static class RestrictContainers
         return s_restrictions.TryGetValue(containerName, out allowed);
     }
 
-    // A player's item enters a container's inventory here (the inventory screen's move); an item the
-    // container does not take is refused and stays where it was.
-    [HarmonyPatch(typeof(Inventory), nameof(Inventory.MoveItemToThis))]
+    // A player's item enters a container's inventory here (the inventory screen's drag onto a slot); an item
+    // the container does not take is refused and stays where it was.
+    [HarmonyPatch(typeof(Inventory), nameof(Inventory.MoveItemToThis),
+        new[] { typeof(Inventory), typeof(ItemDrop.ItemData), typeof(int), typeof(int), typeof(int) })]
     private static class InventoryMoveItemToThisPatch
     {
         private static bool Prefix(Inventory __instance, Inventory fromInventory, ItemDrop.ItemData item, ref bool __result)
         {
-            if (fromInventory == __instance || item == null ||
-                !IsRestrictedContainer(__instance.m_name, out HashSet<string> allowed) || allowed.Contains(item.PrefabName()))
+            if (!Refuses(__instance, fromInventory, item))
                 return true;
-
-            if (Player.m_localPlayer)
-                Player.m_localPlayer.Message(MessageHud.MessageType.Center, "$message_restricted");
             __result = false;
             return false;
         }
+    }
+
+    // The inventory screen's quick move of a whole stack; refused the same way.
+    [HarmonyPatch(typeof(Inventory), nameof(Inventory.MoveItemToThis), new[] { typeof(Inventory), typeof(ItemDrop.ItemData) })]
+    private static class InventoryQuickMovePatch
+    {
+        private static bool Prefix(Inventory __instance, Inventory fromInventory, ItemDrop.ItemData item)
+        {
+            return !Refuses(__instance, fromInventory, item);
+        }
+    }
+
+    private static bool Refuses(Inventory container, Inventory fromInventory, ItemDrop.ItemData item)
+    {
+        if (fromInventory == container || item == null ||
+            !IsRestrictedContainer(container.m_name, out HashSet<string> allowed) || allowed.Contains(item.PrefabName()))
+            return false;
+
+        if (Player.m_localPlayer)
+            Player.m_localPlayer.Message(MessageHud.MessageType.Center, "$message_restricted");
+        return true;
     }
 }
