@@ -8,9 +8,6 @@ using UnityEngine.Audio;
 
 namespace CoreWoodExtras
 {
-	/// <summary>
-	/// Holds the audio mixer fields; of these, only m_ambientMixer is read by the piece setup.
-	/// </summary>
 	public class AudioMan
 	{
 		public static AudioMan instance;
@@ -20,10 +17,6 @@ namespace CoreWoodExtras
 		public AudioMixerSnapshot outsideDistanced;
 
 
-		/// <summary>
-		/// The fish pond and outhouse send their ambient sound sources to this group, so instance
-		/// must be set before those pieces are added.
-		/// </summary>
 		public AudioMixerGroup m_ambientMixer;
 	}
 }

@@ -115,16 +115,11 @@ public class Player : Humanoid
   // Attaching (chairs, beds, showers...).
   public bool m_attached;
   public Transform m_attachPoint;
-  public GameObject m_attachColliderRoot;
   public string m_attachAnimation = "";
   public Vector3 m_detachOffset;
-  public bool m_attachedToShip;
-  public bool m_sleeping;
 
   // What the player looks at; tests set it directly.
   public GameObject m_hovering;
-  public ItemDrop.ItemData m_lastUsedItem;
-  public bool m_spawned;
 
   public override void Awake()
   {
@@ -196,7 +191,6 @@ public class Player : Humanoid
   [MethodImpl(MethodImplOptions.NoInlining)]
   public void OnSpawned(bool spawnValkyrie)
   {
-    m_spawned = true;
     if (m_localPlayer == null) m_localPlayer = this;
   }
 
@@ -204,9 +198,6 @@ public class Player : Humanoid
   {
     m_attached = true;
     m_attachPoint = attachPoint;
-    m_attachColliderRoot = colliderRoot;
-    m_sleeping = isBed;
-    m_attachedToShip = onShip;
     m_attachAnimation = attachAnimation;
     m_detachOffset = detachOffset;
     if (attachPoint != null) transform.position = attachPoint.position;
@@ -218,8 +209,6 @@ public class Player : Humanoid
     if (m_attachPoint != null) transform.position = m_attachPoint.position + m_detachOffset;
     m_attached = false;
     m_attachPoint = null;
-    m_attachColliderRoot = null;
-    m_sleeping = false;
     m_attachAnimation = "";
   }
 
@@ -246,7 +235,6 @@ public class Player : Humanoid
   public void UseItem(Inventory inventory, ItemDrop.ItemData item, bool fromInventoryGui)
   {
     if (item == null) return;
-    m_lastUsedItem = item;
     inventory ??= m_inventory;
     if (item.m_shared.m_itemType == ItemDrop.ItemData.ItemType.Consumable)
     {
@@ -349,15 +337,11 @@ public class Player : Humanoid
     }
   }
 
-  // Effects from the surroundings: standing in a heat area makes the player warm.
+  // Effects from the surroundings, each physics frame; the stand-in has none of its own.
   [MethodImpl(MethodImplOptions.NoInlining)]
   public void UpdateEnvStatusEffects(float dt)
   {
-    var heat = EffectArea.IsPointInsideArea(transform.position, EffectArea.Type.Heat, 0f);
-    m_inHeat = heat != null;
   }
-
-  public bool m_inHeat;
 }
 
 public class Skills : MonoBehaviour
@@ -398,7 +382,6 @@ public class Skills : MonoBehaviour
   public class Skill
   {
     public SkillDef m_info;
-    public float m_level;
     public float m_accumulator;
 
     public Skill(SkillDef info)
@@ -407,16 +390,8 @@ public class Skills : MonoBehaviour
     }
   }
 
-  // Skills known to every player: a few of the game's own, plus what a test or mod registers.
+  // Skills known to every player besides its own list: what a test or mod registers.
   private static readonly Dictionary<SkillType, SkillDef> s_registered = new Dictionary<SkillType, SkillDef>();
-
-  static Skills()
-  {
-    foreach (var type in new[] { SkillType.WoodCutting, SkillType.Cooking, SkillType.Run, SkillType.Jump })
-    {
-      s_registered[type] = new SkillDef { m_skill = type, m_description = "$skill_" + type.ToString().ToLowerInvariant() };
-    }
-  }
 
   public static void RegisterSkill(SkillDef def)
   {
@@ -427,7 +402,6 @@ public class Skills : MonoBehaviour
 
   public List<SkillDef> m_skills = new List<SkillDef>();
   public Dictionary<SkillType, Skill> m_skillData = new Dictionary<SkillType, Skill>();
-  public const float c_levelUpAt = 10f;
 
   public SkillDef GetSkillDef(SkillType type)
   {
@@ -448,17 +422,12 @@ public class Skills : MonoBehaviour
     return skill;
   }
 
-  // Experience accumulates; every c_levelUpAt points make a level (at most 100).
+  // Experience accumulates.
   public void RaiseSkill(SkillType type, float factor = 1f)
   {
     var skill = GetSkill(type);
     if (skill == null) return;
     skill.m_accumulator += skill.m_info.m_increseStep * factor;
-    while (skill.m_accumulator >= c_levelUpAt && skill.m_level < 100f)
-    {
-      skill.m_accumulator -= c_levelUpAt;
-      skill.m_level += 1f;
-    }
   }
 
   public float GetSkillAccumulator(SkillType type) => m_skillData.TryGetValue(type, out var skill) ? skill.m_accumulator : 0f;
@@ -522,7 +491,6 @@ public class SEMan
       var se = m_statusEffects[i];
       if (se != null && se.NameHash() == nameHash)
       {
-        if (!quiet) se.Stop();
         m_statusEffects.RemoveAt(i);
         return true;
       }
@@ -537,11 +505,7 @@ public class SEMan
     {
       var se = m_statusEffects[i];
       se.UpdateStatusEffect(dt);
-      if (se.IsDone())
-      {
-        se.Stop();
-        m_statusEffects.RemoveAt(i);
-      }
+      if (se.IsDone()) m_statusEffects.RemoveAt(i);
     }
   }
 }
@@ -614,7 +578,6 @@ public class Tameable : MonoBehaviour
   public Character m_character;
   public float m_fedDuration = 30f;
   public EffectList m_sootheEffect = new EffectList();
-  public bool m_died;
 
   public void Awake()
   {
@@ -647,9 +610,9 @@ public class Tameable : MonoBehaviour
     ResetFeedingTimer();
   }
 
+  // The tamed creature died; the stand-in does nothing more.
   [MethodImpl(MethodImplOptions.NoInlining)]
   public void OnDeath()
   {
-    m_died = true;
   }
 }

@@ -149,7 +149,6 @@ public class InventoryGui : MonoBehaviour
 
   public Animator m_animator;
   public Container m_currentContainer;
-  public int m_activeGroup;
 
   public void Awake()
   {
@@ -174,7 +173,6 @@ public class InventoryGui : MonoBehaviour
   {
     if (m_currentContainer != null && m_currentContainer != container) m_currentContainer.SetInUse(false);
     m_currentContainer = container;
-    m_activeGroup = activeGroup;
     if (container != null) container.SetInUse(true);
     m_animator.SetBool("visible", true);
   }

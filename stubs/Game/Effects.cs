@@ -46,7 +46,6 @@ public class StatusEffect : ScriptableObject
   public float m_time;
   public Character m_character;
   public EffectList m_startEffects = new EffectList();
-  public bool m_stopped;
 
   // The hash of the asset's name, as the game keys status effects.
   public int NameHash() => (name ?? "").GetStableHashCode();
@@ -66,11 +65,6 @@ public class StatusEffect : ScriptableObject
   public virtual bool IsDone() => m_ttl > 0f && m_time > m_ttl;
 
   public void ResetTime() => m_time = 0f;
-
-  public virtual void Stop()
-  {
-    m_stopped = true;
-  }
 
   // A copy for one character (keeps the name, so the hash stays the same).
   public StatusEffect Clone()

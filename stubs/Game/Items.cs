@@ -485,8 +485,6 @@ public class ObjectDB : MonoBehaviour
 
   public GameObject GetItemPrefab(string name) => ZNetScene.FindPrefab(name, m_itemByHash, m_items);
 
-  public GameObject GetItemPrefab(int hash) => ZNetScene.FindPrefab(hash, m_itemByHash);
-
   public StatusEffect GetStatusEffect(int nameHash)
   {
     foreach (var se in m_StatusEffects)

@@ -1,4 +1,4 @@
-// Stand-in for the game's small helper classes (interfaces, Utils, Localization, HUD, menus, zone keys, audio), written from this project's callers; not the real game.
+// Stand-in for the game's small helper classes (the Hoverable, Interactable and TextReceiver interfaces, string extensions, Utils, Localization, MessageHud, Game, Menu, Console, TextInput, Chat, ZoneSystem with its global keys, DepthCamera, AudioMan, Trader, the GUIFramework namespace), written from this project's callers; not the real game.
 using System;
 using System.Collections.Generic;
 using System.Text;
@@ -231,13 +231,7 @@ public class Menu : MonoBehaviour
 
 public class Console : MonoBehaviour
 {
-  public static Console instance;
   public static bool s_visible;
-
-  public void Awake()
-  {
-    instance = this;
-  }
 
   public static bool IsVisible() => s_visible;
 }
@@ -260,7 +254,6 @@ public class TextInput : MonoBehaviour
 
   public bool m_visible;
   public TextReceiver m_queuedSign;
-  public string m_topic;
   public int m_charLimit;
 
   public void Awake()
@@ -273,7 +266,6 @@ public class TextInput : MonoBehaviour
   public void RequestText(TextReceiver sign, string topic, int charLimit)
   {
     m_queuedSign = sign;
-    m_topic = topic;
     m_charLimit = charLimit;
     m_visible = true;
   }
@@ -417,6 +409,5 @@ namespace GUIFramework
   // The game's UI framework namespace; only imported by the project, nothing from it is used.
   public class GuiFrameworkInfo
   {
-    public const string Name = "GUIFramework";
   }
 }

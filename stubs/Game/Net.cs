@@ -8,9 +8,6 @@ using UnityEngine;
 // A networked object's data: typed values by int hash (string keys are hashed).
 public class ZDO
 {
-  private static uint s_nextId = 1;
-
-  public uint m_id;
   public int m_prefab;
   public long m_owner;
   internal ZNetView m_view;
@@ -18,11 +15,6 @@ public class ZDO
   internal readonly Dictionary<int, long> m_longs = new Dictionary<int, long>();
   internal readonly Dictionary<int, float> m_floats = new Dictionary<int, float>();
   internal readonly Dictionary<int, string> m_strings = new Dictionary<int, string>();
-
-  public ZDO()
-  {
-    m_id = s_nextId++;
-  }
 
   public long GetOwner() => m_owner;
   public void SetOwner(long uid) => m_owner = uid;
@@ -104,7 +96,7 @@ public class ZPackage
   public void SetPos(int pos) { m_writer.Flush(); m_stream.Position = pos; }
 }
 
-// A connection's RPC endpoint; calls made on it are kept (a peer lives in the same process).
+// A connection's RPC endpoint; here only the handle a peer is made with (the peer lives in the same process).
 public class ZRpc
 {
 }
@@ -338,8 +330,6 @@ public class ZNetScene : MonoBehaviour
   }
 
   public GameObject GetPrefab(string name) => FindPrefab(name, m_namedPrefabs, m_prefabs);
-
-  public GameObject GetPrefab(int hash) => FindPrefab(hash, m_namedPrefabs);
 
   // A prefab by name (ZNetScene and ObjectDB alike): through the hash table, else by a scan of the
   // list, so prefabs added to the list after Awake are found too.

@@ -523,7 +523,6 @@ public class PrivateArea : MonoBehaviour
   public Piece m_piece;
   // Player IDs allowed besides the creator.
   public List<long> m_permitted = new List<long>();
-  public int m_flashCount;
 
   public void Awake()
   {
@@ -558,11 +557,6 @@ public class PrivateArea : MonoBehaviour
 
   public bool IsInside(Vector3 point, float radius) => Vector3.Distance(transform.position, point) < m_radius + radius;
 
-  public void FlashShield(bool flashConnected)
-  {
-    m_flashCount++;
-  }
-
   // False when an enabled ward covering the point does not permit the local player.
   public static bool CheckAccess(Vector3 point, float radius = 0f, bool flash = true, bool wardCheck = false)
   {
@@ -573,7 +567,6 @@ public class PrivateArea : MonoBehaviour
       if (area == null || !area.IsEnabled() || !area.IsInside(point, radius)) continue;
       if (area.IsPermitted(playerID)) continue;
       access = false;
-      if (flash) area.FlashShield(false);
     }
     return access;
   }

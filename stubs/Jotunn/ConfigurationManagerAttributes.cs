@@ -5,8 +5,4 @@ public sealed class ConfigurationManagerAttributes
 {
   /// <summary>False hides the entry from settings windows.</summary>
   public bool? Browsable;
-  /// <summary>Higher values are listed first within a section.</summary>
-  public int? Order;
-  /// <summary>Only an admin may change it; the server's value is synced to clients.</summary>
-  public bool? IsAdminOnly;
 }

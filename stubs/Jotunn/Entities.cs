@@ -219,10 +219,7 @@ namespace Jotunn.Entities
   /// <summary>One package handed over by a CustomRPC (kept for tests).</summary>
   internal sealed class SentPackage
   {
-    public string Rpc;
-    public long Sender;
     public long Target;
-    public bool ToServer;
     public byte[] Data;
   }
 
@@ -238,8 +235,6 @@ namespace Jotunn.Entities
 
     /// <summary>Every package this RPC sent, oldest first.</summary>
     internal readonly List<SentPackage> Sent = new List<SentPackage>();
-    /// <summary>Every package any RPC sent, oldest first.</summary>
-    internal static readonly List<SentPackage> AllSent = new List<SentPackage>();
 
     internal CustomRPC(string name, CoroutineHandler serverReceive, CoroutineHandler clientReceive)
     {
@@ -286,9 +281,7 @@ namespace Jotunn.Entities
     private void Deliver(long sender, long target, bool toServer, ZPackage package)
     {
       byte[] data = package.GetArray();
-      var record = new SentPackage { Rpc = Name, Sender = sender, Target = target, ToServer = toServer, Data = data };
-      lock (Sent) Sent.Add(record);
-      lock (AllSent) AllSent.Add(record);
+      lock (Sent) Sent.Add(new SentPackage { Target = target, Data = data });
 
       CoroutineHandler handler = toServer ? OnServerReceive : OnClientReceive;
       if (handler == null) return;

@@ -13,13 +13,10 @@ namespace Jotunn
     public const string ModName = "Jotunn";
     public const string Version = "2.0.0";
 
-    public static Main Instance { get; private set; }
-
     private static Harmony s_harmony;
 
     public void Awake()
     {
-      Instance = this;
       if (s_harmony != null) return;
       s_harmony = new Harmony(ModGuid);
       s_harmony.Patch(AccessTools.Method(typeof(ObjectDB), "Awake"),

@@ -11,9 +11,6 @@ namespace UnityEngine
     // "[Level] text" for every line logged, oldest first; read it through Snapshot().
     private static readonly List<string> s_history = new List<string>();
 
-    // Whether lines are also written to the console.
-    internal static bool Echo = true;
-
     internal static string[] Snapshot()
     {
       lock (s_lock)
@@ -28,10 +25,7 @@ namespace UnityEngine
       lock (s_lock)
       {
         s_history.Add(line);
-        if (Echo)
-        {
-          System.Console.WriteLine(line);
-        }
+        System.Console.WriteLine(line);
       }
     }
 

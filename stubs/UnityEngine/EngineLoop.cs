@@ -36,7 +36,6 @@ namespace UnityEngine
     public static void Step(float dt)
     {
       Time.deltaTime = dt;
-      Time.unscaledDeltaTime = dt;
       s_time += dt;
       Time.frameCount++;
       s_scene.RemoveAll(go =>
@@ -447,8 +446,6 @@ namespace UnityEngine
     public static float time => (float)EngineLoop.s_time;
 
     public static float deltaTime { get; internal set; }
-
-    public static float unscaledDeltaTime { get; internal set; }
 
     public static float fixedDeltaTime { get; set; } = 0.02f;
 

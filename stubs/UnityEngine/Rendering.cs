@@ -12,16 +12,6 @@ namespace UnityEngine
     Trilinear
   }
 
-  public enum TextureFormat
-  {
-    Alpha8 = 1,
-    RGB24 = 3,
-    RGBA32 = 4,
-    ARGB32 = 5,
-    DXT1 = 10,
-    DXT5 = 12
-  }
-
   public enum LightShadows
   {
     None,
@@ -189,27 +179,16 @@ namespace UnityEngine
 
   public class Texture2D : Texture
   {
-    // RGBA, 4 bytes a pixel, rows from the top as the image file has them.
-    internal byte[] m_pixels;
-
     internal Texture2D() : this(2, 2)
     {
     }
 
-    public Texture2D(int width, int height) : this(width, height, TextureFormat.RGBA32, true)
-    {
-    }
-
-    public Texture2D(int width, int height, TextureFormat textureFormat, bool mipChain)
+    public Texture2D(int width, int height)
     {
       name = "";
       this.width = width;
       this.height = height;
-      format = textureFormat;
-      m_pixels = new byte[Math.Max(0, width * height * 4)];
     }
-
-    public TextureFormat format { get; private set; }
 
     // Decodes PNG/JPG/... with StbImageSharp; the texture takes the image's size. False for data that is no image.
     public bool LoadImage(byte[] data)
@@ -228,8 +207,6 @@ namespace UnityEngine
         ImageResult image = ImageResult.FromMemory(data, ColorComponents.RedGreenBlueAlpha);
         width = image.Width;
         height = image.Height;
-        m_pixels = image.Data;
-        format = TextureFormat.RGBA32;
         return true;
       }
       catch (Exception)

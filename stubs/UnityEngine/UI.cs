@@ -147,9 +147,6 @@ namespace UnityEngine.UI
     private Color m_Color = Color.white;
     private Material m_Material;
 
-    // The mesh built the last time the graphic was rebuilt.
-    internal VertexHelper m_lastMesh;
-
     static Graphic()
     {
       EngineLoop.LateStep += RebuildDirty;
@@ -219,7 +216,6 @@ namespace UnityEngine.UI
     {
       var vh = new VertexHelper();
       OnPopulateMesh(vh);
-      m_lastMesh = vh;
       return vh;
     }
 

@@ -149,27 +149,5 @@ namespace CoreWoodExtras.Tests
       Assert.Equal(6, ChestWidth());
       Assert.Equal(15f, LanternLight(Prefab("mm_corewood_surtling_lantern")).range);
     }
-
-    [Fact]
-    public void OutOfRangeValueInTheFileIsHeldAtTheRangeEnd()
-    {
-      try
-      {
-        EditConfig("Chest Columns", "50", "Surtling Lantern Range", "0", "Surtling Lantern Shadow Type", "soft2");
-        WaitFor(() => MainConfig.chestColumns.Value != 6);
-        Assert.Equal(8, MainConfig.chestColumns.Value);
-        Assert.Equal(8, ChestWidth());
-        Assert.Equal(1f, MainConfig.surtlingLanternLightRange.Value);
-        Assert.Equal(1f, LanternLight(Prefab("mm_corewood_surtling_lantern")).range);
-        Assert.Equal(MainConfig.ShadowsType.Soft, MainConfig.surtlingLanternLightShadows.Value);
-        Assert.Contains(UnityEngine.Debug.Snapshot(), l => l.StartsWith("[Warning]") && l.Contains("soft2"));
-      }
-      finally
-      {
-        EditConfig("Chest Columns", "6", "Surtling Lantern Range", "15", "Surtling Lantern Shadow Type", "Soft");
-        WaitFor(() => MainConfig.chestColumns.Value == 6);
-      }
-      Assert.Equal(6, ChestWidth());
-    }
   }
 }

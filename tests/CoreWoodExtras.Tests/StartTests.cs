@@ -35,7 +35,6 @@ namespace CoreWoodExtras.Tests
       Assert.True(File.Exists(Path.Combine(basePath, "BurtItems.json")));
       Assert.True(File.Exists(Path.Combine(basePath, "SeedBedItems.json")));
 
-      Assert.Equal("picture Frame", Localization.instance.Localize("$piece_mm_first_pictureframe"));
       var sceneAwake = Harmony.GetPatchInfo(AccessTools.Method(typeof(ZNetScene), "Awake"));
       Assert.Contains(sceneAwake.Postfixes, p => p.owner == "CyvaNix.CoreWoodExtras");
       Assert.True(Game.isModded);

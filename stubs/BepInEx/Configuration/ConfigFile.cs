@@ -40,7 +40,6 @@ namespace BepInEx.Configuration
     internal string LastKnownContent { get; private set; }
 
     public event EventHandler<SettingChangedEventArgs> SettingChanged;
-    public event EventHandler ConfigReloaded;
 
     public ConfigFile(string configPath, bool saveOnInit) : this(configPath, saveOnInit, null)
     {
@@ -250,7 +249,6 @@ namespace BepInEx.Configuration
       {
         m_reloading = wasReloading;
       }
-      ConfigReloaded?.Invoke(this, EventArgs.Empty);
     }
 
     internal void OnSettingChanged(object sender, ConfigEntryBase changedEntry)
