@@ -64,8 +64,8 @@ namespace CoreWoodExtras.Tests
           Assert.DoesNotContain("$", Localization.instance.Localize(piece.m_name));
         }
       }
-      Assert.Equal("Core Wood Window Animated (L)", Localization.instance.Localize(Prefab("mm_corewood_window_animated_l").GetComponent<Piece>().m_name));
-      Assert.Equal("Core Wood Shutter Animated (L)", Localization.instance.Localize(Prefab("mm_corewood_shutter_animated_l").GetComponent<Piece>().m_name));
+      Assert.Equal("Core Wood Window Animated (L)", Localization.instance.Localize(GameFixture.Prefab("mm_corewood_window_animated_l").GetComponent<Piece>().m_name));
+      Assert.Equal("Core Wood Shutter Animated (L)", Localization.instance.Localize(GameFixture.Prefab("mm_corewood_shutter_animated_l").GetComponent<Piece>().m_name));
     }
 
     [Fact]
@@ -88,7 +88,7 @@ namespace CoreWoodExtras.Tests
       };
       foreach (var c in cases)
       {
-        GameObject go = Prefab(c.Piece);
+        GameObject go = GameFixture.Prefab(c.Piece);
         string actual = c.What switch
         {
           "place" => Fx(go.GetComponent<Piece>().m_placeEffect),
@@ -104,8 +104,8 @@ namespace CoreWoodExtras.Tests
         Assert.Equal($"{c.Piece} {c.What} {c.Expected}", $"{c.Piece} {c.What} {actual}");
       }
       // The fish pond and the outhouse route their own sounds to the game's ambient mixer.
-      Assert.Same(global::AudioMan.instance.m_ambientMixer, Prefab("mm_corewood_pond").GetComponentInChildren<AudioSource>().outputAudioMixerGroup);
-      Assert.Same(global::AudioMan.instance.m_ambientMixer, Prefab("mm_corewood_outhouse").GetComponentInChildren<AudioSource>().outputAudioMixerGroup);
+      Assert.Same(global::AudioMan.instance.m_ambientMixer, GameFixture.Prefab("mm_corewood_pond").GetComponentInChildren<AudioSource>().outputAudioMixerGroup);
+      Assert.Same(global::AudioMan.instance.m_ambientMixer, GameFixture.Prefab("mm_corewood_outhouse").GetComponentInChildren<AudioSource>().outputAudioMixerGroup);
     }
 
     [Fact]
@@ -113,8 +113,8 @@ namespace CoreWoodExtras.Tests
     {
       Dictionary<string, string> expected = Blocks(Source("AddItems.cs"));
       Assert.Equal(5, expected.Count);
-      Assert.NotNull(Prefab("mm_corewood_greenhouse_workbench").GetComponent<CraftingStation>());
-      Assert.Contains(Prefab("mm_corewood_greenhouse_workbench"), Hammer().m_pieces);
+      Assert.NotNull(GameFixture.Prefab("mm_corewood_greenhouse_workbench").GetComponent<CraftingStation>());
+      Assert.Contains(GameFixture.Prefab("mm_corewood_greenhouse_workbench"), Hammer().m_pieces);
       foreach (KeyValuePair<string, string> item in expected)
       {
         ItemDrop drop = ObjectDB.instance.GetItemPrefab(item.Key).GetComponent<ItemDrop>();
@@ -129,7 +129,7 @@ namespace CoreWoodExtras.Tests
     {
       foreach (string sound in Sounds)
       {
-        Assert.Same(global::AudioMan.instance.m_ambientMixer, Prefab(sound).GetComponentInChildren<AudioSource>().outputAudioMixerGroup);
+        Assert.Same(global::AudioMan.instance.m_ambientMixer, GameFixture.Prefab(sound).GetComponentInChildren<AudioSource>().outputAudioMixerGroup);
       }
       List<Material> rippling = ZNetScene.instance.m_prefabs.Where(p => p.name.ToLower().StartsWith("mm_corewood"))
         .SelectMany(p => p.GetComponentsInChildren<MeshRenderer>()).Select(r => r.sharedMaterial)
@@ -170,7 +170,6 @@ namespace CoreWoodExtras.Tests
 
     private static PieceTable Hammer() => ZNetScene.instance.GetPrefab("_HammerPieceTable").GetComponent<PieceTable>();
 
-    private static GameObject Prefab(string name) => ZNetScene.instance.GetPrefab(name);
 
     private static string Label(PieceTable table, GameObject prefab) =>
       table.m_categoryLabels[table.m_categories.IndexOf(prefab.GetComponent<Piece>().m_category)];

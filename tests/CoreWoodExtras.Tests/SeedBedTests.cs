@@ -36,16 +36,9 @@ namespace CoreWoodExtras.Tests
       }
     }
 
-    private static GameObject Place(string prefab, Vector3 at)
-    {
-      var go = Object.Instantiate(ZNetScene.instance.GetPrefab(prefab), at, Quaternion.identity);
-      go.GetComponent<Piece>().SetCreator(Host.LocalPlayer.GetPlayerID());
-      return go;
-    }
+    private static SeedBed PlaceBed(Vector3 at) => GameFixture.Place("mm_corewood_seedbed", at).GetComponent<SeedBed>();
 
-    private static SeedBed PlaceBed(Vector3 at) => Place("mm_corewood_seedbed", at).GetComponent<SeedBed>();
-
-    private static Container PlaceChest(Vector3 at, string prefab = "mm_corewood_chest_public") => Place(prefab, at).GetComponent<Container>();
+    private static Container PlaceChest(Vector3 at, string prefab = "mm_corewood_chest_public") => GameFixture.Place(prefab, at).GetComponent<Container>();
 
     private void Give(string item, int amount) => m_player.GetInventory().AddItem(ZNetScene.instance.GetPrefab(item), amount);
 
@@ -64,17 +57,15 @@ namespace CoreWoodExtras.Tests
       Assert.True(condition());
     }
 
-    private static int Logged(string text) => UnityEngine.Debug.Snapshot().Count(line => line.Contains(text));
-
     private string ItemsFile => Path.Combine(m_game.ConfigPath, "CoreWoodExtras", "SeedBedItems.json");
 
     // Replaces the file in one step, waits for the watcher's reload to log, then lets its repeated events settle.
     private void WriteItems(string json, string logged)
     {
-      int before = Logged(logged);
+      int before = GameFixture.Logged(logged);
       File.WriteAllText(ItemsFile + ".tmp", json);
       File.Move(ItemsFile + ".tmp", ItemsFile, true);
-      WaitFor(() => Logged(logged) > before);
+      WaitFor(() => GameFixture.Logged(logged) > before);
       Thread.Sleep(200);
     }
 
@@ -201,7 +192,7 @@ namespace CoreWoodExtras.Tests
         Assert.True(bed.Interact(m_player, false, false));
         Assert.Equal(0, Held("$item_carrot"));
         Assert.Contains("$item_onion, Germinating", bed.GetHoverText());
-        Assert.True(Logged("Seed bed conversion 'Nope' -> 'Carrot' skipped, unknown item.") > 0);
+        Assert.True(GameFixture.Logged("Seed bed conversion 'Nope' -> 'Carrot' skipped, unknown item.") > 0);
 
         WriteItems("{ \"conversions\": [ { \"from\": \"Barley\", \"to\": \"Barley\" }, ] }", "Failed to load SeedBedItems.json");
         Assert.Equal("Onion", SeedBedConversions.Items[0].to);
@@ -240,7 +231,7 @@ namespace CoreWoodExtras.Tests
         var broken = new ZPackage();
         broken.Write("not json");
         rpc.SendPackage(peer.m_uid, broken);
-        Assert.True(Logged("Failed to load the server's seed bed items") > 0);
+        Assert.True(GameFixture.Logged("Failed to load the server's seed bed items") > 0);
         Assert.Single(SeedBedConversions.Items);
 
         // As a client, its own edits wait until it leaves the server.

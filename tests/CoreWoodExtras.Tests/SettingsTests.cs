@@ -18,15 +18,14 @@ namespace CoreWoodExtras.Tests
       m_cfgPath = Path.Combine(game.ConfigPath, "CyvaNix.CoreWoodExtras.cfg");
     }
 
-    private static GameObject Prefab(string name) => ZNetScene.instance.GetPrefab(name);
 
-    private static int ChestWidth() => Prefab("mm_corewood_chest_public").GetComponent<Container>().m_width;
+    private static int ChestWidth() => GameFixture.Prefab("mm_corewood_chest_public").GetComponent<Container>().m_width;
 
     private static Light LanternLight(GameObject lantern) => lantern.GetComponentInChildren<Light>(true);
 
     private static bool EffectsOn(GameObject outhouse) => Utils.FindChild(outhouse.transform, "Effects").gameObject.activeSelf;
 
-    private static Texture CoreWoodTexture() => Prefab("mm_corewood_outhouse").GetComponent<MeshRenderer>().sharedMaterial.mainTexture;
+    private static Texture CoreWoodTexture() => GameFixture.Prefab("mm_corewood_outhouse").GetComponent<MeshRenderer>().sharedMaterial.mainTexture;
 
     /// <summary>Writes "key = value" lines into the .cfg on disk, as a user editing it would.</summary>
     private string EditConfig(params string[] keyValues)
@@ -58,8 +57,8 @@ namespace CoreWoodExtras.Tests
     [Fact]
     public void ConfigFileEditedOnDiskIsReloadedAndApplied()
     {
-      var lantern = UnityEngine.Object.Instantiate(Prefab("mm_corewood_surtling_lantern"), new Vector3(40, 0, 0), Quaternion.identity);
-      var outhouse = UnityEngine.Object.Instantiate(Prefab("mm_corewood_outhouse"), new Vector3(44, 0, 0), Quaternion.identity);
+      var lantern = UnityEngine.Object.Instantiate(GameFixture.Prefab("mm_corewood_surtling_lantern"), new Vector3(40, 0, 0), Quaternion.identity);
+      var outhouse = UnityEngine.Object.Instantiate(GameFixture.Prefab("mm_corewood_outhouse"), new Vector3(44, 0, 0), Quaternion.identity);
       EngineLoop.Step(0.02f);
       Texture texture = CoreWoodTexture();
       Assert.Equal(FilterMode.Trilinear, texture.filterMode);
@@ -73,7 +72,7 @@ namespace CoreWoodExtras.Tests
 
         Assert.Equal(written, File.ReadAllText(m_cfgPath));
         Assert.Equal(7, ChestWidth());
-        foreach (Light light in new[] { LanternLight(Prefab("mm_corewood_surtling_lantern")), LanternLight(lantern) })
+        foreach (Light light in new[] { LanternLight(GameFixture.Prefab("mm_corewood_surtling_lantern")), LanternLight(lantern) })
         {
           Assert.Equal(3.5f, light.intensity);
           Assert.Equal(5f, light.range);
@@ -81,7 +80,7 @@ namespace CoreWoodExtras.Tests
         }
         Assert.Equal(FilterMode.Point, texture.filterMode);
         Assert.Equal(0, texture.anisoLevel);
-        Assert.False(EffectsOn(Prefab("mm_corewood_outhouse")));
+        Assert.False(EffectsOn(GameFixture.Prefab("mm_corewood_outhouse")));
         Assert.False(EffectsOn(outhouse));
 
         EditConfig("Chest Columns", "6", "Surtling Lantern Intensity", "2", "Surtling Lantern Range", "15",
@@ -92,7 +91,7 @@ namespace CoreWoodExtras.Tests
         Assert.Equal(LightShadows.Soft, LanternLight(lantern).shadows);
         Assert.Equal(FilterMode.Trilinear, texture.filterMode);
         Assert.Equal(4, texture.anisoLevel);
-        Assert.True(EffectsOn(Prefab("mm_corewood_outhouse")));
+        Assert.True(EffectsOn(GameFixture.Prefab("mm_corewood_outhouse")));
         Assert.True(EffectsOn(outhouse));
       }
       finally
@@ -105,8 +104,8 @@ namespace CoreWoodExtras.Tests
     [Fact]
     public void SettingsChangedInGameApplyOnlyInTheMainScene()
     {
-      var lantern = UnityEngine.Object.Instantiate(Prefab("mm_corewood_surtling_lantern"), new Vector3(40, 0, 0), Quaternion.identity);
-      var outhouse = UnityEngine.Object.Instantiate(Prefab("mm_corewood_outhouse"), new Vector3(44, 0, 0), Quaternion.identity);
+      var lantern = UnityEngine.Object.Instantiate(GameFixture.Prefab("mm_corewood_surtling_lantern"), new Vector3(40, 0, 0), Quaternion.identity);
+      var outhouse = UnityEngine.Object.Instantiate(GameFixture.Prefab("mm_corewood_outhouse"), new Vector3(44, 0, 0), Quaternion.identity);
       EngineLoop.Step(0.02f);
       try
       {
@@ -117,14 +116,14 @@ namespace CoreWoodExtras.Tests
         EngineLoop.Step(0.02f);
         Assert.Equal(3, ChestWidth());
         Assert.Equal(8f, LanternLight(lantern).range);
-        Assert.Equal(8f, LanternLight(Prefab("mm_corewood_surtling_lantern")).range);
+        Assert.Equal(8f, LanternLight(GameFixture.Prefab("mm_corewood_surtling_lantern")).range);
         Assert.Equal(FilterMode.Point, CoreWoodTexture().filterMode);
         Assert.False(EffectsOn(outhouse));
 
         MainConfig.disableHDTextures.Value = false;
         MainConfig.toiletEffects.Value = true;
         Assert.Equal(FilterMode.Trilinear, CoreWoodTexture().filterMode);
-        Assert.True(EffectsOn(Prefab("mm_corewood_outhouse")));
+        Assert.True(EffectsOn(GameFixture.Prefab("mm_corewood_outhouse")));
 
         EngineLoop.LoadScene("start");
         MainConfig.chestColumns.Value = 5;
@@ -147,7 +146,7 @@ namespace CoreWoodExtras.Tests
         UnityEngine.Object.Destroy(outhouse);
       }
       Assert.Equal(6, ChestWidth());
-      Assert.Equal(15f, LanternLight(Prefab("mm_corewood_surtling_lantern")).range);
+      Assert.Equal(15f, LanternLight(GameFixture.Prefab("mm_corewood_surtling_lantern")).range);
     }
   }
 }

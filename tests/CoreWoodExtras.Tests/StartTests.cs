@@ -1,4 +1,3 @@
-using System.Diagnostics;
 using System.IO;
 using HarmonyLib;
 using Xunit;
@@ -47,16 +46,9 @@ namespace CoreWoodExtras.Tests
       Directory.CreateDirectory(configPath);
       File.WriteAllText(Path.Combine(configPath, "CyvaNix.CoreWoodExtras.cfg"), "[General Settings]\nEnable Plugin = false\n");
 
-      var run = Process.Start(new ProcessStartInfo("dotnet", $"CoreWoodExtras.Example.dll \"{configPath}\"")
-      {
-        WorkingDirectory = System.AppContext.BaseDirectory,
-        RedirectStandardOutput = true,
-        RedirectStandardError = true,
-      });
-      string output = run.StandardOutput.ReadToEnd();
-      run.WaitForExit();
+      var (exitCode, output) = GameFixture.RunExample(configPath);
 
-      Assert.Equal(0, run.ExitCode);
+      Assert.Equal(0, exitCode);
       string cfg = File.ReadAllText(Path.Combine(configPath, "CyvaNix.CoreWoodExtras.cfg"));
       Assert.Contains("Enable Plugin = false", cfg);
       Assert.Contains("Toilet Effects = true", cfg);

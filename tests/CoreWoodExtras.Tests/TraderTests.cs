@@ -36,8 +36,6 @@ namespace CoreWoodExtras.Tests
 
     private static Trader Burt(GameObject bar) => bar.transform.Find("Burt").GetComponent<Trader>();
 
-    private static int Count(string text) => UnityEngine.Debug.Snapshot().Count(l => l.Contains(text));
-
     [Fact]
     public void BurtSellsEnabledItemsAndKeyGatedOnesOnceTheKeyIsSet()
     {
@@ -51,7 +49,7 @@ namespace CoreWoodExtras.Tests
         var wood = Assert.Single(items);
         Assert.Equal(("Wood", 5, 20), (wood.m_prefab.name, wood.m_stack, wood.m_price));
         burt.GetAvailableItems();
-        Assert.Equal(1, Count("Trader prefab 'Woood' not found, skipping"));
+        Assert.Equal(1, GameFixture.Logged("Trader prefab 'Woood' not found, skipping"));
 
         ZoneSystem.instance.SetGlobalKey("defeated_bonemass");
         items = burt.GetAvailableItems();

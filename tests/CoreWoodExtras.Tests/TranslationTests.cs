@@ -1,5 +1,4 @@
 using System;
-using System.Diagnostics;
 using System.IO;
 using System.Threading;
 using UnityEngine;
@@ -89,16 +88,9 @@ namespace CoreWoodExtras.Tests
       WriteStartFiles(configPath);
       File.WriteAllText(Path.Combine(configPath, "CoreWoodExtras", "Translations", "German", "broken.json"), "{ \"piece_mm_x\": ");
 
-      var run = Process.Start(new ProcessStartInfo("dotnet", $"CoreWoodExtras.Example.dll \"{configPath}\"")
-      {
-        WorkingDirectory = AppContext.BaseDirectory,
-        RedirectStandardOutput = true,
-        RedirectStandardError = true,
-      });
-      string output = run.StandardOutput.ReadToEnd();
-      run.WaitForExit();
+      var (exitCode, output) = GameFixture.RunExample(configPath);
 
-      Assert.Equal(0, run.ExitCode);
+      Assert.Equal(0, exitCode);
       Assert.Contains("[Warning] Could not read the German translation JSON", output);
       Assert.DoesNotContain("Could not load the translation files", output);
       Assert.Contains("CoreWood-Structure: ", output);
