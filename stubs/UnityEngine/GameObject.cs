@@ -111,12 +111,9 @@ namespace UnityEngine
       }
       foreach (RequireComponent req in componentType.GetCustomAttributes<RequireComponent>(true))
       {
-        foreach (Type needed in new[] { req.m_Type0, req.m_Type1 })
+        if (GetComponent(req.m_Type0) == null)
         {
-          if (needed != null && GetComponent(needed) == null)
-          {
-            AddComponent(needed);
-          }
+          AddComponent(req.m_Type0);
         }
       }
       Component c;

@@ -1,11 +1,10 @@
-// Stand-in for Unity's Object, ScriptableObject and the field attributes (UnityEngine), written from this project's callers; not the real engine.
+// Stand-in for Unity's Object, ScriptableObject, FindObjectsSortMode and the attributes SerializeField, Range and RequireComponent (UnityEngine), written from this project's callers; not the real engine.
 using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
 using System.Runtime.CompilerServices;
-using System.Threading;
 
 namespace UnityEngine
 {
@@ -15,24 +14,9 @@ namespace UnityEngine
     InstanceID
   }
 
-  public enum FindObjectsInactive
-  {
-    Exclude,
-    Include
-  }
-
   public class Object
   {
-    private static int s_nextId;
-
-    internal int m_instanceId;
     internal bool m_destroyed;
-
-    public Object()
-    {
-      m_instanceId = Interlocked.Increment(ref s_nextId);
-    }
-
     internal string m_objectName;
 
     public virtual string name
@@ -82,7 +66,7 @@ namespace UnityEngine
 
     public override int GetHashCode()
     {
-      return m_instanceId;
+      return RuntimeHelpers.GetHashCode(this);
     }
 
     public override string ToString()
@@ -93,15 +77,6 @@ namespace UnityEngine
     // ---- Destroy ----
 
     public static void Destroy(Object obj)
-    {
-      DestroyNow(obj);
-    }
-
-    public static void DontDestroyOnLoad(Object target)
-    {
-    }
-
-    internal static void DestroyNow(Object obj)
     {
       if (IsNull(obj))
       {
@@ -124,6 +99,10 @@ namespace UnityEngine
       }
     }
 
+    public static void DontDestroyOnLoad(Object target)
+    {
+    }
+
     // ---- Instantiate ----
 
     public static T Instantiate<T>(T original) where T : Object
@@ -141,12 +120,7 @@ namespace UnityEngine
       return (T)InstantiateCore(original, parent, false, Vector3.zero, Quaternion.identity);
     }
 
-    public static Object Instantiate(Object original)
-    {
-      return InstantiateCore(original, null, false, Vector3.zero, Quaternion.identity);
-    }
-
-    internal static Object InstantiateCore(Object original, Transform parent, bool placed, Vector3 position, Quaternion rotation, bool asAsset = false)
+    private static Object InstantiateCore(Object original, Transform parent, bool placed, Vector3 position, Quaternion rotation)
     {
       if (IsNull(original))
       {
@@ -155,7 +129,9 @@ namespace UnityEngine
       GameObject sourceGo = original as GameObject ?? (original as Component)?.gameObject;
       if (sourceGo == null)
       {
-        Object copy = CloneFields(original, null);
+        // A non-GameObject asset (Material, ScriptableObject...): a shallow copy whose collections are new.
+        Object copy = (Object)RuntimeHelpers.GetUninitializedObject(original.GetType());
+        CopyFieldsInto(original, copy, new Dictionary<object, object>(ReferenceEqualityComparer.Instance));
         copy.name = original.name + "(Clone)";
         return copy;
       }
@@ -172,7 +148,6 @@ namespace UnityEngine
       {
         Object clone = (Object)map[src];
         CopyFieldsInto(src, clone, map);
-        clone.m_instanceId = Interlocked.Increment(ref s_nextId);
         clone.m_destroyed = false;
         if (clone is Behaviour b)
         {
@@ -180,7 +155,6 @@ namespace UnityEngine
         }
         if (clone is GameObject g)
         {
-          g.m_isAsset = false;
           g.m_inSceneList = false;
         }
       }
@@ -200,7 +174,7 @@ namespace UnityEngine
         rootT.rotation = rotation;
       }
 
-      asAsset |= parent != null && parent.gameObject.m_isAsset;
+      bool asAsset = parent != null && parent.gameObject.m_isAsset;
       foreach (Object src in sources)
       {
         if (map[src] is GameObject g)
@@ -238,7 +212,7 @@ namespace UnityEngine
 
     private static readonly Dictionary<Type, FieldInfo[]> s_fieldCache = new Dictionary<Type, FieldInfo[]>();
 
-    internal static FieldInfo[] AllInstanceFields(Type type)
+    private static FieldInfo[] AllInstanceFields(Type type)
     {
       lock (s_fieldCache)
       {
@@ -255,16 +229,6 @@ namespace UnityEngine
         s_fieldCache[type] = result;
         return result;
       }
-    }
-
-    // A shallow copy of a non-GameObject asset (Material, ScriptableObject...): collections are new.
-    internal static Object CloneFields(Object src, Dictionary<object, object> map)
-    {
-      Object clone = (Object)RuntimeHelpers.GetUninitializedObject(src.GetType());
-      CopyFieldsInto(src, clone, map ?? new Dictionary<object, object>(ReferenceEqualityComparer.Instance));
-      clone.m_instanceId = Interlocked.Increment(ref s_nextId);
-      clone.m_destroyed = false;
-      return clone;
     }
 
     private static void CopyFieldsInto(object src, object dst, Dictionary<object, object> map)
@@ -336,19 +300,10 @@ namespace UnityEngine
 
     // ---- Finding ----
 
+    // Active scene objects in the order they came into the scene (the project only asks for None).
     public static T[] FindObjectsByType<T>(FindObjectsSortMode sortMode) where T : Object
     {
-      return FindObjectsByType<T>(FindObjectsInactive.Exclude, sortMode);
-    }
-
-    public static T[] FindObjectsByType<T>(FindObjectsInactive findObjectsInactive, FindObjectsSortMode sortMode) where T : Object
-    {
-      IEnumerable<T> found = EngineLoop.SceneObjects<T>(findObjectsInactive == FindObjectsInactive.Include);
-      if (sortMode == FindObjectsSortMode.InstanceID)
-      {
-        found = found.OrderBy(o => o.m_instanceId);
-      }
-      return found.ToArray();
+      return EngineLoop.SceneObjects<T>(false).ToArray();
     }
   }
 
@@ -356,12 +311,7 @@ namespace UnityEngine
   {
     public static T CreateInstance<T>() where T : ScriptableObject
     {
-      return (T)CreateInstance(typeof(T));
-    }
-
-    public static ScriptableObject CreateInstance(Type type)
-    {
-      var so = (ScriptableObject)Activator.CreateInstance(type, true);
+      var so = (T)Activator.CreateInstance(typeof(T), true);
       so.name = "";
       return so;
     }
@@ -375,13 +325,8 @@ namespace UnityEngine
   [AttributeUsage(AttributeTargets.Field)]
   public sealed class RangeAttribute : Attribute
   {
-    public readonly float min;
-    public readonly float max;
-
     public RangeAttribute(float min, float max)
     {
-      this.min = min;
-      this.max = max;
     }
   }
 
@@ -390,7 +335,6 @@ namespace UnityEngine
   public sealed class RequireComponent : Attribute
   {
     public Type m_Type0;
-    public Type m_Type1;
 
     public RequireComponent(Type requiredComponent)
     {
