@@ -277,13 +277,6 @@ namespace UnityEngine
       if (!asset)
       {
         EngineLoop.RegisterGameObject(this);
-        foreach (Component c in m_components)
-        {
-          if (c is Behaviour b)
-          {
-            EngineLoop.RegisterBehaviour(b);
-          }
-        }
       }
       foreach (Transform child in m_transform.m_children)
       {
