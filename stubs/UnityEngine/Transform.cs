@@ -16,11 +16,7 @@ namespace UnityEngine
     {
     }
 
-    public Transform parent
-    {
-      get => m_parent;
-      set => SetParent(value, true);
-    }
+    public Transform parent => m_parent;
 
     public Transform root
     {
@@ -55,7 +51,6 @@ namespace UnityEngine
 
     public Vector3 localEulerAngles
     {
-      get => m_localRotation.eulerAngles;
       set => m_localRotation = Quaternion.Euler(value);
     }
 
@@ -135,20 +130,14 @@ namespace UnityEngine
       return m_parent is null ? 0 : m_parent.m_children.IndexOf(this);
     }
 
-    public void SetSiblingIndex(int index)
+    public void SetAsLastSibling()
     {
       if (m_parent is null)
       {
         return;
       }
-      List<Transform> list = m_parent.m_children;
-      list.Remove(this);
-      list.Insert(Mathf.Clamp(index, 0, list.Count), this);
-    }
-
-    public void SetAsLastSibling()
-    {
-      SetSiblingIndex(int.MaxValue);
+      m_parent.m_children.Remove(this);
+      m_parent.m_children.Add(this);
     }
 
     public bool IsChildOf(Transform parent)
