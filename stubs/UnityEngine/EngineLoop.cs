@@ -133,10 +133,7 @@ namespace UnityEngine
 
     public static void ReleaseKey(KeyCode key)
     {
-      if (Input.s_held.Remove(key))
-      {
-        Input.s_up.Add(key);
-      }
+      Input.s_held.Remove(key);
     }
 
     public static void Scroll(float notches)

@@ -85,7 +85,6 @@ namespace UnityEngine
   {
     internal static readonly HashSet<KeyCode> s_down = new HashSet<KeyCode>();
     internal static readonly HashSet<KeyCode> s_held = new HashSet<KeyCode>();
-    internal static readonly HashSet<KeyCode> s_up = new HashSet<KeyCode>();
     internal static Vector2 s_scroll;
 
     public static bool GetKeyDown(KeyCode key)
@@ -103,7 +102,6 @@ namespace UnityEngine
     internal static void EndFrame()
     {
       s_down.Clear();
-      s_up.Clear();
       s_scroll = Vector2.zero;
     }
   }
