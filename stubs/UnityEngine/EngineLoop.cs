@@ -1,4 +1,4 @@
-// The engine stand-in's own frame loop (not Unity API): time, Update/FixedUpdate/LateUpdate, invokes, coroutines, input and messages.
+// The engine stand-in's own frame loop (not Unity API): time, Update/FixedUpdate/LateUpdate, invokes, coroutines, input and messages; and the stand-in for Unity's Time (UnityEngine).
 using System;
 using System.Collections;
 using System.Collections.Concurrent;
@@ -19,6 +19,7 @@ namespace UnityEngine
     }
 
     internal static double s_time;
+    private static int s_frame;
     private static readonly List<GameObject> s_scene = new List<GameObject>();
     private static readonly List<Behaviour> s_behaviours = new List<Behaviour>();
     private static readonly List<Invocation> s_invokes = new List<Invocation>();
@@ -37,7 +38,7 @@ namespace UnityEngine
     {
       Time.deltaTime = dt;
       s_time += dt;
-      Time.frameCount++;
+      s_frame++;
       s_scene.RemoveAll(go =>
       {
         bool gone = go.m_destroyed || go.m_isAsset;
@@ -66,30 +67,9 @@ namespace UnityEngine
           Call(b, "Start");
         }
       }
-      foreach (Behaviour b in list)
-      {
-        if (IsLive(b) && b.m_started)
-        {
-          Call(b, "Update");
-        }
-      }
-      float fixedDt = Time.fixedDeltaTime;
-      Time.fixedDeltaTime = dt;
-      foreach (Behaviour b in list)
-      {
-        if (IsLive(b) && b.m_started)
-        {
-          Call(b, "FixedUpdate");
-        }
-      }
-      Time.fixedDeltaTime = fixedDt;
-      foreach (Behaviour b in list)
-      {
-        if (IsLive(b) && b.m_started)
-        {
-          Call(b, "LateUpdate");
-        }
-      }
+      CallStarted(list, "Update");
+      CallStarted(list, "FixedUpdate");
+      CallStarted(list, "LateUpdate");
       RunInvokes();
       RunCoroutines();
       try
@@ -121,6 +101,17 @@ namespace UnityEngine
     private static bool IsLive(Behaviour b)
     {
       return !b.m_destroyed && b.m_live && b.m_gameObject is not null && !b.m_gameObject.m_isAsset;
+    }
+
+    private static void CallStarted(Behaviour[] list, string message)
+    {
+      foreach (Behaviour b in list)
+      {
+        if (IsLive(b) && b.m_started)
+        {
+          Call(b, message);
+        }
+      }
     }
 
     // ---- input ----
@@ -383,7 +374,7 @@ namespace UnityEngine
           c.m_done = true;
           continue;
         }
-        if (c.m_frame == Time.frameCount || s_time + 1e-6 < c.m_waitUntil || (c.m_waitFor != null && !c.m_waitFor.m_done))
+        if (c.m_frame == s_frame || s_time + 1e-6 < c.m_waitUntil || (c.m_waitFor != null && !c.m_waitFor.m_done))
         {
           continue;
         }
@@ -395,7 +386,7 @@ namespace UnityEngine
     // Runs the coroutine until its next yield.
     private static void Advance(Coroutine c)
     {
-      c.m_frame = Time.frameCount;
+      c.m_frame = s_frame;
       c.m_waitUntil = 0;
       c.m_waitFor = null;
       while (!c.m_done && c.m_stack.Count > 0)
@@ -444,8 +435,7 @@ namespace UnityEngine
 
     public static float deltaTime { get; internal set; }
 
-    public static float fixedDeltaTime { get; set; } = 0.02f;
-
-    public static int frameCount { get; internal set; }
+    // The loop runs FixedUpdate once a step, so the fixed step is the step.
+    public static float fixedDeltaTime => deltaTime;
   }
 }
