@@ -111,8 +111,8 @@ namespace UnityEngine
       {
         EngineLoop.Call(this, "OnDestroy");
       }
-      EngineLoop.StopCoroutines(this, null);
-      EngineLoop.CancelInvokes(this, null);
+      EngineLoop.StopCoroutines(this);
+      EngineLoop.CancelInvokes(this);
       m_destroyed = true;
     }
   }
@@ -152,14 +152,12 @@ namespace UnityEngine
     }
   }
 
-  // A running coroutine: a stack of enumerators (nested IEnumerators run inside it).
+  // A running coroutine (EngineLoop advances it).
   public sealed class Coroutine : YieldInstruction
   {
     internal MonoBehaviour m_owner;
-    internal IEnumerator m_root;
-    internal readonly System.Collections.Generic.Stack<IEnumerator> m_stack = new System.Collections.Generic.Stack<IEnumerator>();
+    internal IEnumerator m_routine;
     internal double m_waitUntil;
-    internal Coroutine m_waitFor;
     internal int m_frame;
     internal bool m_done;
   }

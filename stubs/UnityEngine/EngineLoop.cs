@@ -264,16 +264,11 @@ namespace UnityEngine
       }
     }
 
-    private static object Invoke(object target, MethodInfo m, object[] args)
+    private static void Invoke(object target, MethodInfo m, object[] args)
     {
       try
       {
-        object result = m.Invoke(target, args);
-        if (result is IEnumerator routine && target is MonoBehaviour mb && m.Name == "Start")
-        {
-          StartCoroutine(mb, routine);
-        }
-        return result;
+        m.Invoke(target, args);
       }
       catch (TargetInvocationException e)
       {
@@ -283,7 +278,6 @@ namespace UnityEngine
       {
         Debug.LogException(e);
       }
-      return null;
     }
 
     // ---- invokes ----
@@ -293,9 +287,9 @@ namespace UnityEngine
       s_invokes.Add(new Invocation { target = target, method = method, due = s_time + time, repeat = repeat });
     }
 
-    internal static void CancelInvokes(Behaviour target, string method)
+    internal static void CancelInvokes(Behaviour target)
     {
-      s_invokes.RemoveAll(i => ReferenceEquals(i.target, target) && (method == null || i.method == method));
+      s_invokes.RemoveAll(i => ReferenceEquals(i.target, target));
     }
 
     private static void RunInvokes()
@@ -310,14 +304,7 @@ namespace UnityEngine
             s_invokes.Remove(inv);
             break;
           }
-          if (inv.repeat < 0f)
-          {
-            s_invokes.Remove(inv);
-          }
-          else
-          {
-            inv.due += inv.repeat > 0f ? inv.repeat : Math.Max(Time.deltaTime, 1e-3);
-          }
+          inv.due += inv.repeat > 0f ? inv.repeat : Math.Max(Time.deltaTime, 1e-3);
           MethodInfo m = FindMessage(inv.target.GetType(), inv.method, 0);
           if (m == null)
           {
@@ -343,18 +330,17 @@ namespace UnityEngine
         Debug.LogError("Coroutine couldn't be started because the the game object '" + owner.name + "' is inactive!");
         return null;
       }
-      var c = new Coroutine { m_owner = owner, m_root = routine };
-      c.m_stack.Push(routine);
+      var c = new Coroutine { m_owner = owner, m_routine = routine };
       s_coroutines.Add(c);
       Advance(c);
       return c;
     }
 
-    internal static void StopCoroutines(Behaviour owner, IEnumerator routine)
+    internal static void StopCoroutines(Behaviour owner)
     {
       foreach (Coroutine c in s_coroutines)
       {
-        if (ReferenceEquals(c.m_owner, owner) && (routine == null || ReferenceEquals(c.m_root, routine)))
+        if (ReferenceEquals(c.m_owner, owner))
         {
           c.m_done = true;
         }
@@ -374,7 +360,7 @@ namespace UnityEngine
           c.m_done = true;
           continue;
         }
-        if (c.m_frame == s_frame || s_time + 1e-6 < c.m_waitUntil || (c.m_waitFor != null && !c.m_waitFor.m_done))
+        if (c.m_frame == s_frame || s_time + 1e-6 < c.m_waitUntil)
         {
           continue;
         }
@@ -383,48 +369,30 @@ namespace UnityEngine
       s_coroutines.RemoveAll(c => c.m_done);
     }
 
-    // Runs the coroutine until its next yield.
+    // Runs the coroutine until its next yield: WaitForSeconds waits that long, anything else (null) one step.
     private static void Advance(Coroutine c)
     {
       c.m_frame = s_frame;
       c.m_waitUntil = 0;
-      c.m_waitFor = null;
-      while (!c.m_done && c.m_stack.Count > 0)
+      bool more;
+      try
       {
-        IEnumerator top = c.m_stack.Peek();
-        bool more;
-        try
-        {
-          more = top.MoveNext();
-        }
-        catch (Exception e)
-        {
-          Debug.LogException(e);
-          c.m_done = true;
-          return;
-        }
-        if (!more)
-        {
-          c.m_stack.Pop();
-          continue;
-        }
-        object y = top.Current;
-        switch (y)
-        {
-          case WaitForSeconds w:
-            c.m_waitUntil = s_time + w.m_Seconds;
-            return;
-          case Coroutine other:
-            c.m_waitFor = other;
-            return;
-          case IEnumerator nested:
-            c.m_stack.Push(nested);
-            continue;
-          default:
-            return;
-        }
+        more = c.m_routine.MoveNext();
       }
-      c.m_done = true;
+      catch (Exception e)
+      {
+        Debug.LogException(e);
+        c.m_done = true;
+        return;
+      }
+      if (!more)
+      {
+        c.m_done = true;
+      }
+      else if (c.m_routine.Current is WaitForSeconds w)
+      {
+        c.m_waitUntil = s_time + w.m_Seconds;
+      }
     }
 
   }
