@@ -12,16 +12,15 @@ namespace UnityEngine
 {
   public class AssetBundle : Object
   {
-    private static readonly List<AssetBundle> s_loaded = new List<AssetBundle>();
     private static readonly List<PendingReference> s_pending = new List<PendingReference>();
     private static readonly Dictionary<(string, Type), Type> s_typeCache = new Dictionary<(string, Type), Type>();
 
     // Looks up a game prefab for "@prefab:name" references; set by the game stand-in.
     // When it is unset or finds nothing, the assets made by EngineLoop.CreatePrefab are searched by name,
-    // and a reference still not found is retried on the next Read, each EngineLoop step and ResolvePending().
+    // and a reference still not found is retried on the next Read and each EngineLoop step.
     internal static Func<string, GameObject> PrefabResolver;
 
-    internal readonly List<Object> m_assets = new List<Object>();
+    private readonly List<Object> m_assets = new List<Object>();
     private readonly Dictionary<string, Object> m_byName = new Dictionary<string, Object>();
 
     static AssetBundle()
@@ -46,48 +45,10 @@ namespace UnityEngine
       return Read(null, stream);
     }
 
+    // The asset of exactly that name, when it is a T.
     public T LoadAsset<T>(string name) where T : Object
     {
-      return LoadAsset(name, typeof(T)) as T;
-    }
-
-    // The asset of that name (also matched without case or as the file name of a path); for a component
-    // type, the component on the root of the GameObject asset of that name.
-    public Object LoadAsset(string name, Type type)
-    {
-      if (string.IsNullOrEmpty(name))
-      {
-        return null;
-      }
-      string shortName = Path.GetFileNameWithoutExtension(name);
-      foreach (Func<Object, bool> match in new Func<Object, bool>[]
-               {
-                 a => a.name == name,
-                 a => string.Equals(a.name, name, StringComparison.OrdinalIgnoreCase),
-                 a => string.Equals(a.name, shortName, StringComparison.OrdinalIgnoreCase)
-               })
-      {
-        foreach (Object asset in m_assets)
-        {
-          if (!asset || !match(asset))
-          {
-            continue;
-          }
-          if (type.IsInstanceOfType(asset))
-          {
-            return asset;
-          }
-          if (asset is GameObject go && (typeof(Component).IsAssignableFrom(type) || type.IsInterface))
-          {
-            Component c = go.GetComponent(type);
-            if (c)
-            {
-              return c;
-            }
-          }
-        }
-      }
-      return null;
+      return name != null && m_byName.TryGetValue(name, out Object asset) && asset ? asset as T : null;
     }
 
     public T[] LoadAllAssets<T>() where T : Object
@@ -120,28 +81,17 @@ namespace UnityEngine
         }
         new Reader(bundle).Build(doc.RootElement);
       }
-      s_loaded.Add(bundle);
       return bundle;
     }
 
     // Retries "@prefab:" references that were not found when their bundle was read.
-    internal static void ResolvePending()
+    private static void ResolvePending()
     {
       foreach (PendingReference p in s_pending.ToArray())
       {
-        try
-        {
-          object value = p.reader.Convert(p.json, MemberType(p.member), p.root);
-          SetMember(p.target, p.member, value);
-          s_pending.Remove(p);
-        }
-        catch (UnresolvedReference)
-        {
-        }
-        catch (Exception e)
+        if (p.reader.TrySet(p.target, p.member, p.json, p.root))
         {
           s_pending.Remove(p);
-          Debug.LogWarning("AssetBundle: " + p.member.DeclaringType?.Name + "." + p.member.Name + ": " + e.Message);
         }
       }
     }
@@ -182,18 +132,8 @@ namespace UnityEngine
             Debug.LogWarning("AssetBundle '" + m_bundle.name + "': asset '" + entry.Name + "' is not a JSON object");
             continue;
           }
-          Type type = null;
-          if (e.TryGetProperty("type", out JsonElement typeName))
-          {
-            type = ResolveType(typeName.GetString(), typeof(Object));
-            if (type == null || !typeof(Object).IsAssignableFrom(type))
-            {
-              Debug.LogWarning("AssetBundle '" + m_bundle.name + "': unknown asset type '" + typeName.GetString() + "' for '" + entry.Name + "'");
-              continue;
-            }
-          }
           Object asset;
-          if (type == null || type == typeof(GameObject))
+          if (!e.TryGetProperty("type", out JsonElement typeName))
           {
             GameObject go = EngineLoop.CreatePrefab(entry.Name);
             BuildGameObject(go, e, go);
@@ -201,6 +141,12 @@ namespace UnityEngine
           }
           else
           {
+            Type type = ResolveType(typeName.GetString(), typeof(Object));
+            if (type == null || !typeof(Object).IsAssignableFrom(type))
+            {
+              Debug.LogWarning("AssetBundle '" + m_bundle.name + "': unknown asset type '" + typeName.GetString() + "' for '" + entry.Name + "'");
+              continue;
+            }
             asset = (Object)Activator.CreateInstance(type, true);
             asset.name = entry.Name;
             EngineLoop.Assets.Add(asset);
@@ -225,39 +171,30 @@ namespace UnityEngine
         {
           switch (p.Name)
           {
-            case "type":
-              break;
             case "position":
               go.transform.localPosition = (Vector3)Convert(p.Value, typeof(Vector3), root);
               break;
             case "rotation":
               go.transform.localRotation = (Quaternion)Convert(p.Value, typeof(Quaternion), root);
               break;
-            case "scale":
-              go.transform.localScale = (Vector3)Convert(p.Value, typeof(Vector3), root);
-              break;
             case "active":
               active = p.Value.GetBoolean();
               break;
             case "layer":
-              go.layer = p.Value.ValueKind == JsonValueKind.Number ? p.Value.GetInt32() : LayerMask.NameToLayer(p.Value.GetString());
+              go.layer = LayerMask.NameToLayer(p.Value.GetString());
               if (go.layer < 0)
               {
                 Debug.LogWarning("AssetBundle '" + m_bundle.name + "': unknown layer " + p.Value.GetRawText());
                 go.layer = 0;
               }
               break;
-            case "tag":
-              go.tag = p.Value.GetString();
-              break;
             case "components":
               foreach (JsonProperty c in p.Value.EnumerateObject())
               {
-                string typeName = c.Name.Split('#')[0];
-                Type t = ResolveType(typeName, typeof(Component));
+                Type t = ResolveType(c.Name, typeof(Component));
                 if (t == null || !typeof(Component).IsAssignableFrom(t))
                 {
-                  Debug.LogWarning("AssetBundle '" + m_bundle.name + "': unknown component type '" + typeName + "' on '" + go.name + "'");
+                  Debug.LogWarning("AssetBundle '" + m_bundle.name + "': unknown component type '" + c.Name + "' on '" + go.name + "'");
                   continue;
                 }
                 Component comp = go.AddComponent(t);
@@ -290,33 +227,40 @@ namespace UnityEngine
       {
         foreach (JsonProperty p in members.EnumerateObject())
         {
-          if (p.Name == "$type")
-          {
-            continue;
-          }
           MemberInfo member = FindMember(target.GetType(), p.Name);
           if (member == null)
           {
             Debug.LogWarning("AssetBundle '" + m_bundle.name + "': " + target.GetType().Name + " has no field or settable property '" + p.Name + "'");
             continue;
           }
-          try
-          {
-            SetMember(target, member, Convert(p.Value, MemberType(member), root));
-          }
-          catch (UnresolvedReference)
+          if (!TrySet(target, member, p.Value, root))
           {
             Debug.Log("AssetBundle '" + m_bundle.name + "': " + target.GetType().Name + "." + p.Name + " waits for " + p.Value.GetRawText());
             s_pending.Add(new PendingReference { target = target, member = member, json = p.Value.Clone(), root = root, reader = this });
           }
-          catch (Exception ex)
-          {
-            Debug.LogWarning("AssetBundle '" + m_bundle.name + "': " + target.GetType().Name + "." + p.Name + " = " + p.Value.GetRawText() + ": " + ex.Message);
-          }
         }
       }
 
-      public object Convert(JsonElement e, Type t, GameObject root)
+      // Sets the member from its JSON value (a value that does not fit is warned about and skipped);
+      // false when an "@prefab:" reference is not found yet.
+      public bool TrySet(object target, MemberInfo member, JsonElement json, GameObject root)
+      {
+        try
+        {
+          SetMember(target, member, Convert(json, MemberType(member), root));
+        }
+        catch (UnresolvedReference)
+        {
+          return false;
+        }
+        catch (Exception ex)
+        {
+          Debug.LogWarning("AssetBundle '" + m_bundle.name + "': " + target.GetType().Name + "." + member.Name + " = " + json.GetRawText() + ": " + ex.Message);
+        }
+        return true;
+      }
+
+      private object Convert(JsonElement e, Type t, GameObject root)
       {
         t = Nullable.GetUnderlyingType(t) ?? t;
         switch (e.ValueKind)
@@ -325,16 +269,8 @@ namespace UnityEngine
             return t.IsValueType ? Activator.CreateInstance(t) : null;
           case JsonValueKind.True:
           case JsonValueKind.False:
-            return t == typeof(object) ? e.GetBoolean() : System.Convert.ChangeType(e.GetBoolean(), t, CultureInfo.InvariantCulture);
+            return System.Convert.ChangeType(e.GetBoolean(), t, CultureInfo.InvariantCulture);
           case JsonValueKind.Number:
-            if (t.IsEnum)
-            {
-              return Enum.ToObject(t, e.GetInt64());
-            }
-            if (t == typeof(object) || t == typeof(double))
-            {
-              return e.GetDouble();
-            }
             if (t == typeof(float))
             {
               return (float)e.GetDouble();
@@ -363,30 +299,11 @@ namespace UnityEngine
         {
           return Enum.Parse(t, s, true);
         }
-        if (t == typeof(object))
-        {
-          return s;
-        }
-        if (t == typeof(Type))
-        {
-          return ResolveType(s, typeof(object));
-        }
-        if ((t == typeof(Color) || t == typeof(Color32)) && s.StartsWith("#", StringComparison.Ordinal))
-        {
-          string hex = s.Substring(1);
-          byte Part(int i) => hex.Length >= i * 2 + 2 ? byte.Parse(hex.Substring(i * 2, 2), NumberStyles.HexNumber) : (byte)255;
-          var c32 = new Color32(Part(0), Part(1), Part(2), Part(3));
-          return t == typeof(Color) ? (object)(Color)c32 : c32;
-        }
         return System.Convert.ChangeType(s, t, CultureInfo.InvariantCulture);
       }
 
       private Object ResolveReference(string s, GameObject root)
       {
-        if (s == "@")
-        {
-          return root;
-        }
         if (s.StartsWith("@asset:", StringComparison.Ordinal))
         {
           string n = s.Substring(7);
@@ -421,33 +338,21 @@ namespace UnityEngine
         return found.gameObject;
       }
 
-      // Gives the object as the member's type: the GameObject, its Transform, or its component of that type.
+      // Gives the object as the member's type: the object itself, or the GameObject's component of that type.
       private object Adapt(Object obj, Type t, string reference)
       {
-        if (obj == null)
-        {
-          return null;
-        }
-        if (t.IsInstanceOfType(obj))
+        if (obj == null || t.IsInstanceOfType(obj))
         {
           return obj;
         }
-        GameObject go = obj as GameObject ?? (obj as Component)?.gameObject;
-        if (go != null)
+        if (obj is GameObject go && typeof(Component).IsAssignableFrom(t))
         {
-          if (t == typeof(GameObject))
+          Component c = go.GetComponent(t);
+          if (c == null)
           {
-            return go;
+            Debug.LogWarning("AssetBundle '" + m_bundle.name + "': " + reference + " has no " + t.Name);
           }
-          if (typeof(Component).IsAssignableFrom(t) || t.IsInterface)
-          {
-            Component c = go.GetComponent(t);
-            if (c == null)
-            {
-              Debug.LogWarning("AssetBundle '" + m_bundle.name + "': " + reference + " has no " + t.Name);
-            }
-            return c;
-          }
+          return c;
         }
         throw new InvalidCastException(reference + " is a " + obj.GetType().Name + ", not a " + t.Name);
       }
@@ -460,21 +365,9 @@ namespace UnityEngine
         {
           return new Vector3(F(0), F(1), F(2));
         }
-        if (t == typeof(Vector2))
-        {
-          return new Vector2(F(0), F(1));
-        }
         if (t == typeof(Quaternion))
         {
-          return n == 4 ? new Quaternion(F(0), F(1), F(2), F(3)) : Quaternion.Euler(F(0), F(1), F(2));
-        }
-        if (t == typeof(Color))
-        {
-          return new Color(F(0), F(1), F(2), n > 3 ? F(3) : 1f);
-        }
-        if (t == typeof(Color32))
-        {
-          return new Color32((byte)F(0), (byte)F(1), (byte)F(2), n > 3 ? (byte)F(3) : (byte)255);
+          return Quaternion.Euler(F(0), F(1), F(2));
         }
         if (t.IsArray)
         {
@@ -486,33 +379,25 @@ namespace UnityEngine
           }
           return arr;
         }
-        if (t.IsGenericType)
+        if (t.IsGenericType && t.GetGenericTypeDefinition() == typeof(List<>))
         {
-          Type def = t.GetGenericTypeDefinition();
           Type elem = t.GetGenericArguments()[0];
-          Type concrete = def == typeof(HashSet<>) || def == typeof(ISet<>) ? typeof(HashSet<>).MakeGenericType(elem)
-            : t.IsInterface || def == typeof(List<>) ? typeof(List<>).MakeGenericType(elem) : t;
-          object list = Activator.CreateInstance(concrete);
-          MethodInfo add = concrete.GetMethod("Add", new[] { elem });
+          var list = (IList)Activator.CreateInstance(t);
           foreach (JsonElement item in e.EnumerateArray())
           {
-            add.Invoke(list, new[] { Convert(item, elem, root) });
+            list.Add(Convert(item, elem, root));
           }
           return list;
-        }
-        if (t == typeof(object))
-        {
-          return e.EnumerateArray().Select(item => Convert(item, typeof(object), root)).ToArray();
         }
         throw new InvalidCastException("a JSON array cannot be a " + t.Name);
       }
 
       private object ConvertObject(JsonElement e, Type t, GameObject root)
       {
-        if (t.IsGenericType && (t.GetGenericTypeDefinition() == typeof(Dictionary<,>) || t.GetGenericTypeDefinition() == typeof(IDictionary<,>)))
+        if (t.IsGenericType && t.GetGenericTypeDefinition() == typeof(Dictionary<,>))
         {
           Type[] args = t.GetGenericArguments();
-          var dict = (IDictionary)Activator.CreateInstance(typeof(Dictionary<,>).MakeGenericType(args));
+          var dict = (IDictionary)Activator.CreateInstance(t);
           foreach (JsonProperty p in e.EnumerateObject())
           {
             object key = ConvertString(p.Name, args[0], root);
@@ -520,20 +405,7 @@ namespace UnityEngine
           }
           return dict;
         }
-        Type actual = t;
-        if (e.TryGetProperty("$type", out JsonElement typeName))
-        {
-          actual = ResolveType(typeName.GetString(), t);
-          if (actual == null || !t.IsAssignableFrom(actual))
-          {
-            throw new InvalidCastException("unknown $type '" + typeName.GetString() + "' for " + t.Name);
-          }
-        }
-        if (actual.IsAbstract || actual.IsInterface || actual == typeof(object))
-        {
-          throw new InvalidCastException("cannot create an instance of " + actual.Name + " (give \"$type\")");
-        }
-        object instance = actual.IsValueType ? Activator.CreateInstance(actual) : Activator.CreateInstance(actual, true);
+        object instance = Activator.CreateInstance(t, true);
         SetMembers(instance, e, root);
         return instance;
       }
@@ -552,17 +424,9 @@ namespace UnityEngine
           return f;
         }
         PropertyInfo p = t.GetProperty(name, flags);
-        if (p != null && p.GetIndexParameters().Length == 0)
+        if (p != null && p.GetIndexParameters().Length == 0 && p.GetSetMethod(true) != null)
         {
-          if (p.GetSetMethod(true) != null)
-          {
-            return p;
-          }
-          FieldInfo backing = t.GetField("<" + name + ">k__BackingField", flags);
-          if (backing != null)
-          {
-            return backing;
-          }
+          return p;
         }
       }
       return null;
@@ -587,7 +451,7 @@ namespace UnityEngine
 
     // A type by full name, or by simple name over the loaded assemblies (types deriving from preferBase first,
     // then the global namespace, then UnityEngine/TMPro).
-    internal static Type ResolveType(string name, Type preferBase)
+    private static Type ResolveType(string name, Type preferBase)
     {
       if (string.IsNullOrEmpty(name))
       {
@@ -618,7 +482,7 @@ namespace UnityEngine
         }
         foreach (Type t in types)
         {
-          if (t.FullName == name || t.FullName?.Replace('+', '.') == name || t.Name == name)
+          if (t.FullName == name || t.Name == name)
           {
             candidates.Add(t);
           }
