@@ -40,18 +40,9 @@ namespace TMPro
 
   public abstract class TMP_Text : MaskableGraphic
   {
-    private string m_text;
     private Material m_fontMaterial;
 
-    public string text
-    {
-      get => m_text;
-      set
-      {
-        m_text = value;
-        SetVerticesDirty();
-      }
-    }
+    public string text { get; set; }
 
     public float fontSize { get; set; } = 36f;
 

@@ -1,4 +1,5 @@
-// Stand-in for Unity's UI (UnityEngine.UI, UnityEngine.Events, UnityEngine.EventSystems): graphics build meshes, events call their listeners; nothing is drawn.
+// Stand-in for Unity's UI (UnityEngine.UI, UnityEngine.Events, UnityEngine.EventSystems, and Font, TextAnchor, FontStyle in UnityEngine):
+// graphics marked dirty get their OnPopulateMesh run, events call their listeners; nothing is drawn.
 using System;
 using System.Collections.Generic;
 using UnityEngine.EventSystems;
@@ -45,40 +46,21 @@ namespace UnityEngine.Events
 
 namespace UnityEngine.EventSystems
 {
-  public interface IEventSystemHandler
+  public interface IDragHandler
   {
   }
 
-  public interface IPointerClickHandler : IEventSystemHandler
+  public interface IEndDragHandler
   {
   }
 
-  public interface IDragHandler : IEventSystemHandler
+  public class EventSystem : MonoBehaviour
   {
   }
 
-  public interface IEndDragHandler : IEventSystemHandler
+  public class PointerEventData
   {
-  }
-
-  public class UIBehaviour : MonoBehaviour
-  {
-  }
-
-  public class EventSystem : UIBehaviour
-  {
-  }
-
-  public class BaseEventData
-  {
-    public BaseEventData(EventSystem eventSystem)
-    {
-    }
-  }
-
-  public class PointerEventData : BaseEventData
-  {
-    public PointerEventData(EventSystem eventSystem) : base(eventSystem)
+    public PointerEventData(EventSystem eventSystem)
     {
     }
 
@@ -91,61 +73,37 @@ namespace UnityEngine.UI
   public struct UIVertex
   {
     public Vector3 position;
-    public Vector3 normal;
     public Color32 color;
-    public Vector2 uv0;
 
-    public static UIVertex simpleVert = new UIVertex
-    {
-      position = Vector3.zero,
-      normal = Vector3.back,
-      color = new Color32(255, 255, 255, 255),
-      uv0 = Vector2.zero
-    };
+    public static UIVertex simpleVert = new UIVertex { color = new Color32(255, 255, 255, 255) };
   }
 
+  // Nothing reads a mesh here: the helper only counts the vertices its graphic adds.
   public class VertexHelper
   {
-    internal readonly List<UIVertex> Vertices = new List<UIVertex>();
-    internal readonly List<int> Indices = new List<int>();
-
-    public int currentVertCount => Vertices.Count;
+    public int currentVertCount { get; private set; }
 
     public void Clear()
     {
-      Vertices.Clear();
-      Indices.Clear();
+      currentVertCount = 0;
     }
 
     public void AddVert(UIVertex v)
     {
-      Vertices.Add(v);
-    }
-
-    public void AddVert(Vector3 position, Color32 color, Vector2 uv0)
-    {
-      var v = UIVertex.simpleVert;
-      v.position = position;
-      v.color = color;
-      v.uv0 = uv0;
-      Vertices.Add(v);
+      currentVertCount++;
     }
 
     public void AddTriangle(int idx0, int idx1, int idx2)
     {
-      Indices.Add(idx0);
-      Indices.Add(idx1);
-      Indices.Add(idx2);
     }
   }
 
   [RequireComponent(typeof(RectTransform))]
   [RequireComponent(typeof(CanvasRenderer))]
-  public abstract class Graphic : UIBehaviour
+  public abstract class Graphic : MonoBehaviour
   {
     private static readonly HashSet<Graphic> s_dirty = new HashSet<Graphic>();
     private Color m_Color = Color.white;
-    private Material m_Material;
 
     static Graphic()
     {
@@ -167,30 +125,17 @@ namespace UnityEngine.UI
       }
     }
 
-    public virtual Material material
-    {
-      get => m_Material;
-      set => m_Material = value;
-    }
+    public virtual Material material { get; set; }
 
-    public RectTransform rectTransform
-    {
-      get
-      {
-        if (!(transform is RectTransform))
-        {
-          gameObject.ReplaceTransformWithRect();
-        }
-        return (RectTransform)transform;
-      }
-    }
+    // AddComponent gives the object its RectTransform (RequireComponent above).
+    public RectTransform rectTransform => (RectTransform)transform;
 
     public Rect GetPixelAdjustedRect()
     {
       return rectTransform.rect;
     }
 
-    public virtual void SetVerticesDirty()
+    private void SetVerticesDirty()
     {
       lock (s_dirty)
       {
@@ -198,27 +143,13 @@ namespace UnityEngine.UI
       }
     }
 
+    // The project's icons override this; a plain graphic's mesh would be its rect, which nothing reads here.
     protected virtual void OnPopulateMesh(VertexHelper vh)
     {
-      Rect r = GetPixelAdjustedRect();
-      Color32 c = color;
       vh.Clear();
-      vh.AddVert(new Vector3(r.xMin, r.yMin), c, new Vector2(0f, 0f));
-      vh.AddVert(new Vector3(r.xMin, r.yMax), c, new Vector2(0f, 1f));
-      vh.AddVert(new Vector3(r.xMax, r.yMax), c, new Vector2(1f, 1f));
-      vh.AddVert(new Vector3(r.xMax, r.yMin), c, new Vector2(1f, 0f));
-      vh.AddTriangle(0, 1, 2);
-      vh.AddTriangle(2, 3, 0);
     }
 
-    // Builds the mesh now (the engine loop does it after LateUpdate for graphics marked dirty).
-    internal VertexHelper Rebuild()
-    {
-      var vh = new VertexHelper();
-      OnPopulateMesh(vh);
-      return vh;
-    }
-
+    // After LateUpdate the engine loop runs OnPopulateMesh for the graphics marked dirty.
     private static void RebuildDirty()
     {
       Graphic[] dirty;
@@ -234,7 +165,7 @@ namespace UnityEngine.UI
         {
           try
           {
-            g.Rebuild();
+            g.OnPopulateMesh(new VertexHelper());
           }
           catch (Exception e)
           {
@@ -260,47 +191,41 @@ namespace UnityEngine.UI
     public string text
     {
       get => m_Text;
-      set
-      {
-        m_Text = value ?? "";
-        SetVerticesDirty();
-      }
+      set => m_Text = value ?? "";
     }
 
     public Font font { get; set; }
 
-    public int fontSize { get; set; } = 14;
+    public int fontSize { get; set; }
 
     public FontStyle fontStyle { get; set; }
 
     public TextAnchor alignment { get; set; }
   }
 
-  public class Selectable : UIBehaviour
+  public class Selectable : MonoBehaviour
   {
-    public bool interactable { get; set; } = true;
-
     public Graphic targetGraphic { get; set; }
   }
 
-  public class Button : Selectable, IPointerClickHandler
+  public class Button : Selectable
   {
     public class ButtonClickedEvent : UnityEvent
     {
     }
 
-    public ButtonClickedEvent onClick { get; set; } = new ButtonClickedEvent();
+    public ButtonClickedEvent onClick { get; } = new ButtonClickedEvent();
 
-    public virtual void OnPointerClick(PointerEventData eventData)
+    public void OnPointerClick(PointerEventData eventData)
     {
-      if (interactable && isActiveAndEnabled)
+      if (isActiveAndEnabled)
       {
         onClick.Invoke();
       }
     }
   }
 
-  public class Toggle : Selectable, IPointerClickHandler
+  public class Toggle : Selectable
   {
     public class ToggleEvent : UnityEvent<bool>
     {
@@ -308,7 +233,7 @@ namespace UnityEngine.UI
 
     private bool m_IsOn;
 
-    public ToggleEvent onValueChanged { get; set; } = new ToggleEvent();
+    public ToggleEvent onValueChanged { get; } = new ToggleEvent();
 
     public Graphic graphic { get; set; }
 
@@ -331,9 +256,9 @@ namespace UnityEngine.UI
       m_IsOn = value;
     }
 
-    public virtual void OnPointerClick(PointerEventData eventData)
+    public void OnPointerClick(PointerEventData eventData)
     {
-      if (interactable && isActiveAndEnabled)
+      if (isActiveAndEnabled)
       {
         isOn = !isOn;
       }
@@ -360,52 +285,31 @@ namespace UnityEngine.UI
     {
     }
 
-    public class OnChangeEvent : UnityEvent<string>
-    {
-    }
-
     private string m_Text = "";
 
-    public SubmitEvent onEndEdit { get; set; } = new SubmitEvent();
-
-    public OnChangeEvent onValueChanged { get; set; } = new OnChangeEvent();
+    public SubmitEvent onEndEdit { get; } = new SubmitEvent();
 
     public ContentType contentType { get; set; }
 
-    public int characterLimit { get; set; }
-
     public Text textComponent { get; set; }
 
+    // The text, shown by textComponent. Nothing listens for changes here, so SetTextWithoutNotify is the same.
     public string text
     {
       get => m_Text;
       set
       {
-        string v = value ?? "";
-        if (characterLimit > 0 && v.Length > characterLimit)
-        {
-          v = v.Substring(0, characterLimit);
-        }
-        if (v == m_Text)
-        {
-          return;
-        }
-        m_Text = v;
+        m_Text = value ?? "";
         if (textComponent)
         {
-          textComponent.text = v;
+          textComponent.text = m_Text;
         }
-        onValueChanged.Invoke(v);
       }
     }
 
     public void SetTextWithoutNotify(string value)
     {
-      m_Text = value ?? "";
-      if (textComponent)
-      {
-        textComponent.text = m_Text;
-      }
+      text = value;
     }
 
     // Ends editing: listeners of onEndEdit get the text.
@@ -416,11 +320,11 @@ namespace UnityEngine.UI
   }
 
   // Clips its children to its rect when drawn (nothing is drawn here).
-  public class RectMask2D : UIBehaviour
+  public class RectMask2D : MonoBehaviour
   {
   }
 
-  public class GraphicRaycaster : UIBehaviour
+  public class GraphicRaycaster : MonoBehaviour
   {
   }
 }
