@@ -1,4 +1,4 @@
-// Stand-in for TextMesh Pro (TMPro): TMP_Text, TextMeshProUGUI, TMP_FontAsset and their enums; text is stored, not drawn.
+// Stand-in for TextMesh Pro (TMPro): TextMeshProUGUI, TMP_FontAsset, ShaderUtilities and the two enums; text is stored, not drawn.
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -28,9 +28,9 @@ namespace TMPro
     PreserveWhitespaceNoWrap
   }
 
+  // Only the type of TextMeshProUGUI.font; nothing here makes one.
   public class TMP_FontAsset : ScriptableObject
   {
-    public Material material;
   }
 
   public static class ShaderUtilities
@@ -38,41 +38,29 @@ namespace TMPro
     public static int ID_FaceDilate = Shader.PropertyToID("_FaceDilate");
   }
 
-  public abstract class TMP_Text : MaskableGraphic
+  public class TextMeshProUGUI : MaskableGraphic
   {
     private Material m_fontMaterial;
 
     public string text { get; set; }
 
-    public float fontSize { get; set; } = 36f;
+    public float fontSize { get; set; }
 
-    public TextAlignmentOptions alignment { get; set; } = TextAlignmentOptions.TopLeft;
+    public TextAlignmentOptions alignment { get; set; }
 
-    public TextWrappingModes textWrappingMode { get; set; } = TextWrappingModes.Normal;
+    public TextWrappingModes textWrappingMode { get; set; }
 
     public TMP_FontAsset font { get; set; }
 
-    // Like TMP: the first read gives this text its own copy of the font's material.
+    // Like TMP: the first read gives this text its own material.
     public Material fontMaterial
     {
-      get
-      {
-        if (m_fontMaterial is null)
-        {
-          Material source = font?.material;
-          m_fontMaterial = source ? new Material(source) : new Material((Shader)null) { name = "TMP font material" };
-        }
-        return m_fontMaterial;
-      }
+      get => m_fontMaterial ??= new Material { name = "TMP font material" };
       set => m_fontMaterial = value;
     }
 
-    public Color32 outlineColor { get; set; } = new Color32(0, 0, 0, 255);
+    public Color32 outlineColor { get; set; }
 
     public float outlineWidth { get; set; }
-  }
-
-  public class TextMeshProUGUI : TMP_Text
-  {
   }
 }
