@@ -1,4 +1,5 @@
-// Stand-in for Unity's rendering types: Renderer, Material, Texture2D, Light, ParticleSystem, Animator, Canvas, Gizmos (UnityEngine); nothing is drawn.
+// Stand-in for Unity's rendering types: Renderer, MeshRenderer, Shader, Material, Texture, Texture2D, Light, ParticleSystem, Animator,
+// Canvas, CanvasRenderer, Gizmos and their enums (UnityEngine); nothing is drawn.
 using System;
 using System.Collections.Generic;
 using StbImageSharp;
@@ -28,8 +29,8 @@ namespace UnityEngine
 
   public class Renderer : Component
   {
-    internal Material[] m_materials = new Material[0];
-    internal bool m_instanced;
+    private Material[] m_materials = new Material[0];
+    private bool m_instanced;
 
     public bool enabled { get; set; } = true;
 
@@ -60,7 +61,6 @@ namespace UnityEngine
         Instance();
         return sharedMaterial;
       }
-      set => sharedMaterial = value;
     }
 
     private void Instance()
@@ -113,44 +113,31 @@ namespace UnityEngine
     }
   }
 
-  // A material is just its named properties. Bundle JSON sets them through the fields
-  // "floats", "colors" and "textures" (name -> value), e.g. "floats": { "_RippleDistance": 1 }.
+  // A material is its main texture and its named float and colour properties. Bundle JSON sets them through
+  // "mainTexture" and the fields "floats" and "colors" (name -> value), e.g. "floats": { "_RippleDistance": 1 }.
   public class Material : Object
   {
     internal Dictionary<string, float> floats = new Dictionary<string, float>();
     internal Dictionary<string, Color> colors = new Dictionary<string, Color>();
-    internal Dictionary<string, Texture> textures = new Dictionary<string, Texture>();
 
     internal Material()
     {
       name = "";
     }
 
-    public Material(Shader shader) : this()
-    {
-      this.shader = shader;
-    }
-
-    public Material(Material source) : this()
+    public Material(Material source)
     {
       name = source.name;
-      shader = source.shader;
+      mainTexture = source.mainTexture;
       floats = new Dictionary<string, float>(source.floats);
       colors = new Dictionary<string, Color>(source.colors);
-      textures = new Dictionary<string, Texture>(source.textures);
     }
 
-    public Shader shader { get; set; }
-
-    public Texture mainTexture
-    {
-      get => GetTexture("_MainTex");
-      set => SetTexture("_MainTex", value);
-    }
+    public Texture mainTexture { get; set; }
 
     public bool HasProperty(string name)
     {
-      return floats.ContainsKey(name) || colors.ContainsKey(name) || textures.ContainsKey(name);
+      return floats.ContainsKey(name) || colors.ContainsKey(name);
     }
 
     public void SetFloat(string name, float value) => floats[name] = value;
@@ -160,10 +147,6 @@ namespace UnityEngine
     public float GetFloat(string name) => floats.TryGetValue(name, out float v) ? v : 0f;
 
     public void SetColor(string name, Color value) => colors[name] = value;
-
-    public void SetTexture(string name, Texture value) => textures[name] = value;
-
-    public Texture GetTexture(string name) => textures.TryGetValue(name, out Texture t) ? t : null;
   }
 
   public class Texture : Object
@@ -172,9 +155,9 @@ namespace UnityEngine
 
     public int anisoLevel { get; set; } = 1;
 
-    public virtual int width { get; set; }
+    public int width { get; set; }
 
-    public virtual int height { get; set; }
+    public int height { get; set; }
   }
 
   public class Texture2D : Texture
@@ -192,11 +175,6 @@ namespace UnityEngine
 
     // Decodes PNG/JPG/... with StbImageSharp; the texture takes the image's size. False for data that is no image.
     public bool LoadImage(byte[] data)
-    {
-      return LoadImage(data, false);
-    }
-
-    public bool LoadImage(byte[] data, bool markNonReadable)
     {
       if (data == null || data.Length == 0)
       {
@@ -231,11 +209,11 @@ namespace UnityEngine
 
   public class Animator : Behaviour
   {
-    internal readonly Dictionary<string, object> m_parameters = new Dictionary<string, object>();
+    private readonly Dictionary<string, bool> m_bools = new Dictionary<string, bool>();
 
-    public bool GetBool(string name) => m_parameters.TryGetValue(name, out object v) && v is bool b && b;
+    public bool GetBool(string name) => m_bools.TryGetValue(name, out bool b) && b;
 
-    public void SetBool(string name, bool value) => m_parameters[name] = value;
+    public void SetBool(string name, bool value) => m_bools[name] = value;
   }
 
   public sealed class Canvas : Behaviour
