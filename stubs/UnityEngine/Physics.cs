@@ -79,15 +79,14 @@ namespace UnityEngine
 
   public static class Physics
   {
-    public static bool queriesHitTriggers { get; set; } = true;
-
+    // Triggers count unless the query says Ignore (UseGlobal: Unity's default, queries hit triggers).
     private static List<Collider> Overlap(Vector3 position, float radius, int layerMask, QueryTriggerInteraction q)
     {
-      bool triggers = q == QueryTriggerInteraction.Collide || (q == QueryTriggerInteraction.UseGlobal && queriesHitTriggers);
+      bool triggers = q != QueryTriggerInteraction.Ignore;
       var hits = new List<Collider>();
       foreach (Collider c in EngineLoop.SceneObjects<Collider>(false))
       {
-        if (!c.enabled || (c.isTrigger && !triggers) || (layerMask & (1 << c.gameObject.layer)) == 0)
+        if ((c.isTrigger && !triggers) || (layerMask & (1 << c.gameObject.layer)) == 0)
         {
           continue;
         }
@@ -99,12 +98,12 @@ namespace UnityEngine
       return hits;
     }
 
-    public static Collider[] OverlapSphere(Vector3 position, float radius, int layerMask = -1, QueryTriggerInteraction queryTriggerInteraction = QueryTriggerInteraction.UseGlobal)
+    public static Collider[] OverlapSphere(Vector3 position, float radius, int layerMask)
     {
-      return Overlap(position, radius, layerMask, queryTriggerInteraction).ToArray();
+      return Overlap(position, radius, layerMask, QueryTriggerInteraction.UseGlobal).ToArray();
     }
 
-    public static int OverlapSphereNonAlloc(Vector3 position, float radius, Collider[] results, int layerMask = -1, QueryTriggerInteraction queryTriggerInteraction = QueryTriggerInteraction.UseGlobal)
+    public static int OverlapSphereNonAlloc(Vector3 position, float radius, Collider[] results, int layerMask, QueryTriggerInteraction queryTriggerInteraction)
     {
       List<Collider> hits = Overlap(position, radius, layerMask, queryTriggerInteraction);
       int n = Math.Min(hits.Count, results.Length);
@@ -118,11 +117,7 @@ namespace UnityEngine
 
   public class Collider : Component
   {
-    public bool enabled { get; set; } = true;
-
     public bool isTrigger { get; set; }
-
-    public Rigidbody attachedRigidbody => GetComponentInParent<Rigidbody>(true);
   }
 
   public class BoxCollider : Collider
@@ -150,19 +145,16 @@ namespace UnityEngine
   // What OnCollisionEnter/Exit receive; the tests build one with the collider that touched.
   public class Collision
   {
-    public Collision()
-    {
-    }
+    private readonly Collider m_collider;
 
     internal Collision(Collider other)
     {
-      collider = other;
+      m_collider = other;
     }
 
-    public Collider collider { get; internal set; }
+    public Transform transform => m_collider ? m_collider.transform : null;
 
-    public Transform transform => collider ? collider.transform : null;
-
-    public Rigidbody rigidbody => collider ? collider.attachedRigidbody : null;
+    // The collider's attached rigidbody: the nearest one on it or above it.
+    public Rigidbody rigidbody => m_collider ? m_collider.GetComponentInParent<Rigidbody>(true) : null;
   }
 }
