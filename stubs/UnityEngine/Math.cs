@@ -59,19 +59,11 @@ namespace UnityEngine
       this.z = z;
     }
 
-    public Vector3(float x, float y)
-    {
-      this.x = x;
-      this.y = y;
-      z = 0f;
-    }
-
     public static Vector3 zero => new Vector3(0f, 0f, 0f);
     public static Vector3 one => new Vector3(1f, 1f, 1f);
     public static Vector3 up => new Vector3(0f, 1f, 0f);
     public static Vector3 right => new Vector3(1f, 0f, 0f);
     public static Vector3 forward => new Vector3(0f, 0f, 1f);
-    public static Vector3 back => new Vector3(0f, 0f, -1f);
 
     public float sqrMagnitude => x * x + y * y + z * z;
     public float magnitude => (float)Math.Sqrt(sqrMagnitude);
@@ -111,7 +103,7 @@ namespace UnityEngine
     public override string ToString() => string.Format(CultureInfo.InvariantCulture, "({0:F2}, {1:F2}, {2:F2})", x, y, z);
   }
 
-  public struct Quaternion : IEquatable<Quaternion>
+  public struct Quaternion
   {
     public float x;
     public float y;
@@ -185,7 +177,6 @@ namespace UnityEngine
         }
         return new Vector3(Wrap(ex), Wrap(ey), Wrap(ez));
       }
-      set => this = Euler(value);
     }
 
     private static float Wrap(double radians)
@@ -214,14 +205,9 @@ namespace UnityEngine
       Vector3 t = Vector3.Cross(u, v) * 2f;
       return v + t * q.w + Vector3.Cross(u, t);
     }
-
-    public bool Equals(Quaternion other) => x.Equals(other.x) && y.Equals(other.y) && z.Equals(other.z) && w.Equals(other.w);
-    public override bool Equals(object obj) => obj is Quaternion q && Equals(q);
-    public override int GetHashCode() => HashCode.Combine(x, y, z, w);
-    public override string ToString() => string.Format(CultureInfo.InvariantCulture, "({0:F5}, {1:F5}, {2:F5}, {3:F5})", x, y, z, w);
   }
 
-  public struct Color : IEquatable<Color>
+  public struct Color
   {
     public float r;
     public float g;
@@ -253,14 +239,9 @@ namespace UnityEngine
     {
       return (byte)Math.Round(Mathf.Clamp01(f) * 255f);
     }
-
-    public bool Equals(Color o) => r.Equals(o.r) && g.Equals(o.g) && b.Equals(o.b) && a.Equals(o.a);
-    public override bool Equals(object obj) => obj is Color c && Equals(c);
-    public override int GetHashCode() => HashCode.Combine(r, g, b, a);
-    public override string ToString() => string.Format(CultureInfo.InvariantCulture, "RGBA({0:F3}, {1:F3}, {2:F3}, {3:F3})", r, g, b, a);
   }
 
-  public struct Color32 : IEquatable<Color32>
+  public struct Color32
   {
     public byte r;
     public byte g;
@@ -279,30 +260,21 @@ namespace UnityEngine
     {
       return new Color(c.r / 255f, c.g / 255f, c.b / 255f, c.a / 255f);
     }
-
-    public bool Equals(Color32 o) => r == o.r && g == o.g && b == o.b && a == o.a;
-    public override bool Equals(object obj) => obj is Color32 c && Equals(c);
-    public override int GetHashCode() => HashCode.Combine(r, g, b, a);
-    public override string ToString() => "RGBA(" + r + ", " + g + ", " + b + ", " + a + ")";
   }
 
-  public struct Rect : IEquatable<Rect>
+  public struct Rect
   {
     public float x;
     public float y;
     public float width;
     public float height;
 
-    public Rect(float x, float y, float width, float height)
+    public Rect(Vector2 position, Vector2 size)
     {
-      this.x = x;
-      this.y = y;
-      this.width = width;
-      this.height = height;
-    }
-
-    public Rect(Vector2 position, Vector2 size) : this(position.x, position.y, size.x, size.y)
-    {
+      x = position.x;
+      y = position.y;
+      width = size.x;
+      height = size.y;
     }
 
     public Vector2 size => new Vector2(width, height);
@@ -311,11 +283,6 @@ namespace UnityEngine
     public float xMax => Math.Max(x, x + width);
     public float yMin => Math.Min(y, y + height);
     public float yMax => Math.Max(y, y + height);
-
-    public bool Equals(Rect o) => x.Equals(o.x) && y.Equals(o.y) && width.Equals(o.width) && height.Equals(o.height);
-    public override bool Equals(object obj) => obj is Rect r && Equals(r);
-    public override int GetHashCode() => HashCode.Combine(x, y, width, height);
-    public override string ToString() => string.Format(CultureInfo.InvariantCulture, "(x:{0:F2}, y:{1:F2}, width:{2:F2}, height:{3:F2})", x, y, width, height);
   }
 
   public static class Mathf
