@@ -3,7 +3,7 @@ using System;
 using System.Runtime.CompilerServices;
 using UnityEngine;
 
-public class Container : MonoBehaviour, Hoverable, Interactable
+public class Container : MonoBehaviour
 {
   public enum PrivacySetting
   {
@@ -16,7 +16,6 @@ public class Container : MonoBehaviour, Hoverable, Interactable
   public int m_width = 3;
   public int m_height = 2;
   public PrivacySetting m_privacy = PrivacySetting.Public;
-  public bool m_checkGuardStone;
   public EffectList m_openEffects = new EffectList();
   public EffectList m_closeEffects = new EffectList();
   public ZNetView m_nview;
@@ -95,17 +94,10 @@ public class Container : MonoBehaviour, Hoverable, Interactable
     }
   }
 
+  // Public containers open for everyone; the others (private, group) only for their creator.
   public bool CheckAccess(long playerID)
   {
-    switch (m_privacy)
-    {
-      case PrivacySetting.Public:
-        return true;
-      case PrivacySetting.Private:
-        return m_piece == null || m_piece.GetCreator() == playerID;
-      default:
-        return m_piece == null || m_piece.GetCreator() == playerID;
-    }
+    return m_privacy == PrivacySetting.Public || m_piece == null || m_piece.GetCreator() == playerID;
   }
 
   [MethodImpl(MethodImplOptions.NoInlining)]
@@ -114,8 +106,6 @@ public class Container : MonoBehaviour, Hoverable, Interactable
     return Localization.instance.Localize(m_name + "\n[<color=yellow><b>$KEY_Use</b></color>] $piece_container_open");
   }
 
-  public string GetHoverName() => m_name;
-
   // Opens the container in the inventory screen, unless someone else has it open or access is denied.
   [MethodImpl(MethodImplOptions.NoInlining)]
   public bool Interact(Humanoid character, bool hold, bool alt)
@@ -123,7 +113,7 @@ public class Container : MonoBehaviour, Hoverable, Interactable
     if (hold) return false;
     if (m_nview == null || !m_nview.IsValid()) return false;
     long playerID = character is Player player ? player.GetPlayerID() : 0L;
-    if (!CheckAccess(playerID) || (m_checkGuardStone && !PrivateArea.CheckAccess(transform.position)))
+    if (!CheckAccess(playerID))
     {
       character?.Message(MessageHud.MessageType.Center, "$msg_cantopen");
       return true;
@@ -139,8 +129,6 @@ public class Container : MonoBehaviour, Hoverable, Interactable
     else gui.Show(this);
     return true;
   }
-
-  public bool UseItem(Humanoid user, ItemDrop.ItemData item) => false;
 }
 
 public class InventoryGui : MonoBehaviour
