@@ -11,9 +11,6 @@ public class EffectList
   {
     public GameObject m_prefab;
     public bool m_enabled = true;
-    public int m_variant = -1;
-    public bool m_attach;
-    public bool m_scale;
   }
 
   public EffectData[] m_effectPrefabs = new EffectData[0];
@@ -28,10 +25,7 @@ public class EffectList
     foreach (var data in m_effectPrefabs)
     {
       if (data == null || !data.m_enabled || data.m_prefab == null) continue;
-      if (variant >= 0 && data.m_variant >= 0 && data.m_variant != variant) continue;
       GameObject go = UnityEngine.Object.Instantiate(data.m_prefab, basePos, baseRot);
-      if (data.m_attach && baseParent != null) go.transform.SetParent(baseParent);
-      if (data.m_scale && scale != 1f) go.transform.localScale = Vector3.one * scale;
       lock (s_created) s_created.Add(data.m_prefab.name);
       made.Add(go);
     }
@@ -104,10 +98,12 @@ public class EffectArea : MonoBehaviour
   // The area's reach around its position (the game's trigger collider).
   public float m_radius = 5f;
   public List<Character> m_collidedWithCharacter = new List<Character>();
+  private SphereCollider m_sphere;
 
   public void Awake()
   {
     if (!string.IsNullOrEmpty(m_statusEffect)) m_statusEffectHash = m_statusEffect.GetStableHashCode();
+    m_sphere = GetComponent<SphereCollider>();
   }
 
   public void OnEnable()
@@ -126,11 +122,7 @@ public class EffectArea : MonoBehaviour
   }
 
   // The reach: a SphereCollider's radius when the area has one, else m_radius.
-  public float GetRadius()
-  {
-    var sphere = GetComponent<SphereCollider>();
-    return sphere != null ? sphere.radius : m_radius;
-  }
+  public float GetRadius() => m_sphere != null ? m_sphere.radius : m_radius;
 
   public bool Contains(Vector3 point, float radius = 0f)
   {
@@ -165,7 +157,6 @@ public class EffectArea : MonoBehaviour
       if (character == null || m_collidedWithCharacter.Contains(character)) continue;
       if (Contains(character.transform.position)) m_collidedWithCharacter.Add(character);
     }
-    if (m_statusEffectHash == 0 && !string.IsNullOrEmpty(m_statusEffect)) m_statusEffectHash = m_statusEffect.GetStableHashCode();
     if (m_statusEffectHash == 0) return;
     foreach (var character in m_collidedWithCharacter)
     {
