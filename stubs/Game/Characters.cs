@@ -19,7 +19,7 @@ public class Character : MonoBehaviour
   {
     m_nview = GetComponent<ZNetView>();
     if (m_nview != null) m_nview.EnsureZDO();
-    m_seman = new SEMan(this, m_nview);
+    m_seman = new SEMan(m_nview);
     if (!s_characters.Contains(this)) s_characters.Add(this);
   }
 
@@ -435,30 +435,25 @@ public class Skills : MonoBehaviour
 
 public class SEMan
 {
-  public Character m_character;
   public ZNetView m_nview;
   public List<StatusEffect> m_statusEffects = new List<StatusEffect>();
 
-  public SEMan(Character character, ZNetView nview)
+  public SEMan(ZNetView nview)
   {
-    m_character = character;
     m_nview = nview;
   }
 
-  public StatusEffect AddStatusEffect(int nameHash, bool resetTime = false, int itemLevel = 0, float skillLevel = 0f)
+  // The effect this character already has, else the object database's (the overload below handles both).
+  public StatusEffect AddStatusEffect(int nameHash, bool resetTime = false)
   {
     if (nameHash == 0) return null;
-    var existing = GetStatusEffect(nameHash);
-    if (existing != null)
-    {
-      if (resetTime) existing.ResetTime();
-      return existing;
-    }
-    var se = ObjectDB.instance != null ? ObjectDB.instance.GetStatusEffect(nameHash) : null;
-    return se != null ? AddStatusEffect(se, resetTime, itemLevel, skillLevel) : null;
+    var se = GetStatusEffect(nameHash);
+    if (se == null && ObjectDB.instance != null) se = ObjectDB.instance.GetStatusEffect(nameHash);
+    return AddStatusEffect(se, resetTime);
   }
 
-  public StatusEffect AddStatusEffect(StatusEffect statusEffect, bool resetTime = false, int itemLevel = 0, float skillLevel = 0f)
+  // An effect the character has already gets its time reset (when asked); otherwise a copy starts at time 0.
+  public StatusEffect AddStatusEffect(StatusEffect statusEffect, bool resetTime = false)
   {
     if (statusEffect == null) return null;
     var existing = GetStatusEffect(statusEffect.NameHash());
@@ -468,7 +463,7 @@ public class SEMan
       return existing;
     }
     var clone = statusEffect.Clone();
-    clone.Setup(m_character);
+    clone.ResetTime();
     m_statusEffects.Add(clone);
     return clone;
   }
@@ -486,16 +481,8 @@ public class SEMan
 
   public bool RemoveStatusEffect(int nameHash, bool quiet = false)
   {
-    for (int i = 0; i < m_statusEffects.Count; i++)
-    {
-      var se = m_statusEffects[i];
-      if (se != null && se.NameHash() == nameHash)
-      {
-        m_statusEffects.RemoveAt(i);
-        return true;
-      }
-    }
-    return false;
+    var se = GetStatusEffect(nameHash);
+    return se != null && m_statusEffects.Remove(se);
   }
 
   // Time passes for every effect; finished ones are removed.

@@ -38,18 +38,9 @@ public class StatusEffect : ScriptableObject
   public string m_name = "";
   public float m_ttl;
   public float m_time;
-  public Character m_character;
-  public EffectList m_startEffects = new EffectList();
 
   // The hash of the asset's name, as the game keys status effects.
   public int NameHash() => (name ?? "").GetStableHashCode();
-
-  public virtual void Setup(Character character)
-  {
-    m_character = character;
-    m_time = 0f;
-    if (character != null) m_startEffects?.Create(character.transform.position, character.transform.rotation, character.transform);
-  }
 
   public virtual void UpdateStatusEffect(float dt)
   {
