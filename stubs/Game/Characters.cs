@@ -103,7 +103,6 @@ public class Player : Humanoid
   // Building.
   public GameObject m_placementGhost;
   public Piece m_buildPiece;
-  public PieceTable m_buildPieces;
   public bool m_noPlacementCost;
 
   // Teleporting.
@@ -176,8 +175,6 @@ public class Player : Humanoid
     return best;
   }
 
-  public float GetMaxCarryWeight() => m_maxCarryWeight;
-
   public float GetTotalWeight()
   {
     float weight = 0f;
@@ -186,7 +183,7 @@ public class Player : Humanoid
     return weight;
   }
 
-  public bool IsEncumbered() => GetTotalWeight() > GetMaxCarryWeight();
+  public bool IsEncumbered() => GetTotalWeight() > m_maxCarryWeight;
 
   [MethodImpl(MethodImplOptions.NoInlining)]
   public void OnSpawned(bool spawnValkyrie)
@@ -223,31 +220,15 @@ public class Player : Humanoid
     Message(MessageHud.MessageType.TopLeft, "$msg_added " + item.m_shared.m_name, amount);
   }
 
-  // Number keys 1-8 use the item in that slot of the inventory's first row.
+  // Number keys 1-8 use the item in that slot of the inventory's first row: a consumable is eaten (one of
+  // the stack); other items are left as they are.
   [MethodImpl(MethodImplOptions.NoInlining)]
   public void UseHotbarItem(int index)
   {
     var item = m_inventory?.GetItemAt(index - 1, 0);
-    if (item != null) UseItem(m_inventory, item, false);
-  }
-
-  // Consumables are eaten (one of the stack); equipment is (un)equipped.
-  public void UseItem(Inventory inventory, ItemDrop.ItemData item, bool fromInventoryGui)
-  {
-    if (item == null) return;
-    inventory ??= m_inventory;
-    if (item.m_shared.m_itemType == ItemDrop.ItemData.ItemType.Consumable)
-    {
-      inventory.RemoveItem(item, 1);
-      m_consumeItemEffects.Create(transform.position, Quaternion.identity);
-      if (item.m_shared.m_consumeStatusEffect != null) m_seman.AddStatusEffect(item.m_shared.m_consumeStatusEffect, true);
-    }
-    else if (item.IsEquipable())
-    {
-      item.m_equipped = !item.m_equipped;
-      if (item.m_equipped && item.m_shared.m_buildPieces != null) m_buildPieces = item.m_shared.m_buildPieces;
-      else if (!item.m_equipped && m_buildPieces == item.m_shared.m_buildPieces) m_buildPieces = null;
-    }
+    if (item == null || item.m_shared.m_itemType != ItemDrop.ItemData.ItemType.Consumable) return;
+    m_inventory.RemoveItem(item, 1);
+    m_consumeItemEffects.Create(transform.position, Quaternion.identity);
   }
 
   // Building -----------------------------------------------------------------------------------

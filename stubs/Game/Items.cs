@@ -42,7 +42,6 @@ public class ItemDrop : MonoBehaviour
       public ItemType m_itemType = ItemType.Material;
       public int m_maxStackSize = 1;
       public float m_weight = 1f;
-      public StatusEffect m_consumeStatusEffect;
       public PieceTable m_buildPieces;
     }
 
@@ -50,7 +49,6 @@ public class ItemDrop : MonoBehaviour
     public int m_stack = 1;
     public int m_quality = 1;
     public int m_worldLevel;
-    public bool m_equipped;
     public int m_gridX;
     public int m_gridY;
     public GameObject m_dropPrefab;
@@ -60,9 +58,6 @@ public class ItemDrop : MonoBehaviour
     {
       return (ItemData)MemberwiseClone();
     }
-
-    public bool IsEquipable() => m_shared.m_itemType != ItemType.Material && m_shared.m_itemType != ItemType.Consumable
-      && m_shared.m_itemType != ItemType.Trophy && m_shared.m_itemType != ItemType.Misc && m_shared.m_itemType != ItemType.Fish;
   }
 
   public ItemData m_itemData = new ItemData();
