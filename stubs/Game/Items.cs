@@ -47,7 +47,6 @@ public class ItemDrop : MonoBehaviour
 
     public SharedData m_shared = new SharedData();
     public int m_stack = 1;
-    public int m_quality = 1;
     public int m_worldLevel;
     public int m_gridX;
     public int m_gridY;
@@ -73,14 +72,7 @@ public class ItemDrop : MonoBehaviour
     m_itemData = m_itemData != null ? m_itemData.Clone() : new ItemData();
     m_nview = GetComponent<ZNetView>();
     m_spawnTime = Time.time;
-    if (m_itemData.m_dropPrefab == null || m_itemData.m_dropPrefab == gameObject)
-    {
-      string prefabName = Utils.GetPrefabName(gameObject);
-      GameObject prefab = ObjectDB.instance != null ? ObjectDB.instance.GetItemPrefab(prefabName) : null;
-      if (prefab == null && ZNetScene.instance != null) prefab = ZNetScene.instance.GetPrefab(prefabName);
-      if (prefab == null) prefab = GameContent.GetPrefab(prefabName);
-      m_itemData.m_dropPrefab = prefab;
-    }
+    if (m_itemData.m_dropPrefab == null || m_itemData.m_dropPrefab == gameObject) m_itemData.m_dropPrefab = GameContent.ResolvePrefab(Utils.GetPrefabName(gameObject));
     if (m_nview != null)
     {
       m_nview.EnsureZDO();
@@ -94,13 +86,12 @@ public class ItemDrop : MonoBehaviour
     s_instances.Remove(this);
   }
 
-  // Reads stack, quality and world level from the ZDO when they were saved.
+  // Reads stack and world level from the ZDO when they were saved.
   public void Load()
   {
     if (m_nview == null || !m_nview.IsValid()) return;
     ZDO zdo = m_nview.GetZDO();
     m_itemData.m_stack = Mathf.Min(zdo.GetInt(ZDOVars.s_stack, m_itemData.m_stack), Math.Max(1, m_itemData.m_shared.m_maxStackSize));
-    m_itemData.m_quality = zdo.GetInt(ZDOVars.s_quality, m_itemData.m_quality);
     m_itemData.m_worldLevel = zdo.GetInt(ZDOVars.s_worldLevel, m_itemData.m_worldLevel);
   }
 
@@ -109,7 +100,6 @@ public class ItemDrop : MonoBehaviour
     if (m_nview == null || !m_nview.IsValid()) return;
     ZDO zdo = m_nview.GetZDO();
     zdo.Set(ZDOVars.s_stack, m_itemData.m_stack);
-    zdo.Set(ZDOVars.s_quality, m_itemData.m_quality);
     zdo.Set(ZDOVars.s_worldLevel, m_itemData.m_worldLevel);
   }
 
@@ -217,11 +207,6 @@ public class Inventory
     return false;
   }
 
-  private static bool SameKind(ItemDrop.ItemData a, string name, int quality)
-  {
-    return a.m_shared.m_name == name && (quality < 0 || a.m_quality == quality);
-  }
-
   public int FindFreeStackSpace(string name, float worldLevel)
   {
     int free = 0;
@@ -236,15 +221,7 @@ public class Inventory
   {
     if (item == null) return false;
     if (stack <= 0) stack = item.m_stack;
-    int max = Math.Max(1, item.m_shared.m_maxStackSize);
-    int space = GetEmptySlots() * max;
-    if (max > 1)
-    {
-      foreach (var other in m_inventory)
-      {
-        if (SameKind(other, item.m_shared.m_name, item.m_quality) && other.m_stack < max) space += max - other.m_stack;
-      }
-    }
+    int space = GetEmptySlots() * Math.Max(1, item.m_shared.m_maxStackSize) + FindFreeStackSpace(item.m_shared.m_name, item.m_worldLevel);
     return space >= stack;
   }
 
@@ -261,7 +238,7 @@ public class Inventory
       foreach (var other in m_inventory)
       {
         if (left <= 0) break;
-        if (other == item || !SameKind(other, item.m_shared.m_name, item.m_quality) || other.m_stack >= max) continue;
+        if (other == item || other.m_shared.m_name != item.m_shared.m_name || other.m_stack >= max) continue;
         int move = Math.Min(left, max - other.m_stack);
         other.m_stack += move;
         left -= move;
@@ -311,7 +288,7 @@ public class Inventory
       moved.m_stack = amount;
       AddItem(moved, x, y);
     }
-    else if (SameKind(target, item.m_shared.m_name, item.m_quality) && target.m_stack + amount <= target.m_shared.m_maxStackSize)
+    else if (target.m_shared.m_name == item.m_shared.m_name && target.m_stack + amount <= target.m_shared.m_maxStackSize)
     {
       target.m_stack += amount;
       Changed();
@@ -327,20 +304,27 @@ public class Inventory
   public void MoveItemToThis(Inventory fromInventory, ItemDrop.ItemData item)
   {
     if (item == null || fromInventory == null || fromInventory == this || !fromInventory.m_inventory.Contains(item)) return;
-    int before = CountItems(item.m_shared.m_name, item.m_quality);
+    int before = CountItems(item.m_shared.m_name);
     AddItem(item.Clone());
-    fromInventory.RemoveItem(item, CountItems(item.m_shared.m_name, item.m_quality) - before);
+    fromInventory.RemoveItem(item, CountItems(item.m_shared.m_name) - before);
   }
 
   // Adds an amount of a prefab's item (the prefab needs an ItemDrop).
   public bool AddItem(GameObject prefab, int amount)
   {
+    var data = amount > 0 ? NewItem(prefab, amount) : null;
+    return data != null && AddItem(data);
+  }
+
+  // A new stack of a prefab's item (null if the prefab has no ItemDrop).
+  private static ItemDrop.ItemData NewItem(GameObject prefab, int stack)
+  {
     ItemDrop drop = prefab != null ? prefab.GetComponent<ItemDrop>() : null;
-    if (drop == null || amount <= 0) return false;
+    if (drop == null) return null;
     var data = drop.m_itemData.Clone();
     data.m_dropPrefab = prefab;
-    data.m_stack = amount;
-    return AddItem(data);
+    data.m_stack = stack;
+    return data;
   }
 
   public int CountItems(string name, int quality = -1, bool matchWorldLevel = true)
@@ -348,7 +332,7 @@ public class Inventory
     int count = 0;
     foreach (var item in m_inventory)
     {
-      if (name == null || SameKind(item, name, quality)) count += item.m_stack;
+      if (name == null || item.m_shared.m_name == name) count += item.m_stack;
     }
     return count;
   }
@@ -359,7 +343,7 @@ public class Inventory
     for (int i = m_inventory.Count - 1; i >= 0 && amount > 0; i--)
     {
       var item = m_inventory[i];
-      if (!SameKind(item, name, itemQuality)) continue;
+      if (item.m_shared.m_name != name) continue;
       int take = Math.Min(item.m_stack, amount);
       item.m_stack -= take;
       amount -= take;
@@ -391,7 +375,7 @@ public class Inventory
     Changed();
   }
 
-  // Stored as: count, then per item: prefab name, stack, quality, world level, x, y.
+  // Stored as: count, then per item: prefab name, stack, world level, x, y.
   public void Save(ZPackage pkg)
   {
     pkg.Write(m_inventory.Count);
@@ -399,7 +383,6 @@ public class Inventory
     {
       pkg.Write(item.m_dropPrefab != null ? item.m_dropPrefab.name : "");
       pkg.Write(item.m_stack);
-      pkg.Write(item.m_quality);
       pkg.Write(item.m_worldLevel);
       pkg.Write(item.m_gridX);
       pkg.Write(item.m_gridY);
@@ -414,17 +397,11 @@ public class Inventory
     {
       string prefabName = pkg.ReadString();
       int stack = pkg.ReadInt();
-      int quality = pkg.ReadInt();
       int worldLevel = pkg.ReadInt();
       int x = pkg.ReadInt();
       int y = pkg.ReadInt();
-      GameObject prefab = ObjectDB.instance != null ? ObjectDB.instance.GetItemPrefab(prefabName) : GameContent.GetPrefab(prefabName);
-      ItemDrop drop = prefab != null ? prefab.GetComponent<ItemDrop>() : null;
-      if (drop == null) continue;
-      var data = drop.m_itemData.Clone();
-      data.m_dropPrefab = prefab;
-      data.m_stack = stack;
-      data.m_quality = quality;
+      var data = NewItem(GameContent.ResolvePrefab(prefabName), stack);
+      if (data == null) continue;
       data.m_worldLevel = worldLevel;
       data.m_gridX = x;
       data.m_gridY = y;
