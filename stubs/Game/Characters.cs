@@ -356,22 +356,9 @@ public class Skills : MonoBehaviour
   public class SkillDef
   {
     public SkillType m_skill = SkillType.Swords;
-    public string m_description = "";
-    public float m_increseStep = 1f;
   }
 
-  public class Skill
-  {
-    public SkillDef m_info;
-    public float m_accumulator;
-
-    public Skill(SkillDef info)
-    {
-      m_info = info;
-    }
-  }
-
-  // Skills known to every player besides its own list: what a test or mod registers.
+  // The skills known to every player: what a test or mod registers.
   private static readonly Dictionary<SkillType, SkillDef> s_registered = new Dictionary<SkillType, SkillDef>();
 
   public static void RegisterSkill(SkillDef def)
@@ -381,37 +368,19 @@ public class Skills : MonoBehaviour
 
   public static void UnregisterSkill(SkillType type) => s_registered.Remove(type);
 
-  public List<SkillDef> m_skills = new List<SkillDef>();
-  public Dictionary<SkillType, Skill> m_skillData = new Dictionary<SkillType, Skill>();
+  // Experience per skill this player has gained.
+  public Dictionary<SkillType, float> m_skillData = new Dictionary<SkillType, float>();
 
-  public SkillDef GetSkillDef(SkillType type)
-  {
-    foreach (var def in m_skills)
-    {
-      if (def.m_skill == type) return def;
-    }
-    return s_registered.TryGetValue(type, out var registered) ? registered : null;
-  }
+  public SkillDef GetSkillDef(SkillType type) => s_registered.TryGetValue(type, out var registered) ? registered : null;
 
-  public Skill GetSkill(SkillType type)
-  {
-    if (m_skillData.TryGetValue(type, out var skill)) return skill;
-    var def = GetSkillDef(type);
-    if (def == null) return null;
-    skill = new Skill(def);
-    m_skillData[type] = skill;
-    return skill;
-  }
-
-  // Experience accumulates.
+  // Experience accumulates, for a known skill (or one already gained).
   public void RaiseSkill(SkillType type, float factor = 1f)
   {
-    var skill = GetSkill(type);
-    if (skill == null) return;
-    skill.m_accumulator += skill.m_info.m_increseStep * factor;
+    if (!m_skillData.TryGetValue(type, out float accumulator) && GetSkillDef(type) == null) return;
+    m_skillData[type] = accumulator + factor;
   }
 
-  public float GetSkillAccumulator(SkillType type) => m_skillData.TryGetValue(type, out var skill) ? skill.m_accumulator : 0f;
+  public float GetSkillAccumulator(SkillType type) => m_skillData.TryGetValue(type, out var accumulator) ? accumulator : 0f;
 }
 
 public class SEMan
@@ -491,7 +460,6 @@ public class ZSyncAnimation : MonoBehaviour
 public class BaseAI : MonoBehaviour
 {
   public ZSyncAnimation m_animator;
-  public Character m_character;
   public ZNetView m_nview;
   public Tameable m_tamable;
 
@@ -499,7 +467,6 @@ public class BaseAI : MonoBehaviour
   {
     m_animator = GetComponent<ZSyncAnimation>();
     if (m_animator == null) m_animator = gameObject.AddComponent<ZSyncAnimation>();
-    m_character = GetComponent<Character>();
     m_nview = GetComponent<ZNetView>();
     m_tamable = GetComponent<Tameable>();
   }
