@@ -113,17 +113,10 @@ public class PieceTable : MonoBehaviour
 
 public class WearNTear : MonoBehaviour
 {
-  public ZNetView m_nview;
   public Action m_onDestroyed;
   public EffectList m_destroyedEffect = new EffectList();
   public EffectList m_hitEffect = new EffectList();
   public EffectList m_switchEffect = new EffectList();
-
-  public void Awake()
-  {
-    m_nview = GetComponent<ZNetView>();
-    if (m_nview != null) m_nview.EnsureZDO();
-  }
 
   // Broken or removed: the destroy callbacks run, the break effect is made, the object goes away.
   public void Destroy()
@@ -135,59 +128,10 @@ public class WearNTear : MonoBehaviour
   }
 }
 
-public class Door : MonoBehaviour, Hoverable, Interactable
+public class Door : MonoBehaviour
 {
-  public string m_name = "door";
-  public ZNetView m_nview;
-  public ItemDrop m_keyItem;
   public EffectList m_openEffects = new EffectList();
   public EffectList m_closeEffects = new EffectList();
-  public EffectList m_lockedEffects = new EffectList();
-
-  public void Awake()
-  {
-    m_nview = GetComponent<ZNetView>();
-    if (m_nview == null || !m_nview.IsValid()) return;
-    m_nview.Register<bool>("UseDoor", RPC_UseDoor);
-  }
-
-  // 0 closed, 1 open forward, -1 open backward.
-  public int GetState() => m_nview != null && m_nview.IsValid() ? m_nview.GetZDO().GetInt(ZDOVars.s_state, 0) : 0;
-
-  public bool IsOpen() => GetState() != 0;
-
-  public bool Interact(Humanoid character, bool hold, bool alt)
-  {
-    if (hold || m_nview == null || !m_nview.IsValid()) return false;
-    if (m_keyItem != null && (character == null || character.GetInventory().CountItems(m_keyItem.m_itemData.m_shared.m_name) == 0))
-    {
-      m_lockedEffects?.Create(transform.position, transform.rotation);
-      character?.Message(MessageHud.MessageType.Center, "$msg_door_needkey");
-      return true;
-    }
-    m_nview.InvokeRPC("UseDoor", !alt);
-    return true;
-  }
-
-  public void RPC_UseDoor(long uid, bool forward)
-  {
-    if (GetState() == 0)
-    {
-      m_nview.GetZDO().Set(ZDOVars.s_state, forward ? 1 : -1);
-      m_openEffects?.Create(transform.position, transform.rotation);
-    }
-    else
-    {
-      m_nview.GetZDO().Set(ZDOVars.s_state, 0);
-      m_closeEffects?.Create(transform.position, transform.rotation);
-    }
-  }
-
-  public bool UseItem(Humanoid user, ItemDrop.ItemData item) => false;
-
-  public string GetHoverText() => Localization.instance.Localize(m_name + "\n[<color=yellow><b>$KEY_Use</b></color>] " + (IsOpen() ? "$piece_door_close" : "$piece_door_open"));
-
-  public string GetHoverName() => m_name;
 }
 
 public class Fireplace : MonoBehaviour, Hoverable, Interactable
@@ -337,57 +281,13 @@ public class Fireplace : MonoBehaviour, Hoverable, Interactable
 public class CookingStation : MonoBehaviour
 {
   public string m_name = "";
-  public ZNetView m_nview;
   public EffectList m_addEffect = new EffectList();
   public EffectList m_doneEffect = new EffectList();
-
-  public void Awake()
-  {
-    m_nview = GetComponent<ZNetView>();
-  }
 }
 
-public class Pickable : MonoBehaviour, Hoverable, Interactable
+public class Pickable : MonoBehaviour
 {
   public GameObject m_itemPrefab;
-  public int m_amount = 1;
-  public string m_overrideName = "";
-  public EffectList m_pickEffector = new EffectList();
-  public ZNetView m_nview;
-
-  public void Awake()
-  {
-    m_nview = GetComponent<ZNetView>();
-  }
-
-  public bool IsPicked() => m_nview != null && m_nview.IsValid() && m_nview.GetZDO().GetBool(ZDOVars.s_picked);
-
-  // Drops its item once; then it is picked.
-  public bool Interact(Humanoid character, bool hold, bool alt)
-  {
-    if (hold || m_nview == null || !m_nview.IsValid() || IsPicked() || m_itemPrefab == null) return false;
-    m_nview.GetZDO().Set(ZDOVars.s_picked, true);
-    m_pickEffector?.Create(transform.position, Quaternion.identity);
-    var go = Instantiate(m_itemPrefab, transform.position + Vector3.up * 0.2f, Quaternion.identity);
-    var drop = go.GetComponent<ItemDrop>();
-    if (drop != null)
-    {
-      ItemDrop.OnCreateNew(drop);
-      drop.SetStack(m_amount);
-    }
-    return true;
-  }
-
-  public bool UseItem(Humanoid user, ItemDrop.ItemData item) => false;
-
-  public string GetHoverText() => GetHoverName();
-
-  public string GetHoverName()
-  {
-    if (!string.IsNullOrEmpty(m_overrideName)) return Localization.instance.Localize(m_overrideName);
-    var drop = m_itemPrefab != null ? m_itemPrefab.GetComponent<ItemDrop>() : null;
-    return drop != null ? Localization.instance.Localize(drop.m_itemData.m_shared.m_name) : "";
-  }
 }
 
 public class Sign : MonoBehaviour, Hoverable, Interactable, TextReceiver
@@ -447,32 +347,10 @@ public class Sign : MonoBehaviour, Hoverable, Interactable, TextReceiver
 
 public class TombStone : MonoBehaviour
 {
-  public ZNetView m_nview;
-
-  public void Awake()
-  {
-    m_nview = GetComponent<ZNetView>();
-  }
 }
 
-public class Switch : MonoBehaviour, Hoverable, Interactable
+public class Switch : MonoBehaviour
 {
-  public string m_name = "";
-  public string m_hoverText = "";
-  public Func<Switch, Humanoid, ItemDrop.ItemData, bool> m_onUse;
-  public Func<string> m_onHover;
-
-  public bool Interact(Humanoid character, bool hold, bool alt)
-  {
-    if (hold || m_onUse == null) return false;
-    return m_onUse(this, character, null);
-  }
-
-  public bool UseItem(Humanoid user, ItemDrop.ItemData item) => m_onUse != null && m_onUse(this, user, item);
-
-  public string GetHoverText() => m_onHover != null ? m_onHover() : Localization.instance.Localize(m_hoverText);
-
-  public string GetHoverName() => m_name;
 }
 
 // Keeps a light's range at its base value (the game also fades it with camera distance).
