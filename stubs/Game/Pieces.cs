@@ -134,7 +134,7 @@ public class Door : MonoBehaviour
   public EffectList m_closeEffects = new EffectList();
 }
 
-public class Fireplace : MonoBehaviour, Hoverable, Interactable
+public class Fireplace : MonoBehaviour
 {
   public const int StateOn = 1;
   public const int StateOff = 2;
@@ -145,7 +145,6 @@ public class Fireplace : MonoBehaviour, Hoverable, Interactable
   public EffectList m_fuelAddedEffects = new EffectList();
   public bool m_infiniteFuel;
   public bool m_canTurnOff;
-  public bool m_canRefill = true;
   public float m_maxFuel = 10f;
   public float m_startFuel = 3f;
   public float m_secPerFuel = 3f;
@@ -160,7 +159,6 @@ public class Fireplace : MonoBehaviour, Hoverable, Interactable
     if (m_nview == null || !m_nview.IsValid()) return;
     var zdo = m_nview.GetZDO();
     if (zdo.GetFloat(ZDOVars.s_fuel, -1f) < 0f) zdo.Set(ZDOVars.s_fuel, m_startFuel);
-    m_nview.Register("RPC_AddFuel", RPC_AddFuel);
     m_nview.Register("RPC_ToggleOn", RPC_ToggleOn);
     UpdateFireplace();
   }
@@ -192,8 +190,6 @@ public class Fireplace : MonoBehaviour, Hoverable, Interactable
 
   public bool IsLit() => m_nview != null && m_nview.IsValid() && m_nview.GetZDO().GetInt(ZDOVars.s_state, StateOn) == StateOn;
 
-  public bool IsBurning() => IsLit() && (m_infiniteFuel || GetFuel() > 0f);
-
   public void Update()
   {
     UpdateFireplace();
@@ -203,23 +199,15 @@ public class Fireplace : MonoBehaviour, Hoverable, Interactable
   private void UpdateFireplace()
   {
     if (m_nview == null || !m_nview.IsValid()) return;
-    if (m_nview.IsOwner() && !m_infiniteFuel && IsLit())
-    {
-      float fuel = GetFuel();
-      if (fuel > 0f) SetFuel(Mathf.Max(0f, fuel - Time.deltaTime / Mathf.Max(0.001f, m_secPerFuel)));
-    }
-    bool burning = IsBurning();
-    if (m_burningArea != null && m_burningArea.gameObject.activeSelf != burning) m_burningArea.gameObject.SetActive(burning);
-  }
-
-  public void RPC_AddFuel(long sender)
-  {
-    if (!m_nview.IsOwner()) return;
+    bool lit = IsLit();
     float fuel = GetFuel();
-    if (fuel > m_maxFuel - 1f) return;
-    SetFuel(fuel + 1f);
-    m_fuelAddedEffects?.Create(transform.position, transform.rotation);
-    UpdateFireplace();
+    if (lit && !m_infiniteFuel && fuel > 0f && m_nview.IsOwner())
+    {
+      fuel = Mathf.Max(0f, fuel - Time.deltaTime / Mathf.Max(0.001f, m_secPerFuel));
+      SetFuel(fuel);
+    }
+    bool burning = lit && (m_infiniteFuel || fuel > 0f);
+    if (m_burningArea != null && m_burningArea.gameObject.activeSelf != burning) m_burningArea.gameObject.SetActive(burning);
   }
 
   // Flips lit/unlit.
@@ -230,52 +218,6 @@ public class Fireplace : MonoBehaviour, Hoverable, Interactable
     zdo.Set(ZDOVars.s_state, zdo.GetInt(ZDOVars.s_state, StateOn) == StateOn ? StateOff : StateOn);
     UpdateFireplace();
   }
-
-  public bool Interact(Humanoid user, bool hold, bool alt)
-  {
-    if (hold || m_nview == null || !m_nview.IsValid()) return false;
-    if (alt && m_canTurnOff)
-    {
-      m_nview.InvokeRPC("RPC_ToggleOn");
-      return true;
-    }
-    if (m_infiniteFuel || !m_canRefill || m_fuelItem == null) return false;
-    return AddFuelFrom(user);
-  }
-
-  // Only this fireplace's fuel item is accepted.
-  public bool UseItem(Humanoid user, ItemDrop.ItemData item)
-  {
-    if (item == null || m_fuelItem == null || m_infiniteFuel || !m_canRefill) return false;
-    if (item.m_shared.m_name != m_fuelItem.m_itemData.m_shared.m_name)
-    {
-      user?.Message(MessageHud.MessageType.Center, "$msg_wrongitem");
-      return true;
-    }
-    return AddFuelFrom(user);
-  }
-
-  private bool AddFuelFrom(Humanoid user)
-  {
-    string fuelName = m_fuelItem.m_itemData.m_shared.m_name;
-    if (user == null || user.GetInventory().CountItems(fuelName) == 0)
-    {
-      user?.Message(MessageHud.MessageType.Center, "$msg_outof " + fuelName);
-      return false;
-    }
-    if (GetFuel() > m_maxFuel - 1f)
-    {
-      user.Message(MessageHud.MessageType.Center, "$msg_cantaddmore");
-      return false;
-    }
-    user.GetInventory().RemoveItem(fuelName, 1);
-    m_nview.InvokeRPC("RPC_AddFuel");
-    return true;
-  }
-
-  public string GetHoverText() => Localization.instance.Localize(m_name + " ( $piece_fire_fuel " + Mathf.CeilToInt(GetFuel()) + "/" + (int)m_maxFuel + " )");
-
-  public string GetHoverName() => m_name;
 }
 
 public class CookingStation : MonoBehaviour
