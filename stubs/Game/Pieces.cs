@@ -232,21 +232,17 @@ public class Pickable : MonoBehaviour
   public GameObject m_itemPrefab;
 }
 
-public class Sign : MonoBehaviour, Hoverable, Interactable, TextReceiver
+public class Sign : MonoBehaviour, TextReceiver
 {
   public TextMeshProUGUI m_textWidget;
   public string m_name = "$piece_sign";
   public string m_defaultText = "Sign";
   public int m_characterLimit = 50;
   public ZNetView m_nview;
-  private string m_currentText;
 
   public void Awake()
   {
     m_nview = GetComponent<ZNetView>();
-    if (m_textWidget == null) m_textWidget = GetComponentInChildren<TextMeshProUGUI>(true);
-    UpdateText();
-    if (m_nview != null && m_nview.IsValid()) InvokeRepeating(nameof(UpdateText), 2f, 2f);
   }
 
   public string GetText()
@@ -260,16 +256,6 @@ public class Sign : MonoBehaviour, Hoverable, Interactable, TextReceiver
     if (m_nview == null || !m_nview.IsValid()) return;
     m_nview.ClaimOwnership();
     m_nview.GetZDO().Set(ZDOVars.s_text, text ?? "");
-    UpdateText();
-  }
-
-  // Shows the stored text on the widget.
-  public void UpdateText()
-  {
-    string text = GetText();
-    if (m_currentText == text && m_textWidget != null && m_textWidget.text == text) return;
-    m_currentText = text;
-    if (m_textWidget != null) m_textWidget.text = text;
   }
 
   public bool Interact(Humanoid character, bool hold, bool alt)
@@ -279,12 +265,6 @@ public class Sign : MonoBehaviour, Hoverable, Interactable, TextReceiver
     TextInput.instance.RequestText(this, "$piece_sign_input", m_characterLimit);
     return true;
   }
-
-  public bool UseItem(Humanoid user, ItemDrop.ItemData item) => false;
-
-  public string GetHoverText() => Localization.instance.Localize("\"" + GetText() + "\"\n[<color=yellow><b>$KEY_Use</b></color>] $piece_use");
-
-  public string GetHoverName() => "";
 }
 
 public class TombStone : MonoBehaviour
