@@ -54,7 +54,6 @@ public static class ZDOVars
   public static int s_authorDisplayName = "authorDisplayName".GetStableHashCode();
   public static int s_tamedTime = "TameLastFeeding".GetStableHashCode();
   public static int s_tamed = "tamed".GetStableHashCode();
-  public static int s_enabled = "enabled".GetStableHashCode();
 }
 
 // A network package: values written in order and read back in the same order (binary, real round trip).

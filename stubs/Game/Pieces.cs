@@ -29,11 +29,8 @@ public class Piece : MonoBehaviour
     public bool m_recover = true;
   }
 
-  public static readonly List<Piece> s_allPieces = new List<Piece>();
-
   public string m_name = "";
   public string m_description = "";
-  public bool m_enabled = true;
   public PieceCategory m_category = PieceCategory.Misc;
   public CraftingStation m_craftingStation;
   public Requirement[] m_resources = new Requirement[0];
@@ -44,13 +41,6 @@ public class Piece : MonoBehaviour
   public void Awake()
   {
     m_nview = GetComponent<ZNetView>();
-    if (m_nview != null) m_nview.EnsureZDO();
-    if (!s_allPieces.Contains(this)) s_allPieces.Add(this);
-  }
-
-  public void OnDestroy()
-  {
-    s_allPieces.Remove(this);
   }
 
   public long GetCreator() => m_nview != null && m_nview.IsValid() ? m_nview.GetZDO().GetLong(ZDOVars.s_creator, 0L) : 0L;
@@ -71,36 +61,20 @@ public class PieceTable : MonoBehaviour
   // One list per entry of m_categories, in that order.
   public List<List<Piece>> m_availablePiecesByCategory = new List<List<Piece>>();
 
-  public int GetCategoryIndex(Piece.PieceCategory category)
-  {
-    int i = m_categories.IndexOf(category);
-    if (i < 0)
-    {
-      m_categories.Add(category);
-      m_categoryLabels.Add(category.ToString());
-      i = m_categories.Count - 1;
-    }
-    return i;
-  }
-
-  // Enabled pieces are listed; those the player knows (all with no placement cost or no known list)
-  // and, when hiding unavailable ones, can pay for, are available and sorted into their category.
+  // Every piece is listed (enabled); those the player knows (all with no placement cost or no known
+  // list) and, when hiding unavailable ones, can pay for, are available and sorted into their
+  // category. A piece's category is always in the table: the piece manager adds it with the piece.
   [MethodImpl(MethodImplOptions.NoInlining)]
   public void UpdateAvailable(HashSet<string> knownRecipies, Player player, bool hideUnavailable, bool noPlacementCost)
   {
     m_availablePieces.Clear();
     m_enabledPieces.Clear();
-    foreach (var prefab in m_pieces)
-    {
-      var piece = prefab != null ? prefab.GetComponent<Piece>() : null;
-      if (piece != null) GetCategoryIndex(piece.m_category);
-    }
     m_availablePiecesByCategory.Clear();
     for (int i = 0; i < m_categories.Count; i++) m_availablePiecesByCategory.Add(new List<Piece>());
     foreach (var prefab in m_pieces)
     {
       var piece = prefab != null ? prefab.GetComponent<Piece>() : null;
-      if (piece == null || !piece.m_enabled) continue;
+      if (piece == null) continue;
       m_enabledPieces.Add(piece);
       bool known = noPlacementCost || knownRecipies == null || knownRecipies.Contains(piece.m_name);
       if (!known) continue;
@@ -278,7 +252,6 @@ public class Switch : MonoBehaviour
 // Keeps a light's range at its base value (the game also fades it with camera distance).
 public class LightLod : MonoBehaviour
 {
-  public bool m_lightLod = true;
   public Light m_light;
   public float m_baseRange;
 
@@ -290,14 +263,13 @@ public class LightLod : MonoBehaviour
 
   public void Update()
   {
-    if (m_light != null && m_lightLod && m_baseRange > 0f) m_light.range = m_baseRange;
+    if (m_light != null && m_baseRange > 0f) m_light.range = m_baseRange;
   }
 }
 
-// Keeps a light's intensity around its base value (flicker amount 0 here: nothing is rendered).
+// Keeps a light's intensity at its base value (the game also flickers it; nothing is rendered here).
 public class LightFlicker : MonoBehaviour
 {
-  public float m_flickerIntensity;
   public Light m_light;
   public float m_baseIntensity = 1f;
 
@@ -309,7 +281,7 @@ public class LightFlicker : MonoBehaviour
 
   public void Update()
   {
-    if (m_light != null) m_light.intensity = m_baseIntensity * (1f + m_flickerIntensity);
+    if (m_light != null) m_light.intensity = m_baseIntensity;
   }
 }
 
@@ -318,15 +290,12 @@ public class PrivateArea : MonoBehaviour
   public static readonly List<PrivateArea> m_allAreas = new List<PrivateArea>();
 
   public float m_radius = 10f;
-  public bool m_enabledByDefault = true;
-  public ZNetView m_nview;
   public Piece m_piece;
   // Player IDs allowed besides the creator.
   public List<long> m_permitted = new List<long>();
 
   public void Awake()
   {
-    m_nview = GetComponent<ZNetView>();
     m_piece = GetComponent<Piece>();
   }
 
@@ -338,11 +307,6 @@ public class PrivateArea : MonoBehaviour
   public void OnDisable()
   {
     m_allAreas.Remove(this);
-  }
-
-  public bool IsEnabled()
-  {
-    return m_nview != null && m_nview.IsValid() ? m_nview.GetZDO().GetBool(ZDOVars.s_enabled, m_enabledByDefault) : m_enabledByDefault;
   }
 
   public void AddPermitted(long playerID)
@@ -357,18 +321,15 @@ public class PrivateArea : MonoBehaviour
 
   public bool IsInside(Vector3 point, float radius) => Vector3.Distance(transform.position, point) < m_radius + radius;
 
-  // False when an enabled ward covering the point does not permit the local player.
+  // False when a ward covering the point does not permit the local player (wards here are always on).
   public static bool CheckAccess(Vector3 point, float radius = 0f, bool flash = true, bool wardCheck = false)
   {
     long playerID = Player.m_localPlayer != null ? Player.m_localPlayer.GetPlayerID() : 0L;
-    bool access = true;
     foreach (var area in m_allAreas)
     {
-      if (area == null || !area.IsEnabled() || !area.IsInside(point, radius)) continue;
-      if (area.IsPermitted(playerID)) continue;
-      access = false;
+      if (area != null && area.IsInside(point, radius) && !area.IsPermitted(playerID)) return false;
     }
-    return access;
+    return true;
   }
 }
 
