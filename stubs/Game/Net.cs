@@ -8,7 +8,6 @@ using UnityEngine;
 // A networked object's data: typed values by int hash (string keys are hashed).
 public class ZDO
 {
-  public int m_prefab;
   public long m_owner;
   internal ZNetView m_view;
   internal readonly Dictionary<int, int> m_ints = new Dictionary<int, int>();
@@ -16,10 +15,8 @@ public class ZDO
   internal readonly Dictionary<int, float> m_floats = new Dictionary<int, float>();
   internal readonly Dictionary<int, string> m_strings = new Dictionary<int, string>();
 
-  public long GetOwner() => m_owner;
   public void SetOwner(long uid) => m_owner = uid;
   public bool IsOwner() => m_owner == ZNet.GetUID();
-  public void SetPrefab(int prefab) => m_prefab = prefab;
 
   public int GetInt(int hash, int defaultValue = 0) => m_ints.TryGetValue(hash, out var v) ? v : defaultValue;
   public int GetInt(string name, int defaultValue = 0) => GetInt(name.GetStableHashCode(), defaultValue);
@@ -59,7 +56,7 @@ public static class ZDOVars
 // A network package: values written in order and read back in the same order (binary, real round trip).
 public class ZPackage
 {
-  private MemoryStream m_stream = new MemoryStream();
+  private readonly MemoryStream m_stream = new MemoryStream();
   private BinaryWriter m_writer;
   private BinaryReader m_reader;
 
@@ -88,10 +85,6 @@ public class ZPackage
     m_writer.Flush();
     return m_stream.ToArray();
   }
-
-  public int Size() => (int)m_stream.Length;
-  public int GetPos() => (int)m_stream.Position;
-  public void SetPos(int pos) { m_writer.Flush(); m_stream.Position = pos; }
 }
 
 // A connection's RPC endpoint; here only the handle a peer is made with (the peer lives in the same process).
@@ -103,7 +96,6 @@ public class ZNetPeer
 {
   public ZRpc m_rpc;
   public long m_uid;
-  public string m_playerName = "";
   public bool m_ready;
 
   public ZNetPeer(ZRpc rpc)
@@ -150,8 +142,7 @@ public class ZNet : MonoBehaviour
     return null;
   }
 
-  // A peer introduces itself: the package holds its uid (long) and player name (string); an empty
-  // package gets a fresh uid. The peer is added (once) and ready.
+  // A peer introduces itself: the package holds its uid. The peer is added (once) and ready.
   [MethodImpl(MethodImplOptions.NoInlining)]
   public void RPC_PeerInfo(ZRpc rpc, ZPackage pkg)
   {
@@ -161,24 +152,18 @@ public class ZNet : MonoBehaviour
       peer = new ZNetPeer(rpc);
       m_peers.Add(peer);
     }
-    if (pkg != null && pkg.Size() > pkg.GetPos())
-    {
-      peer.m_uid = pkg.ReadLong();
-      if (pkg.Size() > pkg.GetPos()) peer.m_playerName = pkg.ReadString();
-    }
-    if (peer.m_uid == 0) peer.m_uid = s_nextPeerUid++;
+    peer.m_uid = pkg.ReadLong();
     peer.m_ready = true;
   }
 
-  // Test/host helper: a client connects (goes through RPC_PeerInfo like the game's handshake).
-  public ZNetPeer ConnectPeer(string playerName = "Peer", long uid = 0)
+  // Test/host helper: a client with a fresh uid connects (goes through RPC_PeerInfo like the game's
+  // handshake). The name is not kept: nothing reads a peer's name.
+  public ZNetPeer ConnectPeer(string playerName = "Peer")
   {
     var rpc = new ZRpc();
     var pkg = new ZPackage();
-    pkg.Write(uid != 0 ? uid : s_nextPeerUid++);
-    pkg.Write(playerName ?? "");
-    pkg.SetPos(0);
-    RPC_PeerInfo(rpc, pkg);
+    pkg.Write(s_nextPeerUid++);
+    RPC_PeerInfo(rpc, new ZPackage(pkg.GetArray()));
     return GetPeer(rpc);
   }
 
@@ -194,8 +179,6 @@ public class ZNetView : MonoBehaviour
 
   public ZDO m_zdo;
   private Dictionary<int, Delegate> m_functions = new Dictionary<int, Delegate>();
-
-  internal static readonly List<ZNetView> s_instances = new List<ZNetView>();
 
   // While set (placement ghosts), new views get no ZDO, so their objects stay inert.
   public static bool m_forceDisableInit;
@@ -216,28 +199,20 @@ public class ZNetView : MonoBehaviour
   // first gets it too. Assets (prefabs), ghosts and reset views get none.
   internal void EnsureZDO()
   {
+    // A copy made by Instantiate does not share its original's ZDO.
     if (m_zdo != null && m_zdo.m_view != this) m_zdo = null;
     if (m_zdo != null || m_ghost || m_reset || m_forceDisableInit) return;
     if (gameObject == null || gameObject.m_isAsset || m_destroyed) return;
     m_zdo = new ZDO();
     m_zdo.m_view = this;
     m_zdo.SetOwner(ZNet.GetUID());
-    m_zdo.SetPrefab(GetPrefabName().GetStableHashCode());
-    if (!s_instances.Contains(this)) s_instances.Add(this);
-  }
-
-  public void OnDestroy()
-  {
-    s_instances.Remove(this);
   }
 
   public bool IsValid() => GetZDO() != null;
 
   public ZDO GetZDO()
   {
-    // A copy made by Instantiate does not share its original's ZDO.
-    if (m_zdo != null && m_zdo.m_view != this) m_zdo = null;
-    if (m_zdo == null) EnsureZDO();
+    EnsureZDO();
     return m_zdo;
   }
 
@@ -255,20 +230,16 @@ public class ZNetView : MonoBehaviour
     m_zdo = null;
   }
 
-  public string GetPrefabName() => Utils.GetPrefabName(gameObject);
-
   public void Register(string name, Action<long> f) => m_functions[name.GetStableHashCode()] = f;
   public void Register<T>(string name, Action<long, T> f) => m_functions[name.GetStableHashCode()] = f;
   public void Register<T, U>(string name, Action<long, T, U> f) => m_functions[name.GetStableHashCode()] = f;
 
-  // Calls to the owner; every object is owned here, so the call is delivered at once.
-  public void InvokeRPC(string method, params object[] parameters)
-  {
-    InvokeRPC(m_zdo != null ? m_zdo.GetOwner() : ZNet.GetUID(), method, parameters);
-  }
+  // Every target (the owner, a uid or Everybody) is in this process: the registered handler runs at once.
+  public void InvokeRPC(string method, params object[] parameters) => Deliver(method, parameters);
 
-  // Every target (a uid or Everybody) is in this process: the registered handler runs at once.
-  public void InvokeRPC(long targetID, string method, params object[] parameters)
+  public void InvokeRPC(long targetID, string method, params object[] parameters) => Deliver(method, parameters);
+
+  private void Deliver(string method, object[] parameters)
   {
     if (!m_functions.TryGetValue(method.GetStableHashCode(), out var f)) return;
     var args = new object[(parameters?.Length ?? 0) + 1];
@@ -298,7 +269,6 @@ public class ZNetScene : MonoBehaviour
   public static ZNetScene instance;
 
   public List<GameObject> m_prefabs = new List<GameObject>();
-  public List<GameObject> m_nonNetViewPrefabs = new List<GameObject>();
   public Dictionary<int, GameObject> m_namedPrefabs = new Dictionary<int, GameObject>();
 
   [MethodImpl(MethodImplOptions.NoInlining)]
@@ -311,15 +281,10 @@ public class ZNetScene : MonoBehaviour
       if (known.Add(prefab)) m_prefabs.Add(prefab);
     }
     m_namedPrefabs.Clear();
-    foreach (var prefab in m_prefabs) AddNamed(prefab);
-    foreach (var prefab in m_nonNetViewPrefabs) AddNamed(prefab);
-  }
-
-  private void AddNamed(GameObject prefab)
-  {
-    if (prefab == null) return;
-    int hash = prefab.name.GetStableHashCode();
-    if (!m_namedPrefabs.ContainsKey(hash)) m_namedPrefabs.Add(hash, prefab);
+    foreach (var prefab in m_prefabs)
+    {
+      if (prefab != null) m_namedPrefabs.TryAdd(prefab.name.GetStableHashCode(), prefab);
+    }
   }
 
   public void OnDestroy()
@@ -334,18 +299,12 @@ public class ZNetScene : MonoBehaviour
   internal static GameObject FindPrefab(string name, Dictionary<int, GameObject> byHash, List<GameObject> prefabs)
   {
     if (name == null) return null;
-    var found = FindPrefab(name.GetStableHashCode(), byHash);
-    if (found != null) return found;
+    if (byHash.TryGetValue(name.GetStableHashCode(), out var found) && found != null) return found;
     foreach (var prefab in prefabs)
     {
       if (prefab != null && prefab.name == name) return prefab;
     }
     return null;
-  }
-
-  internal static GameObject FindPrefab(int hash, Dictionary<int, GameObject> byHash)
-  {
-    return byHash.TryGetValue(hash, out var prefab) && prefab != null ? prefab : null;
   }
 
   public void Destroy(GameObject go)
