@@ -51,26 +51,10 @@ public static class Utils
     BreadthFirst
   }
 
-  // Finds a descendant (not the parent itself) by name.
+  // Finds a descendant (not the parent itself) by name, depth first (the only order the project asks for).
   public static Transform FindChild(Transform aParent, string aName, IterativeSearchType searchType = IterativeSearchType.DepthFirst)
   {
     if (aParent == null) return null;
-    if (searchType == IterativeSearchType.BreadthFirst)
-    {
-      var queue = new Queue<Transform>();
-      queue.Enqueue(aParent);
-      while (queue.Count > 0)
-      {
-        var t = queue.Dequeue();
-        for (int i = 0; i < t.childCount; i++)
-        {
-          var c = t.GetChild(i);
-          if (c.name == aName) return c;
-          queue.Enqueue(c);
-        }
-      }
-      return null;
-    }
     for (int i = 0; i < aParent.childCount; i++)
     {
       var c = aParent.GetChild(i);
@@ -83,12 +67,7 @@ public static class Utils
 
   public static string GetPrefabName(GameObject gameObject)
   {
-    return GetPrefabName(gameObject != null ? gameObject.name : "");
-  }
-
-  internal static string GetPrefabName(string name)
-  {
-    if (name == null) return "";
+    string name = gameObject != null ? gameObject.name ?? "" : "";
     int i = name.IndexOf("(Clone)", StringComparison.Ordinal);
     if (i >= 0) name = name.Substring(0, i);
     return name.Trim();
@@ -196,18 +175,7 @@ public class MessageHud : MonoBehaviour
 
 public class Game : MonoBehaviour
 {
-  public static Game instance;
   public static bool isModded;
-
-  public void Awake()
-  {
-    instance = this;
-  }
-
-  public void OnDestroy()
-  {
-    if (instance == this) instance = null;
-  }
 }
 
 public class Menu : MonoBehaviour
@@ -231,9 +199,8 @@ public class Menu : MonoBehaviour
 
 public class Console : MonoBehaviour
 {
-  public static bool s_visible;
-
-  public static bool IsVisible() => s_visible;
+  // Nothing opens the game's console here.
+  public static bool IsVisible() => false;
 }
 
 public class TextInput : MonoBehaviour
@@ -256,11 +223,6 @@ public class TextInput : MonoBehaviour
   public TextReceiver m_queuedSign;
   public int m_charLimit;
 
-  public void Awake()
-  {
-    s_instance = this;
-  }
-
   public static bool IsVisible() => s_instance != null && s_instance.m_visible;
 
   public void RequestText(TextReceiver sign, string topic, int charLimit)
@@ -275,14 +237,9 @@ public class TextInput : MonoBehaviour
   {
     var receiver = m_queuedSign;
     if (text != null && m_charLimit > 0 && text.Length > m_charLimit) text = text.Substring(0, m_charLimit);
-    Hide();
-    receiver?.SetText(text);
-  }
-
-  public void Hide()
-  {
     m_visible = false;
     m_queuedSign = null;
+    receiver?.SetText(text);
   }
 }
 
