@@ -85,7 +85,6 @@ internal static class GameContent
       var found = ObjectDB.instance.GetItemPrefab(name);
       if (found != null) return found;
     }
-    if (s_bundle == null && !s_loading) Load();
-    return s_bundle != null ? s_bundle.LoadAsset<GameObject>(name) : null;
+    return GetPrefab(name);
   }
 }
