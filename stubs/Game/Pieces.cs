@@ -137,15 +137,11 @@ public class Fireplace : MonoBehaviour
     UpdateFireplace();
   }
 
+  // A copy of a fire that already has its area keeps the copied one (Instantiate points m_burningArea into the copy).
   private void CreateBurningArea()
   {
-    var existing = Utils.FindChild(transform, "_burningArea");
-    if (existing != null)
-    {
-      m_burningArea = existing.GetComponent<EffectArea>();
-      if (m_burningArea != null) return;
-    }
-    var go = existing != null ? existing.gameObject : new GameObject("_burningArea");
+    if (m_burningArea != null) return;
+    var go = new GameObject("_burningArea");
     go.transform.SetParent(transform);
     go.transform.localPosition = Vector3.zero;
     m_burningArea = go.AddComponent<EffectArea>();
