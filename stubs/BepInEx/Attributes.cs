@@ -17,12 +17,6 @@ namespace BepInEx
       System.Version parsed;
       this.Version = System.Version.TryParse(Version, out parsed) ? parsed : new Version(0, 0);
     }
-
-    internal static BepInPlugin FromType(Type type)
-    {
-      object[] found = type.GetCustomAttributes(typeof(BepInPlugin), true);
-      return found.Length > 0 ? (BepInPlugin)found[0] : null;
-    }
   }
 
   [AttributeUsage(AttributeTargets.Class, AllowMultiple = true)]
@@ -35,13 +29,9 @@ namespace BepInEx
       SoftDependency = 2
     }
 
-    public string DependencyGUID { get; protected set; }
-    public DependencyFlags Flags { get; protected set; }
-
+    // Nothing here reads the dependency: there is no loader that orders plug-ins.
     public BepInDependency(string DependencyGUID, DependencyFlags Flags = DependencyFlags.HardDependency)
     {
-      this.DependencyGUID = DependencyGUID;
-      this.Flags = Flags;
     }
   }
 }

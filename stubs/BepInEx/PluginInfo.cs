@@ -9,34 +9,12 @@ namespace BepInEx
     public BepInPlugin Metadata { get; set; }
     public BaseUnityPlugin Instance { get; set; }
     public string Location { get; set; }
-
-    public PluginInfo()
-    {
-    }
-
-    public PluginInfo(BepInPlugin metadata, BaseUnityPlugin instance, string location)
-    {
-      Metadata = metadata;
-      Instance = instance;
-      Location = location;
-    }
-
-    public override string ToString()
-    {
-      return Metadata == null ? "(unknown plugin)" : $"{Metadata.Name} {Metadata.Version}";
-    }
   }
 
   public static class Paths
   {
-    private static string s_configPath = Path.Combine(Directory.GetCurrentDirectory(), "BepInEx", "config");
-
     /// <summary>The folder of the .cfg files; the host sets it before it loads plug-ins.</summary>
-    public static string ConfigPath
-    {
-      get { return s_configPath; }
-      set { s_configPath = value; }
-    }
+    public static string ConfigPath { get; set; } = Path.Combine(Directory.GetCurrentDirectory(), "BepInEx", "config");
   }
 }
 
@@ -44,7 +22,7 @@ namespace BepInEx.Bootstrap
 {
   public static class Chainloader
   {
-    /// <summary>Loaded plug-ins by GUID; filled by the host (and by BaseUnityPlugin when the host did not).</summary>
+    /// <summary>Loaded plug-ins by GUID; filled by the host.</summary>
     public static Dictionary<string, PluginInfo> PluginInfos { get; } = new Dictionary<string, PluginInfo>();
   }
 }
