@@ -76,10 +76,10 @@ namespace BepInEx.Configuration
     /// <summary>Sets the value without raising events or saving (used when a value is taken from the file at Bind).</summary>
     internal abstract void SetQuietly(object value);
 
-    internal void OnSettingChanged(object sender)
+    internal void OnSettingChanged()
     {
-      SettingChanged?.Invoke(sender, EventArgs.Empty);
-      ConfigFile?.OnSettingChanged(sender, this);
+      SettingChanged?.Invoke(this, EventArgs.Empty);
+      ConfigFile.OnSettingChanged();
     }
 
     public void WriteDescription(TextWriter writer)
@@ -122,7 +122,7 @@ namespace BepInEx.Configuration
           return;
         }
         m_value = clamped;
-        OnSettingChanged(this);
+        OnSettingChanged();
       }
     }
 
@@ -135,11 +135,6 @@ namespace BepInEx.Configuration
     internal override void SetQuietly(object value)
     {
       m_value = (T)ClampValue(value);
-    }
-
-    public override string ToString()
-    {
-      return $"{Definition} = {GetSerializedValue()}";
     }
   }
 }

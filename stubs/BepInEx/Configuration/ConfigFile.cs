@@ -8,16 +8,6 @@ using System.Text;
 
 namespace BepInEx.Configuration
 {
-  public class SettingChangedEventArgs : EventArgs
-  {
-    public ConfigEntryBase ChangedSetting { get; }
-
-    public SettingChangedEventArgs(ConfigEntryBase changedSetting)
-    {
-      ChangedSetting = changedSetting;
-    }
-  }
-
   public class ConfigFile : IEnumerable<KeyValuePair<ConfigDefinition, ConfigEntryBase>>
   {
     private readonly object m_ioLock = new object();
@@ -38,8 +28,6 @@ namespace BepInEx.Configuration
 
     /// <summary>The file's text as last written by Save or read by the constructor/Reload (null if none).</summary>
     internal string LastKnownContent { get; private set; }
-
-    public event EventHandler<SettingChangedEventArgs> SettingChanged;
 
     public ConfigFile(string configPath, bool saveOnInit) : this(configPath, saveOnInit, null)
     {
@@ -183,8 +171,8 @@ namespace BepInEx.Configuration
     }
 
     /// <summary>
-    /// Re-reads the file. Bound entries whose value changed are set (raising their SettingChanged
-    /// and this file's SettingChanged) without saving; other values are kept as orphans.
+    /// Re-reads the file. Bound entries whose value changed are set (raising their SettingChanged)
+    /// without saving; other values are kept as orphans.
     /// </summary>
     public void Reload()
     {
@@ -251,9 +239,9 @@ namespace BepInEx.Configuration
       }
     }
 
-    internal void OnSettingChanged(object sender, ConfigEntryBase changedEntry)
+    /// <summary>Called when a bound entry's value changed.</summary>
+    internal void OnSettingChanged()
     {
-      SettingChanged?.Invoke(sender, new SettingChangedEventArgs(changedEntry));
       if (SaveOnConfigSet && !m_reloading)
       {
         Save();

@@ -9,17 +9,15 @@ namespace BepInEx.Configuration
   {
     public static bool CanConvert(Type type)
     {
-      return type == typeof(bool) || type == typeof(int) || type == typeof(float) || type == typeof(double)
-        || type == typeof(long) || type == typeof(string) || type.IsEnum || type == typeof(KeyboardShortcut);
+      return type == typeof(bool) || type == typeof(int) || type == typeof(float) || type == typeof(string)
+        || type.IsEnum || type == typeof(KeyboardShortcut);
     }
 
     public static string ConvertToString(object value, Type valueType)
     {
       if (valueType == typeof(bool)) return ((bool)value) ? "true" : "false";
       if (valueType == typeof(int)) return ((int)value).ToString(CultureInfo.InvariantCulture);
-      if (valueType == typeof(long)) return ((long)value).ToString(CultureInfo.InvariantCulture);
       if (valueType == typeof(float)) return ((float)value).ToString(CultureInfo.InvariantCulture);
-      if (valueType == typeof(double)) return ((double)value).ToString(CultureInfo.InvariantCulture);
       if (valueType == typeof(string)) return Escape((string)value ?? string.Empty);
       if (valueType.IsEnum) return value.ToString();
       if (valueType == typeof(KeyboardShortcut)) return ((KeyboardShortcut)value).Serialize();
@@ -31,15 +29,9 @@ namespace BepInEx.Configuration
       value = value ?? string.Empty;
       if (valueType == typeof(bool)) return bool.Parse(value.Trim());
       if (valueType == typeof(int)) return int.Parse(value.Trim(), NumberStyles.Integer, CultureInfo.InvariantCulture);
-      if (valueType == typeof(long)) return long.Parse(value.Trim(), NumberStyles.Integer, CultureInfo.InvariantCulture);
       if (valueType == typeof(float)) return float.Parse(value.Trim(), NumberStyles.Float, CultureInfo.InvariantCulture);
-      if (valueType == typeof(double)) return double.Parse(value.Trim(), NumberStyles.Float, CultureInfo.InvariantCulture);
       if (valueType == typeof(string)) return Unescape(value);
-      if (valueType.IsEnum)
-      {
-        object parsed = Enum.Parse(valueType, value.Trim(), true);
-        return parsed;
-      }
+      if (valueType.IsEnum) return Enum.Parse(valueType, value.Trim(), true);
       if (valueType == typeof(KeyboardShortcut)) return KeyboardShortcut.Deserialize(value);
       throw new InvalidOperationException($"Cannot convert text to a value of type {valueType.Name}");
     }
