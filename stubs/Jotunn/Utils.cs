@@ -82,11 +82,11 @@ namespace Jotunn.Utils
 
     private void OnFileEvent(object sender, FileSystemEventArgs e)
     {
-      Interlocked.Exchange(ref m_lastChangeTicks, DateTime.UtcNow.Ticks);
+      MarkChanged();
     }
 
-    /// <summary>Marks the file as changed now (for callers that know it changed).</summary>
-    internal void NotifyChanged()
+    // Starts (again) the wait before the reload.
+    private void MarkChanged()
     {
       Interlocked.Exchange(ref m_lastChangeTicks, DateTime.UtcNow.Ticks);
     }
@@ -117,7 +117,7 @@ namespace Jotunn.Utils
       }
       catch (IOException)
       {
-        NotifyChanged();
+        MarkChanged();
         return;
       }
       // The file's own Save (or an identical rewrite) is not an edit.
@@ -129,12 +129,7 @@ namespace Jotunn.Utils
       try
       {
         Logger.LogInfo($"Reloading config file {Path.GetFileName(path)}");
-        ConfigFile.Reload();
-      }
-      catch (IOException)
-      {
-        NotifyChanged();
-        return;
+        ConfigFile.Reload(text);
       }
       catch (Exception e)
       {

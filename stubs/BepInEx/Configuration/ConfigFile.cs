@@ -176,10 +176,15 @@ namespace BepInEx.Configuration
     /// </summary>
     public void Reload()
     {
+      Reload(File.ReadAllText(ConfigFilePath));
+    }
+
+    /// <summary>Reload with the file's text already read (by the caller).</summary>
+    internal void Reload(string text)
+    {
       var changed = new List<KeyValuePair<ConfigEntryBase, object>>();
       lock (m_ioLock)
       {
-        string text = File.ReadAllText(ConfigFilePath);
         LastKnownContent = text;
         OrphanedEntries.Clear();
         string section = string.Empty;
