@@ -6,12 +6,7 @@ namespace Jotunn.Configs
     /// <summary>Prefab name of the item (an ItemDrop prefab).</summary>
     public string Item { get; set; } = string.Empty;
     public int Amount { get; set; } = 1;
-    public int AmountPerLevel { get; set; }
     public bool Recover { get; set; }
-
-    public RequirementConfig()
-    {
-    }
   }
 
   public class PieceConfig

@@ -12,21 +12,11 @@ namespace Jotunn.Entities
   /// <summary>A coroutine that handles one received RPC package.</summary>
   public delegate IEnumerator CoroutineHandler(long sender, ZPackage package);
 
-  public abstract class CustomEntity
-  {
-    public bool FixReference { get; set; }
-
-    protected CustomEntity(bool fixReference)
-    {
-      FixReference = fixReference;
-    }
-  }
-
-  public class CustomPrefab : CustomEntity
+  public class CustomPrefab
   {
     public GameObject Prefab { get; }
 
-    public CustomPrefab(GameObject prefab, bool fixReference) : base(fixReference)
+    public CustomPrefab(GameObject prefab, bool fixReference)
     {
       Prefab = prefab;
     }
@@ -42,7 +32,7 @@ namespace Jotunn.Entities
     }
   }
 
-  public class CustomItem : CustomEntity
+  public class CustomItem
   {
     public GameObject ItemPrefab { get; }
     public ItemDrop ItemDrop { get; }
@@ -51,7 +41,7 @@ namespace Jotunn.Entities
     /// <summary>The recipe built from Config once the item is registered in ObjectDB.</summary>
     public Recipe Recipe { get; internal set; }
 
-    public CustomItem(GameObject itemPrefab, bool fixReference) : base(fixReference)
+    public CustomItem(GameObject itemPrefab, bool fixReference)
     {
       ItemPrefab = itemPrefab;
       ItemDrop = itemPrefab != null ? itemPrefab.GetComponent<ItemDrop>() : null;
@@ -73,22 +63,17 @@ namespace Jotunn.Entities
     }
   }
 
-  public class CustomPiece : CustomEntity
+  public class CustomPiece
   {
     public GameObject PiecePrefab { get; }
     public Piece Piece { get; }
     public PieceConfig Config { get; }
-    /// <summary>Prefab name of the piece table the piece goes into.</summary>
-    public string PieceTable { get; set; }
-    public string Category { get; set; }
 
-    public CustomPiece(GameObject piecePrefab, bool fixReference, PieceConfig pieceConfig) : base(fixReference)
+    public CustomPiece(GameObject piecePrefab, bool fixReference, PieceConfig pieceConfig)
     {
       PiecePrefab = piecePrefab;
       Piece = piecePrefab != null ? piecePrefab.GetComponent<Piece>() : null;
       Config = pieceConfig ?? new PieceConfig();
-      PieceTable = Config.PieceTable;
-      Category = Config.Category;
       if (Piece != null)
       {
         if (!string.IsNullOrEmpty(Config.Name)) Piece.m_name = Config.Name;
@@ -98,7 +83,7 @@ namespace Jotunn.Entities
 
     public bool IsValid()
     {
-      return PiecePrefab != null && Piece != null && !string.IsNullOrEmpty(PieceTable);
+      return PiecePrefab != null && Piece != null && !string.IsNullOrEmpty(Config.PieceTable);
     }
 
     public override string ToString()
@@ -107,11 +92,11 @@ namespace Jotunn.Entities
     }
   }
 
-  public class CustomStatusEffect : CustomEntity
+  public class CustomStatusEffect
   {
     public StatusEffect StatusEffect { get; }
 
-    public CustomStatusEffect(StatusEffect statusEffect, bool fixReference) : base(fixReference)
+    public CustomStatusEffect(StatusEffect statusEffect, bool fixReference)
     {
       StatusEffect = statusEffect;
     }

@@ -47,10 +47,10 @@ namespace Jotunn.Managers
       return true;
     }
 
-    internal bool AddPrefab(GameObject prefab, bool fixReference)
+    internal bool AddPrefab(GameObject prefab)
     {
       if (prefab == null || m_byName.ContainsKey(prefab.name)) return false;
-      return AddPrefab(new CustomPrefab(prefab, fixReference));
+      return AddPrefab(new CustomPrefab(prefab, false));
     }
 
     /// <summary>A custom prefab by name, else the game's (ZNetScene, ObjectDB, then its content).</summary>
@@ -150,7 +150,7 @@ namespace Jotunn.Managers
         return false;
       }
       Items.Add(customItem);
-      PrefabManager.Instance.AddPrefab(customItem.ItemPrefab, customItem.FixReference);
+      PrefabManager.Instance.AddPrefab(customItem.ItemPrefab);
       if (ObjectDB.instance != null && PrefabManager.VanillaPrefabsAvailable)
       {
         RegisterItem(ObjectDB.instance, customItem);
@@ -249,7 +249,7 @@ namespace Jotunn.Managers
         return false;
       }
       Pieces.Add(customPiece);
-      PrefabManager.Instance.AddPrefab(customPiece.PiecePrefab, customPiece.FixReference);
+      PrefabManager.Instance.AddPrefab(customPiece.PiecePrefab);
       m_pending.Add(customPiece);
       if (PrefabManager.VanillaPrefabsAvailable)
       {
@@ -278,13 +278,13 @@ namespace Jotunn.Managers
 
     private static void Register(CustomPiece customPiece)
     {
-      PieceTable table = FindPieceTable(customPiece.PieceTable);
+      PieceConfig config = customPiece.Config;
+      PieceTable table = FindPieceTable(config.PieceTable);
       if (table == null)
       {
-        Logger.LogWarning($"Piece table {customPiece.PieceTable} of piece {customPiece} not found; the piece was not added to it");
+        Logger.LogWarning($"Piece table {config.PieceTable} of piece {customPiece} not found; the piece was not added to it");
       }
       Piece piece = customPiece.Piece;
-      PieceConfig config = customPiece.Config;
 
       if (!string.IsNullOrEmpty(config.CraftingStation))
       {
@@ -296,7 +296,7 @@ namespace Jotunn.Managers
       }
       if (table != null)
       {
-        PieceCategories.Assign(table, piece, customPiece.Category);
+        PieceCategories.Assign(table, piece, config.Category);
         if (!table.m_pieces.Contains(customPiece.PiecePrefab))
         {
           table.m_pieces.Add(customPiece.PiecePrefab);
@@ -348,7 +348,6 @@ namespace Jotunn.Managers
         {
           m_resItem = drop,
           m_amount = config.Amount,
-          m_amountPerLevel = config.AmountPerLevel,
           m_recover = config.Recover
         });
       }

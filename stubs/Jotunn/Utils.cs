@@ -29,13 +29,9 @@ namespace Jotunn.Utils
   [AttributeUsage(AttributeTargets.Class, AllowMultiple = false)]
   public class NetworkCompatibilityAttribute : Attribute
   {
-    public CompatibilityLevel EnforceModOnClients { get; set; }
-    public VersionStrictness EnforceSameVersion { get; set; }
-
+    // Nothing here reads the levels: there is no version check with other peers.
     public NetworkCompatibilityAttribute(CompatibilityLevel enforceModOnClients, VersionStrictness enforceSameVersion)
     {
-      EnforceModOnClients = enforceModOnClients;
-      EnforceSameVersion = enforceSameVersion;
     }
   }
 
