@@ -115,8 +115,6 @@ namespace Jotunn.Entities
   /// <summary>Translations of one mod, per language; every word is handed to the game's Localization.</summary>
   public class CustomLocalization
   {
-    private readonly Dictionary<string, Dictionary<string, string>> m_map = new Dictionary<string, Dictionary<string, string>>();
-
     private static bool ValidLanguage(string language)
     {
       if (string.IsNullOrEmpty(language) || !char.IsUpper(language[0]))
@@ -127,31 +125,24 @@ namespace Jotunn.Entities
       return true;
     }
 
-    /// <summary>Adds one word. An empty key or text throws ArgumentNullException.</summary>
-    public void AddTranslation(string language, string token, string text)
-    {
-      if (!ValidLanguage(language)) return;
-      if (string.IsNullOrEmpty(token)) throw new ArgumentNullException(nameof(token));
-      if (string.IsNullOrEmpty(text)) throw new ArgumentNullException(nameof(text), $"The translation of '{token}' ({language}) is empty");
-      string key = token.TrimStart('$');
-      Dictionary<string, string> words;
-      if (!m_map.TryGetValue(language, out words))
-      {
-        words = new Dictionary<string, string>();
-        m_map[language] = words;
-      }
-      words[key] = text;
-      Localization.instance.AddWord(language, key, text);
-    }
-
     /// <summary>Adds every word of the dictionary, in order; stops (throws) at an empty key or text.</summary>
     public void AddTranslation(string language, Dictionary<string, string> tokenValue)
     {
       if (!ValidLanguage(language)) return;
       if (tokenValue == null) throw new ArgumentNullException(nameof(tokenValue));
-      foreach (KeyValuePair<string, string> pair in tokenValue)
+      AddWords(language, tokenValue);
+    }
+
+    // An empty key or text throws ArgumentNullException; the words before it stay added.
+    private static void AddWords(string language, Dictionary<string, string> words)
+    {
+      foreach (KeyValuePair<string, string> pair in words)
       {
-        AddTranslation(language, pair.Key, pair.Value);
+        string token = pair.Key;
+        string text = pair.Value;
+        if (string.IsNullOrEmpty(token)) throw new ArgumentNullException(nameof(token));
+        if (string.IsNullOrEmpty(text)) throw new ArgumentNullException(nameof(text), $"The translation of '{token}' ({language}) is empty");
+        Localization.instance.AddWord(language, token.TrimStart('$'), text);
       }
     }
 
@@ -197,7 +188,7 @@ namespace Jotunn.Entities
         Logger.LogWarning($"Could not read the {language} translation JSON: {e.Message}; the file is skipped.");
         return;
       }
-      AddTranslation(language, words);
+      AddWords(language, words);
     }
   }
 
