@@ -117,14 +117,7 @@ namespace Jotunn.Managers
 
       private static IEnumerable<UnityEngine.Object> AllAssets()
       {
-        foreach (CustomPrefab custom in Instance.Prefabs.ToList())
-        {
-          yield return custom.Prefab;
-        }
-        foreach (UnityEngine.Object asset in EngineLoop.Assets.ToList())
-        {
-          yield return asset;
-        }
+        return Instance.Prefabs.Select(custom => (UnityEngine.Object)custom.Prefab).Concat(EngineLoop.Assets);
       }
     }
   }
@@ -304,16 +297,11 @@ namespace Jotunn.Managers
       }
     }
 
-    /// <summary>The PieceTable on the named prefab, or the build table of the named tool item.</summary>
+    /// <summary>The PieceTable on the named prefab (such as "_HammerPieceTable").</summary>
     internal static PieceTable FindPieceTable(string name)
     {
-      if (string.IsNullOrEmpty(name)) return null;
       GameObject prefab = PrefabManager.Instance.GetPrefab(name);
-      if (prefab == null) return PrefabManager.Cache.GetPrefab<PieceTable>(name);
-      PieceTable table = prefab.GetComponent<PieceTable>();
-      if (table != null) return table;
-      ItemDrop tool = prefab.GetComponent<ItemDrop>();
-      return tool != null ? tool.m_itemData.m_shared.m_buildPieces : null;
+      return prefab != null ? prefab.GetComponent<PieceTable>() : null;
     }
 
     /// <summary>The CraftingStation on the named prefab (game or custom); null with a warning if none.</summary>
@@ -441,52 +429,28 @@ namespace Jotunn.Managers
 namespace Jotunn.Managers
 {
   /// <summary>
-  /// Piece categories by name: the game's own (matched by enum name; "Building" is the workbench
-  /// building tab) and custom ones, which get new enum values above the game's.
+  /// The pieces' categories by name: each new name gets a new enum value above the game's,
+  /// labelled with that name in the piece tables.
   /// </summary>
   internal static class PieceCategories
   {
     private static readonly Dictionary<string, Piece.PieceCategory> s_custom = new Dictionary<string, Piece.PieceCategory>(StringComparer.Ordinal);
     private const int FirstCustom = 101;
 
-    internal static Piece.PieceCategory Get(string name)
-    {
-      if (string.IsNullOrEmpty(name)) return Piece.PieceCategory.Misc;
-      if (name.Equals("Building", StringComparison.OrdinalIgnoreCase)) return Piece.PieceCategory.BuildingWorkbench;
-      Piece.PieceCategory vanilla;
-      if (Enum.TryParse(name, true, out vanilla) && Enum.IsDefined(typeof(Piece.PieceCategory), vanilla)
-          && vanilla != Piece.PieceCategory.Max && vanilla != Piece.PieceCategory.All)
-      {
-        return vanilla;
-      }
-      Piece.PieceCategory custom;
-      if (!s_custom.TryGetValue(name, out custom))
-      {
-        custom = (Piece.PieceCategory)(FirstCustom + s_custom.Count);
-        s_custom[name] = custom;
-      }
-      return custom;
-    }
-
-    /// <summary>The name of a category (custom ones by the name they were created with).</summary>
-    internal static string GetName(Piece.PieceCategory category)
-    {
-      foreach (KeyValuePair<string, Piece.PieceCategory> pair in s_custom)
-      {
-        if (pair.Value == category) return pair.Key;
-      }
-      return category.ToString();
-    }
-
     /// <summary>Sets the piece's category and makes sure the table has that category (with its label).</summary>
     internal static void Assign(PieceTable table, Piece piece, string categoryName)
     {
-      Piece.PieceCategory category = Get(categoryName);
+      Piece.PieceCategory category;
+      if (!s_custom.TryGetValue(categoryName, out category))
+      {
+        category = (Piece.PieceCategory)(FirstCustom + s_custom.Count);
+        s_custom[categoryName] = category;
+      }
       piece.m_category = category;
       if (!table.m_categories.Contains(category))
       {
         table.m_categories.Add(category);
-        table.m_categoryLabels.Add(GetName(category));
+        table.m_categoryLabels.Add(categoryName);
       }
     }
   }
