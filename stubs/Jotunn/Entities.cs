@@ -235,7 +235,7 @@ namespace Jotunn.Entities
       }
       else if (target == ZNetView.Everybody)
       {
-        SendPackage(ZNet.instance != null ? ZNet.instance.m_peers.ToList() : new List<ZNetPeer>(), package);
+        SendPackage(ZNet.instance != null ? ZNet.instance.m_peers : null, package);
       }
       else
       {
