@@ -29,13 +29,12 @@ namespace CoreWoodExtras.Example
       LoadPlugin(typeof(Jotunn.Main));
       Plugin = (CoreWoodPlugin)LoadPlugin(typeof(CoreWoodPlugin));
 
-      // The game scene: network, audio, world keys, HUD, the object database, then the prefab scene.
+      // The game scene: network, audio, world keys, GUI, the object database, then the prefab scene.
       EngineLoop.LoadScene("main");
       var main = new GameObject("_GameMain");
       main.AddComponent<ZNet>();
       main.AddComponent<global::AudioMan>();
       main.AddComponent<ZoneSystem>();
-      main.AddComponent<MessageHud>();
       main.AddComponent<InventoryGui>();
       main.AddComponent<Chat>();
       main.AddComponent<Menu>();
@@ -59,7 +58,7 @@ namespace CoreWoodExtras.Example
     private static BaseUnityPlugin LoadPlugin(Type type)
     {
       var metadata = type.GetCustomAttribute<BepInPlugin>();
-      var info = new PluginInfo { Metadata = metadata, Location = type.Assembly.Location };
+      var info = new PluginInfo { Metadata = metadata };
       Chainloader.PluginInfos[metadata.GUID] = info;
       var plugin = (BaseUnityPlugin)new GameObject(metadata.GUID).AddComponent(type);
       info.Instance = plugin;

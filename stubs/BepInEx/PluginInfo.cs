@@ -8,7 +8,6 @@ namespace BepInEx
   {
     public BepInPlugin Metadata { get; set; }
     public BaseUnityPlugin Instance { get; set; }
-    public string Location { get; set; }
   }
 
   public static class Paths

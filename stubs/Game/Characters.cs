@@ -49,11 +49,7 @@ public class Character : MonoBehaviour
   public virtual void Message(MessageHud.MessageType type, string msg, int amount = 0)
   {
     m_lastMessage = msg;
-    if (this == Player.m_localPlayer)
-    {
-      if (MessageHud.instance != null) MessageHud.instance.ShowMessage(type, msg, amount);
-      else MessageHud.Record(type, msg, amount);
-    }
+    if (this == Player.m_localPlayer) MessageHud.Record(type, msg, amount);
   }
 
   public virtual Skills GetSkills() => null;
@@ -68,8 +64,7 @@ public class Character : MonoBehaviour
     if (m_dead) return;
     m_dead = true;
     m_onDeath?.Invoke();
-    if (ZNetScene.instance != null) ZNetScene.instance.Destroy(gameObject);
-    else Destroy(gameObject);
+    ZNetScene.instance.Destroy(gameObject);
   }
 }
 
@@ -497,8 +492,7 @@ public class MonsterAI : BaseAI
         drop.m_itemData.m_stack--;
         drop.Save();
       }
-      else if (ZNetScene.instance != null) ZNetScene.instance.Destroy(drop.gameObject);
-      else Destroy(drop.gameObject);
+      else ZNetScene.instance.Destroy(drop.gameObject);
       m_animator?.SetTrigger("consume");
       m_onConsumedItem?.Invoke(drop);
       return;

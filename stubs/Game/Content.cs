@@ -11,7 +11,7 @@ internal static class GameContent
   private static AssetBundle s_bundle;
   private static bool s_loading;
 
-  // The content bundle, read on first use. It also answers "@prefab:name" references of other bundles.
+  // The content bundle, read on first use.
   internal static AssetBundle Bundle
   {
     get
@@ -29,7 +29,6 @@ internal static class GameContent
       s_loading = true;
       try
       {
-        AssetBundle.PrefabResolver ??= ResolvePrefab;
         using Stream stream = typeof(GameContent).Assembly.GetManifestResourceStream("vanilla");
         if (stream == null)
         {
@@ -72,7 +71,7 @@ internal static class GameContent
     return bundle != null ? bundle.LoadAsset<GameObject>(name) : null;
   }
 
-  // "@prefab:name" in any bundle: the scene's prefab, else an item, else the content's own.
+  // A game prefab by name: the scene's, else an item, else the content's own.
   internal static GameObject ResolvePrefab(string name)
   {
     if (ZNetScene.instance != null)

@@ -145,25 +145,8 @@ public class MessageHud : MonoBehaviour
     Center = 2
   }
 
-  public static MessageHud instance;
-
-  // The last message shown (also without a MessageHud in the scene).
+  // The last message shown to the local player, localized.
   public static string s_lastMessage;
-
-  public void Awake()
-  {
-    instance = this;
-  }
-
-  public void OnDestroy()
-  {
-    if (instance == this) instance = null;
-  }
-
-  public void ShowMessage(MessageType type, string text, int amount = 0)
-  {
-    Record(type, text, amount);
-  }
 
   internal static void Record(MessageType type, string text, int amount)
   {

@@ -44,7 +44,6 @@ public static class ZDOVars
   public static int s_fuel = "fuel".GetStableHashCode();
   public static int s_items = "items".GetStableHashCode();
   public static int s_stack = "stack".GetStableHashCode();
-  public static int s_quality = "quality".GetStableHashCode();
   public static int s_worldLevel = "worldLevel".GetStableHashCode();
   public static int s_text = "text".GetStableHashCode();
   public static int s_author = "author".GetStableHashCode();
@@ -158,7 +157,7 @@ public class ZNet : MonoBehaviour
 
   // Test/host helper: a client with a fresh uid connects (goes through RPC_PeerInfo like the game's
   // handshake). The name is not kept: nothing reads a peer's name.
-  public ZNetPeer ConnectPeer(string playerName = "Peer")
+  public ZNetPeer ConnectPeer()
   {
     var rpc = new ZRpc();
     var pkg = new ZPackage();

@@ -25,12 +25,10 @@ public class Piece : MonoBehaviour
   {
     public ItemDrop m_resItem;
     public int m_amount = 1;
-    public int m_amountPerLevel = 1;
     public bool m_recover = true;
   }
 
   public string m_name = "";
-  public string m_description = "";
   public PieceCategory m_category = PieceCategory.Misc;
   public CraftingStation m_craftingStation;
   public Requirement[] m_resources = new Requirement[0];
@@ -97,8 +95,7 @@ public class WearNTear : MonoBehaviour
   {
     m_onDestroyed?.Invoke();
     m_destroyedEffect?.Create(transform.position, transform.rotation);
-    if (ZNetScene.instance != null) ZNetScene.instance.Destroy(gameObject);
-    else Destroy(gameObject);
+    ZNetScene.instance.Destroy(gameObject);
   }
 }
 
@@ -359,7 +356,6 @@ public class CraftingStation : MonoBehaviour
 public class Recipe : ScriptableObject
 {
   public ItemDrop m_item;
-  public int m_amount = 1;
   public CraftingStation m_craftingStation;
   public Piece.Requirement[] m_resources = new Piece.Requirement[0];
 }

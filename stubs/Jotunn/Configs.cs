@@ -13,7 +13,6 @@ namespace Jotunn.Configs
   {
     /// <summary>Token or text for Piece.m_name; left as the prefab has it when null.</summary>
     public string Name { get; set; }
-    /// <summary>Token or text for Piece.m_description; left as the prefab has it when null.</summary>
     public string Description { get; set; }
     /// <summary>Prefab name of the piece table, e.g. "_HammerPieceTable".</summary>
     public string PieceTable { get; set; } = string.Empty;

@@ -74,11 +74,7 @@ namespace Jotunn.Entities
       PiecePrefab = piecePrefab;
       Piece = piecePrefab != null ? piecePrefab.GetComponent<Piece>() : null;
       Config = pieceConfig ?? new PieceConfig();
-      if (Piece != null)
-      {
-        if (!string.IsNullOrEmpty(Config.Name)) Piece.m_name = Config.Name;
-        if (!string.IsNullOrEmpty(Config.Description)) Piece.m_description = Config.Description;
-      }
+      if (Piece != null && !string.IsNullOrEmpty(Config.Name)) Piece.m_name = Config.Name;
     }
 
     public bool IsValid()

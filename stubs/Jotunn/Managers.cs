@@ -208,7 +208,6 @@ namespace Jotunn.Managers
       var recipe = ScriptableObject.CreateInstance<Recipe>();
       recipe.name = "Recipe_" + item.ItemPrefab.name;
       recipe.m_item = item.ItemDrop;
-      recipe.m_amount = config.Amount;
       if (!string.IsNullOrEmpty(config.CraftingStation))
       {
         recipe.m_craftingStation = PieceManager.FindCraftingStation(config.CraftingStation, item.ToString());
@@ -416,7 +415,6 @@ namespace Jotunn.Managers
         if (s_front == null)
         {
           s_front = new GameObject("CustomGUIFront");
-          UnityEngine.Object.DontDestroyOnLoad(s_front);
           s_front.AddComponent<RectTransform>();
           s_front.AddComponent<Canvas>();
         }

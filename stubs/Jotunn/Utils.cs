@@ -72,7 +72,6 @@ namespace Jotunn.Utils
       m_watcher.EnableRaisingEvents = true;
 
       var driverObject = new GameObject("_JotunnConfigFileWatcher");
-      UnityEngine.Object.DontDestroyOnLoad(driverObject);
       driverObject.AddComponent<ConfigFileWatcherDriver>().Watcher = this;
     }
 

@@ -12,27 +12,10 @@ namespace UnityEngine
 {
   public class AssetBundle : Object
   {
-    private static readonly List<PendingReference> s_pending = new List<PendingReference>();
     private static readonly Dictionary<(string, Type), Type> s_typeCache = new Dictionary<(string, Type), Type>();
-
-    // Looks up a game prefab for "@prefab:name" references; set by the game stand-in.
-    // When it is unset or finds nothing, the assets made by EngineLoop.CreatePrefab are searched by name,
-    // and a reference still not found is retried on the next Read and each EngineLoop step.
-    internal static Func<string, GameObject> PrefabResolver;
 
     private readonly List<Object> m_assets = new List<Object>();
     private readonly Dictionary<string, Object> m_byName = new Dictionary<string, Object>();
-
-    static AssetBundle()
-    {
-      EngineLoop.LateStep += () =>
-      {
-        if (s_pending.Count > 0)
-        {
-          ResolvePending();
-        }
-      };
-    }
 
     private AssetBundle()
     {
@@ -70,7 +53,6 @@ namespace UnityEngine
         Debug.LogError("AssetBundle '" + name + "' is not readable: " + e.Message);
         return null;
       }
-      ResolvePending();
       var bundle = new AssetBundle { name = name ?? "" };
       using (doc)
       {
@@ -82,34 +64,6 @@ namespace UnityEngine
         new Reader(bundle).Build(doc.RootElement);
       }
       return bundle;
-    }
-
-    // Retries "@prefab:" references that were not found when their bundle was read.
-    private static void ResolvePending()
-    {
-      foreach (PendingReference p in s_pending.ToArray())
-      {
-        if (p.reader.TrySet(p.target, p.member, p.json, p.root))
-        {
-          s_pending.Remove(p);
-        }
-      }
-    }
-
-    private sealed class UnresolvedReference : Exception
-    {
-      public UnresolvedReference(string reference) : base("not found: " + reference)
-      {
-      }
-    }
-
-    private sealed class PendingReference
-    {
-      public object target;
-      public MemberInfo member;
-      public JsonElement json;
-      public GameObject root;
-      public Reader reader;
     }
 
     private sealed class Reader
@@ -233,31 +187,16 @@ namespace UnityEngine
             Debug.LogWarning("AssetBundle '" + m_bundle.name + "': " + target.GetType().Name + " has no field or settable property '" + p.Name + "'");
             continue;
           }
-          if (!TrySet(target, member, p.Value, root))
+          // A value that does not fit is warned about and skipped.
+          try
           {
-            Debug.Log("AssetBundle '" + m_bundle.name + "': " + target.GetType().Name + "." + p.Name + " waits for " + p.Value.GetRawText());
-            s_pending.Add(new PendingReference { target = target, member = member, json = p.Value.Clone(), root = root, reader = this });
+            SetMember(target, member, Convert(p.Value, MemberType(member), root));
+          }
+          catch (Exception ex)
+          {
+            Debug.LogWarning("AssetBundle '" + m_bundle.name + "': " + target.GetType().Name + "." + p.Name + " = " + p.Value.GetRawText() + ": " + ex.Message);
           }
         }
-      }
-
-      // Sets the member from its JSON value (a value that does not fit is warned about and skipped);
-      // false when an "@prefab:" reference is not found yet.
-      public bool TrySet(object target, MemberInfo member, JsonElement json, GameObject root)
-      {
-        try
-        {
-          SetMember(target, member, Convert(json, MemberType(member), root));
-        }
-        catch (UnresolvedReference)
-        {
-          return false;
-        }
-        catch (Exception ex)
-        {
-          Debug.LogWarning("AssetBundle '" + m_bundle.name + "': " + target.GetType().Name + "." + member.Name + " = " + json.GetRawText() + ": " + ex.Message);
-        }
-        return true;
       }
 
       private object Convert(JsonElement e, Type t, GameObject root)
@@ -313,21 +252,6 @@ namespace UnityEngine
           }
           Debug.LogWarning("AssetBundle '" + m_bundle.name + "': no asset '" + n + "' for " + s);
           return null;
-        }
-        if (s.StartsWith("@prefab:", StringComparison.Ordinal))
-        {
-          string n = s.Substring(8);
-          GameObject prefab = PrefabResolver?.Invoke(n);
-          if (prefab)
-          {
-            return prefab;
-          }
-          Object asset = EngineLoop.FindAsset<Object>(n);
-          if (asset)
-          {
-            return asset;
-          }
-          throw new UnresolvedReference(s);
         }
         Transform found = root.transform.Find(s.Substring(1));
         if (found == null)

@@ -173,18 +173,6 @@ namespace UnityEngine
       return go;
     }
 
-    internal static T FindAsset<T>(string name) where T : Object
-    {
-      for (int i = Assets.Count - 1; i >= 0; i--)
-      {
-        if (Assets[i] is T t && !t.m_destroyed && t.name == name)
-        {
-          return t;
-        }
-      }
-      return null;
-    }
-
     // ---- registry ----
 
     internal static void RegisterGameObject(GameObject go)
@@ -212,11 +200,12 @@ namespace UnityEngine
       }
     }
 
-    internal static IEnumerable<T> SceneObjects<T>(bool includeInactive) where T : Object
+    // The live, active scene objects of a type (GameObjects or components).
+    internal static IEnumerable<T> SceneObjects<T>() where T : Object
     {
       foreach (GameObject go in s_scene.ToArray())
       {
-        if (go.m_destroyed || go.m_isAsset || (!includeInactive && !go.activeInHierarchy))
+        if (go.m_destroyed || go.m_isAsset || !go.activeInHierarchy)
         {
           continue;
         }

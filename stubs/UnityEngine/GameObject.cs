@@ -17,8 +17,6 @@ namespace UnityEngine
 
     public int layer { get; set; }
 
-    public string tag { get; set; } = "Untagged";
-
     public GameObject() : this("New Game Object")
     {
     }

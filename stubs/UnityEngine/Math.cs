@@ -149,46 +149,6 @@ namespace UnityEngine
       return new Quaternion(-q.x / n, -q.y / n, -q.z / n, q.w / n);
     }
 
-    public Vector3 eulerAngles
-    {
-      get
-      {
-        // Rotation matrix entries of R = Ry * Rx * Rz.
-        float m02 = 2f * (x * z + w * y);
-        float m10 = 2f * (x * y + w * z);
-        float m11 = 1f - 2f * (x * x + z * z);
-        float m12 = 2f * (y * z - w * x);
-        float m22 = 1f - 2f * (x * x + y * y);
-        float m00 = 1f - 2f * (y * y + z * z);
-        float m20 = 2f * (x * z - w * y);
-        float sx = Mathf.Clamp(-m12, -1f, 1f);
-        double ex = Math.Asin(sx);
-        double ey;
-        double ez;
-        if (Math.Abs(sx) < 0.9999f)
-        {
-          ey = Math.Atan2(m02, m22);
-          ez = Math.Atan2(m10, m11);
-        }
-        else
-        {
-          ey = Math.Atan2(-m20, m00);
-          ez = 0.0;
-        }
-        return new Vector3(Wrap(ex), Wrap(ey), Wrap(ez));
-      }
-    }
-
-    private static float Wrap(double radians)
-    {
-      float deg = (float)(radians * Mathf.Rad2Deg) % 360f;
-      if (deg < 0f)
-      {
-        deg += 360f;
-      }
-      return deg >= 359.9999f ? 0f : deg;
-    }
-
     public static Quaternion operator *(Quaternion a, Quaternion b)
     {
       return new Quaternion(
@@ -289,7 +249,6 @@ namespace UnityEngine
   {
     public const float PI = (float)Math.PI;
     public const float Deg2Rad = PI / 180f;
-    public const float Rad2Deg = 180f / PI;
 
     public static int Clamp(int value, int min, int max) => value < min ? min : value > max ? max : value;
     public static float Clamp(float value, float min, float max) => value < min ? min : value > max ? max : value;

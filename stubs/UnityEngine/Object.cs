@@ -99,10 +99,6 @@ namespace UnityEngine
       }
     }
 
-    public static void DontDestroyOnLoad(Object target)
-    {
-    }
-
     // ---- Instantiate ----
 
     public static T Instantiate<T>(T original) where T : Object
@@ -303,7 +299,7 @@ namespace UnityEngine
     // Active scene objects in the order they came into the scene (the project only asks for None).
     public static T[] FindObjectsByType<T>(FindObjectsSortMode sortMode) where T : Object
     {
-      return EngineLoop.SceneObjects<T>(false).ToArray();
+      return EngineLoop.SceneObjects<T>().ToArray();
     }
   }
 

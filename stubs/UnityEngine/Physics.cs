@@ -84,7 +84,7 @@ namespace UnityEngine
     {
       bool triggers = q != QueryTriggerInteraction.Ignore;
       var hits = new List<Collider>();
-      foreach (Collider c in EngineLoop.SceneObjects<Collider>(false))
+      foreach (Collider c in EngineLoop.SceneObjects<Collider>())
       {
         if ((c.isTrigger && !triggers) || (layerMask & (1 << c.gameObject.layer)) == 0)
         {

@@ -215,7 +215,7 @@ namespace CoreWoodExtras.Tests
       ZNetPeer peer = null;
       try
       {
-        peer = znet.ConnectPeer("Client");
+        peer = znet.ConnectPeer();
         var joined = rpc.Sent.Last();
         Assert.Equal(peer.m_uid, joined.Target);
         Assert.Contains("\"from\": \"CarrotSeeds\"", new ZPackage(joined.Data).ReadString());
