@@ -8,7 +8,6 @@ public class Character : MonoBehaviour
 {
   public static readonly List<Character> s_characters = new List<Character>();
 
-  public string m_name = "";
   public ZNetView m_nview;
   public SEMan m_seman;
   public bool m_dead;

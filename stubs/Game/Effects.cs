@@ -35,7 +35,6 @@ public class EffectList
 
 public class StatusEffect : ScriptableObject
 {
-  public string m_name = "";
   public float m_ttl;
   public float m_time;
 

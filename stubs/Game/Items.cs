@@ -42,7 +42,6 @@ public class ItemDrop : MonoBehaviour
       public ItemType m_itemType = ItemType.Material;
       public int m_maxStackSize = 1;
       public float m_weight = 1f;
-      public PieceTable m_buildPieces;
     }
 
     public SharedData m_shared = new SharedData();

@@ -325,7 +325,6 @@ public class Trader : MonoBehaviour
     public string m_incrementKey = "";
   }
 
-  public string m_name = "Trader";
   public List<TradeItem> m_items = new List<TradeItem>();
 
   [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]

@@ -110,7 +110,6 @@ public class Fireplace : MonoBehaviour
   public const int StateOn = 1;
   public const int StateOff = 2;
 
-  public string m_name = "Fire";
   public ZNetView m_nview;
   public ItemDrop m_fuelItem;
   public EffectList m_fuelAddedEffects = new EffectList();
@@ -189,7 +188,6 @@ public class Fireplace : MonoBehaviour
 
 public class CookingStation : MonoBehaviour
 {
-  public string m_name = "";
   public EffectList m_addEffect = new EffectList();
   public EffectList m_doneEffect = new EffectList();
 }
@@ -202,7 +200,6 @@ public class Pickable : MonoBehaviour
 public class Sign : MonoBehaviour, TextReceiver
 {
   public TextMeshProUGUI m_textWidget;
-  public string m_name = "$piece_sign";
   public string m_defaultText = "Sign";
   public int m_characterLimit = 50;
   public ZNetView m_nview;
