@@ -39,11 +39,6 @@ public class Character : MonoBehaviour
 
   public bool IsOwner() => m_nview != null && m_nview.IsValid() && m_nview.IsOwner();
 
-  public void SetTamed(bool tamed)
-  {
-    if (m_nview != null && m_nview.IsValid()) m_nview.GetZDO().Set(ZDOVars.s_tamed, tamed);
-  }
-
   // Messages reach the HUD only for the local player, as in the game.
   public virtual void Message(MessageHud.MessageType type, string msg, int amount = 0)
   {

@@ -49,7 +49,6 @@ public static class ZDOVars
   public static int s_author = "author".GetStableHashCode();
   public static int s_authorDisplayName = "authorDisplayName".GetStableHashCode();
   public static int s_tamedTime = "TameLastFeeding".GetStableHashCode();
-  public static int s_tamed = "tamed".GetStableHashCode();
 }
 
 // A network package: values written in order and read back in the same order (binary, real round trip).

@@ -158,7 +158,6 @@ namespace CoreWoodExtras.Tests
       Inventory box = trough.GetComponent<Container>().GetInventory();
       box.AddItem(ObjectDB.instance.GetItemPrefab("Carrot"), 2);
       var boar = Object.Instantiate(ZNetScene.instance.GetPrefab("Boar"), at + new Vector3(10, 0, 0), Quaternion.identity);
-      boar.GetComponent<Character>().SetTamed(true);
       return (boar.GetComponent<Tameable>(), box, trough);
     }
 
