@@ -128,9 +128,6 @@ namespace UnityEngine
             case "position":
               go.transform.localPosition = (Vector3)Convert(p.Value, typeof(Vector3), root);
               break;
-            case "rotation":
-              go.transform.localRotation = (Quaternion)Convert(p.Value, typeof(Quaternion), root);
-              break;
             case "active":
               active = p.Value.GetBoolean();
               break;
@@ -288,10 +285,6 @@ namespace UnityEngine
         if (t == typeof(Vector3))
         {
           return new Vector3(F(0), F(1), F(2));
-        }
-        if (t == typeof(Quaternion))
-        {
-          return Quaternion.Euler(F(0), F(1), F(2));
         }
         if (t.IsArray)
         {
