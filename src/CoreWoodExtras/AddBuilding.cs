@@ -865,7 +865,7 @@ namespace CoreWoodExtras
                 PieceTable = "_HammerPieceTable",
                 CraftingStation = "piece_workbench",
                 Category = "CoreWood-Building",
-                Usage = new[] { PieceUsages.Building, PieceUsages.Roof },
+                Usage = new[] { PieceUsages.Building, PieceUsages.Wall },
                 Requirements = new[]
                 {
                     new RequirementConfig { Item = "RoundLog", Amount = 1, Recover = true },
