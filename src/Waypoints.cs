@@ -22,7 +22,7 @@ public class Waypoints : MonoBehaviour
 		{
 			Gizmos.DrawLine(base.transform.GetChild(i).position, base.transform.GetChild(i + 1).position);
 		}
-		if (canLoop)
+		if (canLoop && base.transform.childCount > 0)
 		{
 			Gizmos.DrawLine(base.transform.GetChild(base.transform.childCount - 1).position, base.transform.GetChild(0).position);
 		}
