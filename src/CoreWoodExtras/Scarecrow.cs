@@ -184,7 +184,7 @@ namespace CoreWoodExtras
                 return Localization.instance.Localize(m_name + "\n<color=#888888>$text_no_access_mm</color>");
             }
 
-            // The text names the action that pressing use would cause.
+            // The text names the current state, as the message after a toggle does.
             string actionText = m_active ? "$text_forcefield_enable_mm" : "$text_forcefield_disable_mm";
 
             return Localization.instance.Localize(
