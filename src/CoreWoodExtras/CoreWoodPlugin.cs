@@ -125,7 +125,7 @@ namespace CoreWoodExtras
         ConfigFileWatcher.OnConfigFileReloaded += () => { UpdatePlugin(false); };
 
         SynchronizationManager.OnConfigurationWindowClosed += () => { UpdatePlugin(); };
-        SynchronizationManager.OnConfigurationSynchronized += (obj, attr) => { UpdatePlugin(); };
+        SynchronizationManager.OnConfigurationSynchronized += (sender, args) => { UpdatePlugin(); };
 
         // This runs only when the mod is enabled.
         Game.isModded = true;
@@ -413,7 +413,7 @@ namespace CoreWoodExtras
 
     #region Settings update methods
 
-    public static void OnMainConfigChanged(object obj, System.EventArgs args)
+    public static void OnMainConfigChanged(object sender, System.EventArgs args)
     {
       // Settings are applied only in the scene named "main"; changes made elsewhere only update
       // the config values.
@@ -423,7 +423,7 @@ namespace CoreWoodExtras
       }
     }
 
-    public static void OnChestConfigChanged(object obj, System.EventArgs args)
+    public static void OnChestConfigChanged(object sender, System.EventArgs args)
     {
       if (SceneManager.GetActiveScene().name.Equals("main"))
       {
@@ -431,7 +431,7 @@ namespace CoreWoodExtras
       }
     }
 
-    public static void OnLightConfigChanged(object obj, System.EventArgs args)
+    public static void OnLightConfigChanged(object sender, System.EventArgs args)
     {
       if (SceneManager.GetActiveScene().name.Equals("main"))
       {
@@ -439,7 +439,7 @@ namespace CoreWoodExtras
       }
     }
 
-    public static void OnScarecrowConfigChanged(object obj, System.EventArgs args)
+    public static void OnScarecrowConfigChanged(object sender, System.EventArgs args)
     {
       if (SceneManager.GetActiveScene().name.Equals("main"))
       {

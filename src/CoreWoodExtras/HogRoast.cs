@@ -260,10 +260,10 @@ internal class HogRoast : MonoBehaviour, Hoverable, Interactable
 
         // The shown progress runs ahead locally each frame and snaps back to the synced value when
         // it drifts over 1.5 seconds.
-        var display = GetStatus() == Status.Cooking ? GetProgress() : 0f;
+        var syncedProgress = GetStatus() == Status.Cooking ? GetProgress() : 0f;
         if (m_spinning) m_shownProgress += Time.deltaTime;
 
-        if (Mathf.Abs(m_shownProgress - display) > 1.5f) m_shownProgress = display;
+        if (Mathf.Abs(m_shownProgress - syncedProgress) > 1.5f) m_shownProgress = syncedProgress;
         m_shownProgress = Mathf.Clamp(m_shownProgress, 0f, duration);
 
         // Whole turns over the cook so the pig ends where it started; e.g. 120 s at 30 deg/s gives

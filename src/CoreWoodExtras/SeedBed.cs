@@ -626,7 +626,7 @@ namespace CoreWoodExtras
         {
             var inventory = chest.GetInventory();
             var sharedName = item.m_itemData.m_shared.m_name;
-            var stackable = Mathf.Max(1, item.m_itemData.m_shared.m_maxStackSize);
+            var maxStack = Mathf.Max(1, item.m_itemData.m_shared.m_maxStackSize);
             var before = inventory.CountItems(sharedName);
 
             int added = 0;
@@ -634,7 +634,7 @@ namespace CoreWoodExtras
             {
                 var clone = item.m_itemData.Clone();
                 clone.m_dropPrefab = item.gameObject;
-                clone.m_stack = Mathf.Min(stackable, amount - added);
+                clone.m_stack = Mathf.Min(maxStack, amount - added);
                 if (!inventory.HaveEmptySlot())
                 {
                     var free = inventory.FindFreeStackSpace(sharedName, clone.m_worldLevel);
@@ -648,7 +648,7 @@ namespace CoreWoodExtras
                 {
                     break;
                 }
-                added += stackable;
+                added += maxStack;
             }
 
             var stored = inventory.CountItems(sharedName) - before;
@@ -989,14 +989,14 @@ namespace CoreWoodExtras
         private static Dictionary<string, GameObject> BuildPlantLookup(ZNetScene scene)
         {
             var lookup = new Dictionary<string, GameObject>();
-            foreach (var gameObject in scene.m_prefabs)
+            foreach (var prefab in scene.m_prefabs)
             {
-                var pickable = gameObject != null ? gameObject.GetComponent<Pickable>() : null;
+                var pickable = prefab != null ? prefab.GetComponent<Pickable>() : null;
                 if (pickable == null || pickable.m_itemPrefab == null)
                 {
                     continue;
                 }
-                var prefabName = gameObject.name.ToLower();
+                var prefabName = prefab.name.ToLower();
                 if (prefabName.EndsWith("_wild") || prefabName.Contains("_wild_") || prefabName.Contains("dvergerthing"))
                 {
                     continue;
@@ -1009,7 +1009,7 @@ namespace CoreWoodExtras
                 var sharedName = drop.m_itemData.m_shared.m_name;
                 if (!lookup.ContainsKey(sharedName))
                 {
-                    lookup.Add(sharedName, gameObject);
+                    lookup.Add(sharedName, prefab);
                 }
             }
             return lookup;
