@@ -27,13 +27,13 @@ namespace CoreWoodExtras
             PieceAssets.Init();
 
             //Added pieces in here
-            TryAddPiece(AddSteakWall);
+            TryAddPiece(AddStakeWall);
             // Pieces show up in the hammer menu in the order they are registered here. Moving a
             // line changes where that piece sits inside the CoreWood-Building category.
-            TryAddPiece(AddSharpSteaks01);
-            TryAddPiece(AddSharpSteaks02);
-            TryAddPiece(AddSharpSteaks03);
-            TryAddPiece(AddSharpSteaks04);
+            TryAddPiece(AddSharpStakes01);
+            TryAddPiece(AddSharpStakes02);
+            TryAddPiece(AddSharpStakes03);
+            TryAddPiece(AddSharpStakes04);
             // Every Add method only needs the asset bundles and the PieceAssets effect lists to
             // exist, so the calls can be reordered. Each call still has to come after
             // PieceAssets.Init.
@@ -123,16 +123,16 @@ namespace CoreWoodExtras
         }
 
         //Functions to add each peice
-        public static void AddSteakWall()
+        public static void AddStakeWall()
         {
             // The prefab name must match the asset name inside the bundle exactly. LoadAsset looks
             // it up by that string, and a mismatch gives a null GameObject, which then fails at
             // the first GetComponent call below.
-            var steakWall = CoreWoodPlugin.cwextras_new.LoadAsset<GameObject>("mm_corewood_stake_wall");
+            var stakeWall = CoreWoodPlugin.cwextras_new.LoadAsset<GameObject>("mm_corewood_stake_wall");
             // The CustomPiece wraps this same prefab object and does not work on a copy. That is
             // why the component edits below still reach the registered piece, even though they
             // come after this constructor.
-            CustomPiece piece = new CustomPiece(steakWall, true, new PieceConfig
+            CustomPiece piece = new CustomPiece(stakeWall, true, new PieceConfig
             {
                 PieceTable = "_HammerPieceTable",
                 CraftingStation = "piece_workbench",
@@ -147,24 +147,24 @@ namespace CoreWoodExtras
             // The placement, hit and destroy effects are set on the prefab itself. Every piece
             // built from it afterwards shares these lists, and changing one of them later changes
             // it for all of them.
-            steakWall.GetComponent<Piece>().m_placeEffect = buildWood;
+            stakeWall.GetComponent<Piece>().m_placeEffect = buildWood;
             // GetComponent returns null when the prefab has no such component. The member access
             // on the next line would then throw, so the prefab must carry both Piece and
             // WearNTear.
-            WearNTear Steakbreak = steakWall.GetComponent<WearNTear>();
-            Steakbreak.m_destroyedEffect = breakWood;
-            Steakbreak.m_hitEffect = hitWood;
+            WearNTear StakeBreak = stakeWall.GetComponent<WearNTear>();
+            StakeBreak.m_destroyedEffect = breakWood;
+            StakeBreak.m_hitEffect = hitWood;
 
             // Registration comes last, so PieceManager receives the piece with its effects already
             // in place.
             PieceManager.Instance.AddPiece(piece);
         }
-        public static void AddSharpSteaks01()
+        public static void AddSharpStakes01()
         {
             // The three stake variants and the refined sharp stakes cost 2, 2, 4 and 2 RoundLog.
             // The stake wall costs 6.
-            var steakWall = CoreWoodPlugin.cwextras_new.LoadAsset<GameObject>("mm_corewood_stakes_01");
-            CustomPiece piece = new CustomPiece(steakWall, true, new PieceConfig
+            var stakes = CoreWoodPlugin.cwextras_new.LoadAsset<GameObject>("mm_corewood_stakes_01");
+            CustomPiece piece = new CustomPiece(stakes, true, new PieceConfig
             {
                 PieceTable = "_HammerPieceTable",
                 CraftingStation = "piece_workbench",
@@ -176,20 +176,20 @@ namespace CoreWoodExtras
 
                 }
             });
-            steakWall.GetComponent<Piece>().m_placeEffect = buildWood;
-            WearNTear Steakbreak = steakWall.GetComponent<WearNTear>();
-            Steakbreak.m_destroyedEffect = breakWood;
-            Steakbreak.m_hitEffect = hitWood;
+            stakes.GetComponent<Piece>().m_placeEffect = buildWood;
+            WearNTear StakeBreak = stakes.GetComponent<WearNTear>();
+            StakeBreak.m_destroyedEffect = breakWood;
+            StakeBreak.m_hitEffect = hitWood;
 
             PieceManager.Instance.AddPiece(piece);
         }
-        public static void AddSharpSteaks02()
+        public static void AddSharpStakes02()
         {
             // This prefab is loaded from cwextras_fixed, while every other piece here uses
             // cwextras_new. Both bundles must be loaded before LoadPieces runs, and this asset
             // name has to exist in cwextras_fixed.
-            var steakWall = CoreWoodPlugin.cwextras_fixed.LoadAsset<GameObject>("mm_corewood_stakes_02");
-            CustomPiece piece = new CustomPiece(steakWall, true, new PieceConfig
+            var stakes = CoreWoodPlugin.cwextras_fixed.LoadAsset<GameObject>("mm_corewood_stakes_02");
+            CustomPiece piece = new CustomPiece(stakes, true, new PieceConfig
             {
                 PieceTable = "_HammerPieceTable",
                 CraftingStation = "piece_workbench",
@@ -201,17 +201,17 @@ namespace CoreWoodExtras
 
                 }
             });
-            steakWall.GetComponent<Piece>().m_placeEffect = buildWood;
-            WearNTear Steakbreak = steakWall.GetComponent<WearNTear>();
-            Steakbreak.m_destroyedEffect = breakWood;
-            Steakbreak.m_hitEffect = hitWood;
+            stakes.GetComponent<Piece>().m_placeEffect = buildWood;
+            WearNTear StakeBreak = stakes.GetComponent<WearNTear>();
+            StakeBreak.m_destroyedEffect = breakWood;
+            StakeBreak.m_hitEffect = hitWood;
 
             PieceManager.Instance.AddPiece(piece);
         }
-        public static void AddSharpSteaks03()
+        public static void AddSharpStakes03()
         {
-            var steakWall = CoreWoodPlugin.cwextras_new.LoadAsset<GameObject>("mm_corewood_stakes_03");
-            CustomPiece piece = new CustomPiece(steakWall, true, new PieceConfig
+            var stakes = CoreWoodPlugin.cwextras_new.LoadAsset<GameObject>("mm_corewood_stakes_03");
+            CustomPiece piece = new CustomPiece(stakes, true, new PieceConfig
             {
                 PieceTable = "_HammerPieceTable",
                 CraftingStation = "piece_workbench",
@@ -223,17 +223,17 @@ namespace CoreWoodExtras
 
                 }
             });
-            steakWall.GetComponent<Piece>().m_placeEffect = buildWood;
-            WearNTear Steakbreak = steakWall.GetComponent<WearNTear>();
-            Steakbreak.m_destroyedEffect = breakWood;
-            Steakbreak.m_hitEffect = hitWood;
+            stakes.GetComponent<Piece>().m_placeEffect = buildWood;
+            WearNTear StakeBreak = stakes.GetComponent<WearNTear>();
+            StakeBreak.m_destroyedEffect = breakWood;
+            StakeBreak.m_hitEffect = hitWood;
 
             PieceManager.Instance.AddPiece(piece);
         }
-        public static void AddSharpSteaks04()
+        public static void AddSharpStakes04()
         {
-            var steakWall = CoreWoodPlugin.cwextras_new.LoadAsset<GameObject>("mm_corewood_refined_sharpstakes");
-            CustomPiece piece = new CustomPiece(steakWall, true, new PieceConfig
+            var stakes = CoreWoodPlugin.cwextras_new.LoadAsset<GameObject>("mm_corewood_refined_sharpstakes");
+            CustomPiece piece = new CustomPiece(stakes, true, new PieceConfig
             {
                 PieceTable = "_HammerPieceTable",
                 CraftingStation = "piece_workbench",
@@ -245,10 +245,10 @@ namespace CoreWoodExtras
 
                 }
             });
-            steakWall.GetComponent<Piece>().m_placeEffect = buildWood;
-            WearNTear Steakbreak = steakWall.GetComponent<WearNTear>();
-            Steakbreak.m_destroyedEffect = breakWood;
-            Steakbreak.m_hitEffect = hitWood;
+            stakes.GetComponent<Piece>().m_placeEffect = buildWood;
+            WearNTear StakeBreak = stakes.GetComponent<WearNTear>();
+            StakeBreak.m_destroyedEffect = breakWood;
+            StakeBreak.m_hitEffect = hitWood;
 
             PieceManager.Instance.AddPiece(piece);
         }
