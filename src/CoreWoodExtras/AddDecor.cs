@@ -187,13 +187,13 @@ internal class AddDecor
     /// </summary>
     public static void AddCoreWoodChest()
     {
-        GameObject chestMistlandsText = CoreWoodPlugin.cwextras_new.LoadAsset<GameObject>("mm_corewood_chest_public");
+        GameObject chest = CoreWoodPlugin.cwextras_new.LoadAsset<GameObject>("mm_corewood_chest_public");
 
         // fixReference: true asks Jotunn to resolve mock references on the prefab into the
         // matching vanilla assets. CraftingStation and each Item must match vanilla prefab names
         // exactly. Recover = true refunds a requirement when the piece is deconstructed.
         CustomPiece customPiece = new(
-            chestMistlandsText,
+            chest,
             fixReference: true,
             new PieceConfig
             {
@@ -210,13 +210,13 @@ internal class AddDecor
         );
 
         // These edits come after the CustomPiece is constructed and before AddPiece. They act on
-        // the chestMistlandsText object itself, so they reach the registered piece without being
+        // the chest object itself, so they reach the registered piece without being
         // passed in through PieceConfig.
-        chestMistlandsText.GetComponent<Piece>().m_placeEffect = PieceAssets.buildWood;
-        var wnt = chestMistlandsText.GetComponent<WearNTear>();
+        chest.GetComponent<Piece>().m_placeEffect = PieceAssets.buildWood;
+        var wnt = chest.GetComponent<WearNTear>();
         wnt.m_destroyedEffect = PieceAssets.breakWood;
         wnt.m_hitEffect = PieceAssets.hitWood;
-        var container = chestMistlandsText.GetComponent<Container>();
+        var container = chest.GetComponent<Container>();
         // Width is the column count and height the row count, and the slot count is their product.
         // Example: 8 columns and 4 rows give 32 slots, and 0 for either gives none. The .Value is
         // read once, at registration; later changes to the setting are not picked up by this code.
@@ -237,10 +237,10 @@ internal class AddDecor
     /// </summary>
     public static void AddCoreWoodPrivateChest()
     {
-        GameObject chestMistlandsText = CoreWoodPlugin.cwextras_new.LoadAsset<GameObject>("mm_corewood_chest_private");
+        GameObject chest = CoreWoodPlugin.cwextras_new.LoadAsset<GameObject>("mm_corewood_chest_private");
 
         CustomPiece customPiece = new(
-            chestMistlandsText,
+            chest,
             fixReference: true,
             new PieceConfig
             {
@@ -256,11 +256,11 @@ internal class AddDecor
             }
         );
 
-        chestMistlandsText.GetComponent<Piece>().m_placeEffect = PieceAssets.buildWood;
-        var wnt = chestMistlandsText.GetComponent<WearNTear>();
+        chest.GetComponent<Piece>().m_placeEffect = PieceAssets.buildWood;
+        var wnt = chest.GetComponent<WearNTear>();
         wnt.m_destroyedEffect = PieceAssets.breakWood;
         wnt.m_hitEffect = PieceAssets.hitWood;
-        var container = chestMistlandsText.GetComponent<Container>();
+        var container = chest.GetComponent<Container>();
         // The private chest uses its own column and row settings, independent of the public
         // chest's.
         container.m_width  = MainConfig.chestPrivateColumns.Value;
@@ -279,8 +279,8 @@ internal class AddDecor
     /// </summary>
     public static void AddCoreWoodStackableChest()
     {
-        GameObject chestMistlandsText = CoreWoodPlugin.cwextras_new.LoadAsset<GameObject>("mm_corewood_stackable_chest");
-        if (chestMistlandsText == null) return;
+        GameObject chest = CoreWoodPlugin.cwextras_new.LoadAsset<GameObject>("mm_corewood_stackable_chest");
+        if (chest == null) return;
 
         // The vanilla sign prefab is used here only as the source of the font and font material.
         // Nothing else is taken from it.
@@ -291,7 +291,7 @@ internal class AddDecor
         // the Sign component writes into. With font size 0 and a fully transparent colour it never
         // shows, so the only visible label is the textFront created below.
         var customText = SignHelper.CreateText(
-            SignHelper.CreateSignCanvas("SignCanvas", chestMistlandsText.transform, new Vector3(), Quaternion.Euler(0f, 0f, 0f), new Vector2(1f, 1f)).transform,
+            SignHelper.CreateSignCanvas("SignCanvas", chest.transform, new Vector3(), Quaternion.identity, new Vector2(1f, 1f)).transform,
             "Text");
         customText.fontSize = 0;
         customText.color = new Color(0f, 0f, 0f, 0f); // transparent at start
@@ -307,18 +307,18 @@ internal class AddDecor
         // The Sign is added before NamedChest so that namedChest.sign can be assigned straight
         // away. "..." is the text shown before anything is entered, and m_characterLimit caps the
         // entered name at 80 characters.
-        var sign = chestMistlandsText.AddComponent<Sign>();
+        var sign = chest.AddComponent<Sign>();
         sign.m_textWidget = customText;
         sign.m_defaultText = "...";
         sign.m_characterLimit = 80;
 
-        var namedChest = chestMistlandsText.AddComponent<NamedChest>();
+        var namedChest = chest.AddComponent<NamedChest>();
         namedChest.sign = sign;
 
         // The front canvas position is in the chest's local space: 0.666 up and 1.003 forward from
         // the root. If the chest mesh changes, these numbers must move with it or the label will
         // float or sink into the lid.
-        GameObject frontTextGO = SignHelper.CreateSignCanvas("CanvasFront", chestMistlandsText.transform, new Vector3(0f, 0.666f, 1.003f), Quaternion.identity, new Vector2(0.75f, 0f));
+        GameObject frontTextGO = SignHelper.CreateSignCanvas("CanvasFront", chest.transform, new Vector3(0f, 0.666f, 1.003f), Quaternion.identity, new Vector2(0.75f, 0f));
         namedChest.textFront = SignHelper.CreateText(frontTextGO.transform, "TextFront");
         // The text is turned 180° about Y relative to its canvas. Its font size of 0.13 is kept
         // separate from the hidden widget's 0, which is what leaves the front label as the one
@@ -327,7 +327,7 @@ internal class AddDecor
         namedChest.textFront.fontSize = 0.13f;
 
         CustomPiece customPiece = new(
-            chestMistlandsText,
+            chest,
             fixReference: true,
             new PieceConfig
             {
@@ -344,11 +344,11 @@ internal class AddDecor
             }
         );
 
-        chestMistlandsText.GetComponent<Piece>().m_placeEffect = PieceAssets.buildWood;
-        var wnt = chestMistlandsText.GetComponent<WearNTear>();
+        chest.GetComponent<Piece>().m_placeEffect = PieceAssets.buildWood;
+        var wnt = chest.GetComponent<WearNTear>();
         wnt.m_destroyedEffect = PieceAssets.breakWood;
         wnt.m_hitEffect = PieceAssets.hitWood;
-        var container = chestMistlandsText.GetComponent<Container>();
+        var container = chest.GetComponent<Container>();
         // The stacked chest takes its own column and row settings, separate from the public and
         // private chests, so changing one size never affects the others.
         container.m_width  = MainConfig.chestStackedColumns.Value;
@@ -366,10 +366,10 @@ internal class AddDecor
     /// </summary>
     public static void AddCoreWoodStackDynamic()
     {
-        GameObject chestMistlandsText = CoreWoodPlugin.cwextras_new.LoadAsset<GameObject>("mm_corewood_dynamic_stack");
+        GameObject stack = CoreWoodPlugin.cwextras_new.LoadAsset<GameObject>("mm_corewood_dynamic_stack");
 
         CustomPiece customPiece = new(
-            chestMistlandsText,
+            stack,
             fixReference: true,
             new PieceConfig
             {
@@ -384,8 +384,8 @@ internal class AddDecor
             }
         );
 
-        chestMistlandsText.GetComponent<Piece>().m_placeEffect = PieceAssets.buildWood;
-        var wnt = chestMistlandsText.GetComponent<WearNTear>();
+        stack.GetComponent<Piece>().m_placeEffect = PieceAssets.buildWood;
+        var wnt = stack.GetComponent<WearNTear>();
         wnt.m_destroyedEffect = PieceAssets.breakWood;
         wnt.m_hitEffect = PieceAssets.hitWood;
 
@@ -393,12 +393,12 @@ internal class AddDecor
         // object that was registered. The prefab must carry a Container, or the GetComponent call
         // in the restriction throws.
         PieceManager.Instance.AddPiece(customPiece);
-        CoreWoodPlugin.PrepareContainer(chestMistlandsText);
+        CoreWoodPlugin.PrepareContainer(stack);
         // The restriction is keyed by Container.m_name, so any other container that uses the same
         // m_name is also limited to RoundLog. The one-item set is a new instance created here, so
         // it is not shared with the trough list.
         CoreWoodExtras.Containers.RestrictContainers.SetRestriction(
-            chestMistlandsText.GetComponent<Container>().m_name,
+            stack.GetComponent<Container>().m_name,
             new HashSet<string> { "RoundLog" });
     }
 
@@ -410,15 +410,15 @@ internal class AddDecor
     /// </summary>
     public static void AddCoreWoodTrough()
     {
-        GameObject chestMistlandsText = CoreWoodPlugin.cwextras_new.LoadAsset<GameObject>("mm_corewood_trough");
+        GameObject trough = CoreWoodPlugin.cwextras_new.LoadAsset<GameObject>("mm_corewood_trough");
         // Adding these components is not guarded by a GetComponent check, unlike HogRoast in
         // AddCoreWoodRoaster. Calling this builder twice on the same loaded asset would add a
         // second copy of each.
-        chestMistlandsText.AddComponent<CoreWoodExtras.Containers.TroughVisualState>();
-        chestMistlandsText.AddComponent<CoreWoodExtras.Containers.TroughAutoCollect>();
+        trough.AddComponent<CoreWoodExtras.Containers.TroughVisualState>();
+        trough.AddComponent<CoreWoodExtras.Containers.TroughAutoCollect>();
 
         CustomPiece customPiece = new(
-            chestMistlandsText,
+            trough,
             fixReference: true,
             new PieceConfig
             {
@@ -433,8 +433,8 @@ internal class AddDecor
             }
         );
 
-        chestMistlandsText.GetComponent<Piece>().m_placeEffect = PieceAssets.buildWood;
-        var wnt = chestMistlandsText.GetComponent<WearNTear>();
+        trough.GetComponent<Piece>().m_placeEffect = PieceAssets.buildWood;
+        var wnt = trough.GetComponent<WearNTear>();
         wnt.m_destroyedEffect = PieceAssets.breakWood;
         wnt.m_hitEffect = PieceAssets.hitWood;
 
@@ -444,7 +444,7 @@ internal class AddDecor
         // itself, not a copy made here. AddTameFoodsToTrough adds to that same object and never
         // creates a new set, and the field is readonly so it cannot be swapped out.
         CoreWoodExtras.Containers.RestrictContainers.SetRestriction(
-            chestMistlandsText.GetComponent<Container>().m_name,
+            trough.GetComponent<Container>().m_name,
             troughItems);
     }
 
@@ -455,10 +455,10 @@ internal class AddDecor
     /// </summary>
     public static void AddCoreWoodStack()
     {
-        GameObject chestMistlandsText = CoreWoodPlugin.cwextras_new.LoadAsset<GameObject>("mm_corewood_stack");
+        GameObject stack = CoreWoodPlugin.cwextras_new.LoadAsset<GameObject>("mm_corewood_stack");
 
         CustomPiece customPiece = new(
-            chestMistlandsText,
+            stack,
             fixReference: true,
             new PieceConfig
             {
@@ -473,8 +473,8 @@ internal class AddDecor
             }
         );
 
-        chestMistlandsText.GetComponent<Piece>().m_placeEffect = PieceAssets.buildWood;
-        var wnt = chestMistlandsText.GetComponent<WearNTear>();
+        stack.GetComponent<Piece>().m_placeEffect = PieceAssets.buildWood;
+        var wnt = stack.GetComponent<WearNTear>();
         wnt.m_destroyedEffect = PieceAssets.breakWood;
         wnt.m_hitEffect = PieceAssets.hitWood;
 
@@ -518,11 +518,11 @@ internal class AddDecor
         // sounds and looks like it when food goes on and finishes. If that prefab or its
         // CookingStation is not found, HogRoast keeps whatever effects it already had and the
         // piece is still registered.
-        var cookingPrefab = PrefabManager.Instance.GetPrefab("piece_cookingstation")?.GetComponent<CookingStation>();
-        if (cookingPrefab != null)
+        var cookingStation = PrefabManager.Instance.GetPrefab("piece_cookingstation")?.GetComponent<CookingStation>();
+        if (cookingStation != null)
         {
-            hogRoast.m_addEffects  = cookingPrefab.m_addEffect;
-            hogRoast.m_doneEffects = cookingPrefab.m_doneEffect;
+            hogRoast.m_addEffects  = cookingStation.m_addEffect;
+            hogRoast.m_doneEffects = cookingStation.m_doneEffect;
         }
 
         PieceManager.Instance.AddPiece(customPiece);
@@ -534,9 +534,9 @@ internal class AddDecor
     /// </summary>
     public static void AddWaterFountain()
     {
-        GameObject watermill = CoreWoodPlugin.cwextras_new.LoadAsset<GameObject>("mm_water_fountain");
+        GameObject fountain = CoreWoodPlugin.cwextras_new.LoadAsset<GameObject>("mm_water_fountain");
         CustomPiece customPiece = new CustomPiece(
-            watermill,
+            fountain,
             fixReference: true,
             new PieceConfig
             {
@@ -548,8 +548,8 @@ internal class AddDecor
             }
         );
 
-        watermill.GetComponent<Piece>().m_placeEffect = PieceAssets.buildStone;
-        var wnt = watermill.GetComponent<WearNTear>();
+        fountain.GetComponent<Piece>().m_placeEffect = PieceAssets.buildStone;
+        var wnt = fountain.GetComponent<WearNTear>();
         wnt.m_destroyedEffect = PieceAssets.breakStone;
         wnt.m_hitEffect = PieceAssets.hitStone;
 
@@ -562,9 +562,9 @@ internal class AddDecor
     /// </summary>
     public static void AddWaterFountain02()
     {
-        GameObject watermill = CoreWoodPlugin.cwextras_new.LoadAsset<GameObject>("mm_water_fountain_02");
+        GameObject fountain = CoreWoodPlugin.cwextras_new.LoadAsset<GameObject>("mm_water_fountain_02");
         CustomPiece customPiece = new CustomPiece(
-            watermill,
+            fountain,
             fixReference: true,
             new PieceConfig
             {
@@ -576,8 +576,8 @@ internal class AddDecor
             }
         );
 
-        watermill.GetComponent<Piece>().m_placeEffect = PieceAssets.buildStone;
-        var wnt = watermill.GetComponent<WearNTear>();
+        fountain.GetComponent<Piece>().m_placeEffect = PieceAssets.buildStone;
+        var wnt = fountain.GetComponent<WearNTear>();
         wnt.m_destroyedEffect = PieceAssets.breakStone;
         wnt.m_hitEffect = PieceAssets.hitStone;
 
@@ -650,9 +650,9 @@ internal class AddDecor
     /// </summary>
     public static void AddCoreWoodStump()
     {
-        GameObject bench = CoreWoodPlugin.cwextras_new.LoadAsset<GameObject>("mm_corewood_stump_chair");
+        GameObject chair = CoreWoodPlugin.cwextras_new.LoadAsset<GameObject>("mm_corewood_stump_chair");
         CustomPiece customPiece = new CustomPiece(
-            bench,
+            chair,
             fixReference: true,
             new PieceConfig
             {
@@ -668,8 +668,8 @@ internal class AddDecor
             }
         );
 
-        bench.GetComponent<Piece>().m_placeEffect = PieceAssets.buildWood;
-        var wnt = bench.GetComponent<WearNTear>();
+        chair.GetComponent<Piece>().m_placeEffect = PieceAssets.buildWood;
+        var wnt = chair.GetComponent<WearNTear>();
         wnt.m_destroyedEffect = PieceAssets.breakWood;
         wnt.m_hitEffect = PieceAssets.hitWood;
 
@@ -681,9 +681,9 @@ internal class AddDecor
     /// </summary>
     public static void AddCoreWoodThrone()
     {
-        GameObject bench = CoreWoodPlugin.cwextras_new.LoadAsset<GameObject>("mm_corewood_throne");
+        GameObject throne = CoreWoodPlugin.cwextras_new.LoadAsset<GameObject>("mm_corewood_throne");
         CustomPiece customPiece = new CustomPiece(
-            bench,
+            throne,
             fixReference: true,
             new PieceConfig
             {
@@ -695,8 +695,8 @@ internal class AddDecor
             }
         );
 
-        bench.GetComponent<Piece>().m_placeEffect = PieceAssets.buildWood;
-        var wnt = bench.GetComponent<WearNTear>();
+        throne.GetComponent<Piece>().m_placeEffect = PieceAssets.buildWood;
+        var wnt = throne.GetComponent<WearNTear>();
         wnt.m_destroyedEffect = PieceAssets.breakWood;
         wnt.m_hitEffect = PieceAssets.hitWood;
 
@@ -708,9 +708,9 @@ internal class AddDecor
     /// </summary>
     public static void AddCoreWoodChair()
     {
-        GameObject bench = CoreWoodPlugin.cwextras_new.LoadAsset<GameObject>("mm_corewood_chair");
+        GameObject chair = CoreWoodPlugin.cwextras_new.LoadAsset<GameObject>("mm_corewood_chair");
         CustomPiece customPiece = new CustomPiece(
-            bench,
+            chair,
             fixReference: true,
             new PieceConfig
             {
@@ -722,8 +722,8 @@ internal class AddDecor
             }
         );
 
-        bench.GetComponent<Piece>().m_placeEffect = PieceAssets.buildWood;
-        var wnt = bench.GetComponent<WearNTear>();
+        chair.GetComponent<Piece>().m_placeEffect = PieceAssets.buildWood;
+        var wnt = chair.GetComponent<WearNTear>();
         wnt.m_destroyedEffect = PieceAssets.breakWood;
         wnt.m_hitEffect = PieceAssets.hitWood;
 
@@ -735,9 +735,9 @@ internal class AddDecor
     /// </summary>
     public static void AddCoreWoodTable()
     {
-        GameObject bench = CoreWoodPlugin.cwextras_new.LoadAsset<GameObject>("mm_corewood_table");
+        GameObject table = CoreWoodPlugin.cwextras_new.LoadAsset<GameObject>("mm_corewood_table");
         CustomPiece customPiece = new CustomPiece(
-            bench,
+            table,
             fixReference: true,
             new PieceConfig
             {
@@ -749,8 +749,8 @@ internal class AddDecor
             }
         );
 
-        bench.GetComponent<Piece>().m_placeEffect = PieceAssets.buildWood;
-        var wnt = bench.GetComponent<WearNTear>();
+        table.GetComponent<Piece>().m_placeEffect = PieceAssets.buildWood;
+        var wnt = table.GetComponent<WearNTear>();
         wnt.m_destroyedEffect = PieceAssets.breakWood;
         wnt.m_hitEffect = PieceAssets.hitWood;
 
@@ -762,9 +762,9 @@ internal class AddDecor
     /// </summary>
     public static void AddCoreWoodLogChair()
     {
-        GameObject bench = CoreWoodPlugin.cwextras_new.LoadAsset<GameObject>("mm_corewood_log_stump_01");
+        GameObject chair = CoreWoodPlugin.cwextras_new.LoadAsset<GameObject>("mm_corewood_log_stump_01");
         CustomPiece customPiece = new CustomPiece(
-            bench,
+            chair,
             fixReference: true,
             new PieceConfig
             {
@@ -776,8 +776,8 @@ internal class AddDecor
             }
         );
 
-        bench.GetComponent<Piece>().m_placeEffect = PieceAssets.buildWood;
-        var wnt = bench.GetComponent<WearNTear>();
+        chair.GetComponent<Piece>().m_placeEffect = PieceAssets.buildWood;
+        var wnt = chair.GetComponent<WearNTear>();
         wnt.m_destroyedEffect = PieceAssets.breakWood;
         wnt.m_hitEffect = PieceAssets.hitWood;
 
@@ -789,9 +789,9 @@ internal class AddDecor
     /// </summary>
     public static void AddCoreWoodLogTable()
     {
-        GameObject bench = CoreWoodPlugin.cwextras_new.LoadAsset<GameObject>("mm_corewood_log_table_02");
+        GameObject table = CoreWoodPlugin.cwextras_new.LoadAsset<GameObject>("mm_corewood_log_table_02");
         CustomPiece customPiece = new CustomPiece(
-            bench,
+            table,
             fixReference: true,
             new PieceConfig
             {
@@ -803,8 +803,8 @@ internal class AddDecor
             }
         );
 
-        bench.GetComponent<Piece>().m_placeEffect = PieceAssets.buildWood;
-        var wnt = bench.GetComponent<WearNTear>();
+        table.GetComponent<Piece>().m_placeEffect = PieceAssets.buildWood;
+        var wnt = table.GetComponent<WearNTear>();
         wnt.m_destroyedEffect = PieceAssets.breakWood;
         wnt.m_hitEffect = PieceAssets.hitWood;
 
@@ -1111,9 +1111,9 @@ internal class AddDecor
     /// </summary>
     public static void AddCoreWoodDisplaycase()
     {
-        GameObject case1 = CoreWoodPlugin.cwextras_new.LoadAsset<GameObject>("mm_corewood_displaycase");
+        GameObject displayCase = CoreWoodPlugin.cwextras_new.LoadAsset<GameObject>("mm_corewood_displaycase");
         CustomPiece customPiece = new CustomPiece(
-            case1,
+            displayCase,
             fixReference: true,
             new PieceConfig
             {
@@ -1125,8 +1125,8 @@ internal class AddDecor
             }
         );
 
-        case1.GetComponent<Piece>().m_placeEffect = PieceAssets.buildWood;
-        var wnt = case1.GetComponent<WearNTear>();
+        displayCase.GetComponent<Piece>().m_placeEffect = PieceAssets.buildWood;
+        var wnt = displayCase.GetComponent<WearNTear>();
         wnt.m_destroyedEffect = PieceAssets.breakWood;
         wnt.m_hitEffect = PieceAssets.hitWood;
 
@@ -1138,9 +1138,9 @@ internal class AddDecor
     /// </summary>
     public static void AddCoreWoodDisplaycaseLarge()
     {
-        GameObject case1 = CoreWoodPlugin.cwextras_new.LoadAsset<GameObject>("mm_corewood_displaycase_large");
+        GameObject displayCase = CoreWoodPlugin.cwextras_new.LoadAsset<GameObject>("mm_corewood_displaycase_large");
         CustomPiece customPiece = new CustomPiece(
-            case1,
+            displayCase,
             fixReference: true,
             new PieceConfig
             {
@@ -1151,10 +1151,10 @@ internal class AddDecor
                 Requirements = new[] { new RequirementConfig { Item = "RoundLog", Amount = 10, Recover = true } }
             }
         );
-        case1.GetComponent<Piece>().m_placeEffect = PieceAssets.buildWood;
-        var wnt1 = case1.GetComponent<WearNTear>();
-        wnt1.m_destroyedEffect = PieceAssets.breakWood;
-        wnt1.m_hitEffect = PieceAssets.hitWood;
+        displayCase.GetComponent<Piece>().m_placeEffect = PieceAssets.buildWood;
+        var wnt = displayCase.GetComponent<WearNTear>();
+        wnt.m_destroyedEffect = PieceAssets.breakWood;
+        wnt.m_hitEffect = PieceAssets.hitWood;
         PieceManager.Instance.AddPiece(customPiece);
     }
 
@@ -1164,9 +1164,9 @@ internal class AddDecor
     /// </summary>
     public static void AddAquarium()
     {
-        GameObject bench = CoreWoodPlugin.cwextras_new.LoadAsset<GameObject>("mm_corewood_aquarium");
+        GameObject aquarium = CoreWoodPlugin.cwextras_new.LoadAsset<GameObject>("mm_corewood_aquarium");
         CustomPiece customPiece = new CustomPiece(
-            bench,
+            aquarium,
             fixReference: true,
             new PieceConfig
             {
@@ -1182,8 +1182,8 @@ internal class AddDecor
             }
         );
 
-        bench.GetComponent<Piece>().m_placeEffect = PieceAssets.buildWood;
-        var wnt = bench.GetComponent<WearNTear>();
+        aquarium.GetComponent<Piece>().m_placeEffect = PieceAssets.buildWood;
+        var wnt = aquarium.GetComponent<WearNTear>();
         wnt.m_destroyedEffect = PieceAssets.breakWood;
         wnt.m_hitEffect = PieceAssets.hitWood;
 
@@ -1196,9 +1196,9 @@ internal class AddDecor
     /// </summary>
     public static void AddFootbridgeSmall()
     {
-        GameObject bench = CoreWoodPlugin.cwextras_new.LoadAsset<GameObject>("mm_corewood_footbridge_small");
+        GameObject footbridge = CoreWoodPlugin.cwextras_new.LoadAsset<GameObject>("mm_corewood_footbridge_small");
         CustomPiece customPiece = new CustomPiece(
-            bench,
+            footbridge,
             fixReference: true,
             new PieceConfig
             {
@@ -1214,8 +1214,8 @@ internal class AddDecor
             }
         );
 
-        bench.GetComponent<Piece>().m_placeEffect = PieceAssets.buildWood;
-        var wnt = bench.GetComponent<WearNTear>();
+        footbridge.GetComponent<Piece>().m_placeEffect = PieceAssets.buildWood;
+        var wnt = footbridge.GetComponent<WearNTear>();
         wnt.m_destroyedEffect = PieceAssets.breakWood;
         wnt.m_hitEffect = PieceAssets.hitWood;
 
@@ -1227,9 +1227,9 @@ internal class AddDecor
     /// </summary>
     public static void AddFootbridgeLarge()
     {
-        GameObject bench = CoreWoodPlugin.cwextras_new.LoadAsset<GameObject>("mm_corewood_footbridge_large");
+        GameObject footbridge = CoreWoodPlugin.cwextras_new.LoadAsset<GameObject>("mm_corewood_footbridge_large");
         CustomPiece customPiece = new CustomPiece(
-            bench,
+            footbridge,
             fixReference: true,
             new PieceConfig
             {
@@ -1245,8 +1245,8 @@ internal class AddDecor
             }
         );
 
-        bench.GetComponent<Piece>().m_placeEffect = PieceAssets.buildWood;
-        var wnt = bench.GetComponent<WearNTear>();
+        footbridge.GetComponent<Piece>().m_placeEffect = PieceAssets.buildWood;
+        var wnt = footbridge.GetComponent<WearNTear>();
         wnt.m_destroyedEffect = PieceAssets.breakWood;
         wnt.m_hitEffect = PieceAssets.hitWood;
 
@@ -1258,9 +1258,9 @@ internal class AddDecor
     /// </summary>
     public static void AddParasol()
     {
-        GameObject bench = CoreWoodPlugin.cwextras_new.LoadAsset<GameObject>("mm_parasol");
+        GameObject parasol = CoreWoodPlugin.cwextras_new.LoadAsset<GameObject>("mm_parasol");
         CustomPiece customPiece = new CustomPiece(
-            bench,
+            parasol,
             fixReference: true,
             new PieceConfig
             {
@@ -1277,8 +1277,8 @@ internal class AddDecor
             }
         );
 
-        bench.GetComponent<Piece>().m_placeEffect = PieceAssets.buildWood;
-        var wnt = bench.GetComponent<WearNTear>();
+        parasol.GetComponent<Piece>().m_placeEffect = PieceAssets.buildWood;
+        var wnt = parasol.GetComponent<WearNTear>();
         wnt.m_destroyedEffect = PieceAssets.breakWood;
         wnt.m_hitEffect = PieceAssets.hitWood;
 
@@ -1291,9 +1291,9 @@ internal class AddDecor
     /// </summary>
     public static void AddBarrel01()
     {
-        GameObject bench = CoreWoodPlugin.cwextras_new.LoadAsset<GameObject>("mm_barrel_01");
+        GameObject barrel = CoreWoodPlugin.cwextras_new.LoadAsset<GameObject>("mm_barrel_01");
         CustomPiece customPiece = new CustomPiece(
-            bench,
+            barrel,
             fixReference: true,
             new PieceConfig
             {
@@ -1309,8 +1309,8 @@ internal class AddDecor
             }
         );
 
-        bench.GetComponent<Piece>().m_placeEffect = PieceAssets.buildWood;
-        var wnt = bench.GetComponent<WearNTear>();
+        barrel.GetComponent<Piece>().m_placeEffect = PieceAssets.buildWood;
+        var wnt = barrel.GetComponent<WearNTear>();
         wnt.m_destroyedEffect = PieceAssets.breakWood;
         wnt.m_hitEffect = PieceAssets.hitWood;
 
@@ -1322,9 +1322,9 @@ internal class AddDecor
     /// </summary>
     public static void AddKeg01()
     {
-        GameObject bench = CoreWoodPlugin.cwextras_new.LoadAsset<GameObject>("mm_keg_01");
+        GameObject keg = CoreWoodPlugin.cwextras_new.LoadAsset<GameObject>("mm_keg_01");
         CustomPiece customPiece = new CustomPiece(
-            bench,
+            keg,
             fixReference: true,
             new PieceConfig
             {
@@ -1340,8 +1340,8 @@ internal class AddDecor
             }
         );
 
-        bench.GetComponent<Piece>().m_placeEffect = PieceAssets.buildWood;
-        var wnt = bench.GetComponent<WearNTear>();
+        keg.GetComponent<Piece>().m_placeEffect = PieceAssets.buildWood;
+        var wnt = keg.GetComponent<WearNTear>();
         wnt.m_destroyedEffect = PieceAssets.breakWood;
         wnt.m_hitEffect = PieceAssets.hitWood;
 
@@ -1353,9 +1353,9 @@ internal class AddDecor
     /// </summary>
     public static void AddKeg02()
     {
-        GameObject bench = CoreWoodPlugin.cwextras_new.LoadAsset<GameObject>("mm_keg_02");
+        GameObject keg = CoreWoodPlugin.cwextras_new.LoadAsset<GameObject>("mm_keg_02");
         CustomPiece customPiece = new CustomPiece(
-            bench,
+            keg,
             fixReference: true,
             new PieceConfig
             {
@@ -1371,8 +1371,8 @@ internal class AddDecor
             }
         );
 
-        bench.GetComponent<Piece>().m_placeEffect = PieceAssets.buildWood;
-        var wnt = bench.GetComponent<WearNTear>();
+        keg.GetComponent<Piece>().m_placeEffect = PieceAssets.buildWood;
+        var wnt = keg.GetComponent<WearNTear>();
         wnt.m_destroyedEffect = PieceAssets.breakWood;
         wnt.m_hitEffect = PieceAssets.hitWood;
 
@@ -1386,9 +1386,9 @@ internal class AddDecor
     /// </summary>
     public static void AddPrivatePropertySign()
     {
-        GameObject bench = CoreWoodPlugin.cwextras_new.LoadAsset<GameObject>("mm_corewood_private_sign");
+        GameObject sign = CoreWoodPlugin.cwextras_new.LoadAsset<GameObject>("mm_corewood_private_sign");
         CustomPiece customPiece = new CustomPiece(
-            bench,
+            sign,
             fixReference: true,
             new PieceConfig
             {
@@ -1404,8 +1404,8 @@ internal class AddDecor
             }
         );
 
-        bench.GetComponent<Piece>().m_placeEffect = PieceAssets.buildWood;
-        var wnt = bench.GetComponent<WearNTear>();
+        sign.GetComponent<Piece>().m_placeEffect = PieceAssets.buildWood;
+        var wnt = sign.GetComponent<WearNTear>();
         wnt.m_destroyedEffect = PieceAssets.breakWood;
         wnt.m_hitEffect = PieceAssets.hitWood;
 
@@ -1417,9 +1417,9 @@ internal class AddDecor
     /// </summary>
     public static void AddRestingAreaSign()
     {
-        GameObject bench = CoreWoodPlugin.cwextras_new.LoadAsset<GameObject>("mm_corewood_rest_sign");
+        GameObject sign = CoreWoodPlugin.cwextras_new.LoadAsset<GameObject>("mm_corewood_rest_sign");
         CustomPiece customPiece = new CustomPiece(
-            bench,
+            sign,
             fixReference: true,
             new PieceConfig
             {
@@ -1435,8 +1435,8 @@ internal class AddDecor
             }
         );
 
-        bench.GetComponent<Piece>().m_placeEffect = PieceAssets.buildWood;
-        var wnt = bench.GetComponent<WearNTear>();
+        sign.GetComponent<Piece>().m_placeEffect = PieceAssets.buildWood;
+        var wnt = sign.GetComponent<WearNTear>();
         wnt.m_destroyedEffect = PieceAssets.breakWood;
         wnt.m_hitEffect = PieceAssets.hitWood;
 
@@ -1448,9 +1448,9 @@ internal class AddDecor
     /// </summary>
     public static void AddRepairStationSign()
     {
-        GameObject bench = CoreWoodPlugin.cwextras_new.LoadAsset<GameObject>("mm_corewood_repair_sign");
+        GameObject sign = CoreWoodPlugin.cwextras_new.LoadAsset<GameObject>("mm_corewood_repair_sign");
         CustomPiece customPiece = new CustomPiece(
-            bench,
+            sign,
             fixReference: true,
             new PieceConfig
             {
@@ -1466,8 +1466,8 @@ internal class AddDecor
             }
         );
 
-        bench.GetComponent<Piece>().m_placeEffect = PieceAssets.buildWood;
-        var wnt = bench.GetComponent<WearNTear>();
+        sign.GetComponent<Piece>().m_placeEffect = PieceAssets.buildWood;
+        var wnt = sign.GetComponent<WearNTear>();
         wnt.m_destroyedEffect = PieceAssets.breakWood;
         wnt.m_hitEffect = PieceAssets.hitWood;
 
@@ -1479,9 +1479,9 @@ internal class AddDecor
     /// </summary>
     public static void AddDocksSign()
     {
-        GameObject bench = CoreWoodPlugin.cwextras_new.LoadAsset<GameObject>("mm_corewood_docks_sign");
+        GameObject sign = CoreWoodPlugin.cwextras_new.LoadAsset<GameObject>("mm_corewood_docks_sign");
         CustomPiece customPiece = new CustomPiece(
-            bench,
+            sign,
             fixReference: true,
             new PieceConfig
             {
@@ -1497,8 +1497,8 @@ internal class AddDecor
             }
         );
 
-        bench.GetComponent<Piece>().m_placeEffect = PieceAssets.buildWood;
-        var wnt = bench.GetComponent<WearNTear>();
+        sign.GetComponent<Piece>().m_placeEffect = PieceAssets.buildWood;
+        var wnt = sign.GetComponent<WearNTear>();
         wnt.m_destroyedEffect = PieceAssets.breakWood;
         wnt.m_hitEffect = PieceAssets.hitWood;
 
@@ -1510,9 +1510,9 @@ internal class AddDecor
     /// </summary>
     public static void AddTavernSign()
     {
-        GameObject bench = CoreWoodPlugin.cwextras_new.LoadAsset<GameObject>("mm_corewood_tavern_sign");
+        GameObject sign = CoreWoodPlugin.cwextras_new.LoadAsset<GameObject>("mm_corewood_tavern_sign");
         CustomPiece customPiece = new CustomPiece(
-            bench,
+            sign,
             fixReference: true,
             new PieceConfig
             {
@@ -1528,8 +1528,8 @@ internal class AddDecor
             }
         );
 
-        bench.GetComponent<Piece>().m_placeEffect = PieceAssets.buildWood;
-        var wnt = bench.GetComponent<WearNTear>();
+        sign.GetComponent<Piece>().m_placeEffect = PieceAssets.buildWood;
+        var wnt = sign.GetComponent<WearNTear>();
         wnt.m_destroyedEffect = PieceAssets.breakWood;
         wnt.m_hitEffect = PieceAssets.hitWood;
 
@@ -1541,9 +1541,9 @@ internal class AddDecor
     /// </summary>
     public static void AddHaldorSign()
     {
-        GameObject bench = CoreWoodPlugin.cwextras_new.LoadAsset<GameObject>("mm_corewood_haldor_sign");
+        GameObject sign = CoreWoodPlugin.cwextras_new.LoadAsset<GameObject>("mm_corewood_haldor_sign");
         CustomPiece customPiece = new CustomPiece(
-            bench,
+            sign,
             fixReference: true,
             new PieceConfig
             {
@@ -1559,8 +1559,8 @@ internal class AddDecor
             }
         );
 
-        bench.GetComponent<Piece>().m_placeEffect = PieceAssets.buildWood;
-        var wnt = bench.GetComponent<WearNTear>();
+        sign.GetComponent<Piece>().m_placeEffect = PieceAssets.buildWood;
+        var wnt = sign.GetComponent<WearNTear>();
         wnt.m_destroyedEffect = PieceAssets.breakWood;
         wnt.m_hitEffect = PieceAssets.hitWood;
 
@@ -1572,9 +1572,9 @@ internal class AddDecor
     /// </summary>
     public static void AddHildirSign()
     {
-        GameObject bench = CoreWoodPlugin.cwextras_new.LoadAsset<GameObject>("mm_corewood_hildir_sign");
+        GameObject sign = CoreWoodPlugin.cwextras_new.LoadAsset<GameObject>("mm_corewood_hildir_sign");
         CustomPiece customPiece = new CustomPiece(
-            bench,
+            sign,
             fixReference: true,
             new PieceConfig
             {
@@ -1590,8 +1590,8 @@ internal class AddDecor
             }
         );
 
-        bench.GetComponent<Piece>().m_placeEffect = PieceAssets.buildWood;
-        var wnt = bench.GetComponent<WearNTear>();
+        sign.GetComponent<Piece>().m_placeEffect = PieceAssets.buildWood;
+        var wnt = sign.GetComponent<WearNTear>();
         wnt.m_destroyedEffect = PieceAssets.breakWood;
         wnt.m_hitEffect = PieceAssets.hitWood;
 
@@ -1604,9 +1604,9 @@ internal class AddDecor
     /// </summary>
     public static void AddNoticeBoard()
     {
-        GameObject bench = CoreWoodPlugin.cwextras_new.LoadAsset<GameObject>("mm_corewood_noticeboard");
+        GameObject noticeBoard = CoreWoodPlugin.cwextras_new.LoadAsset<GameObject>("mm_corewood_noticeboard");
         CustomPiece customPiece = new CustomPiece(
-            bench,
+            noticeBoard,
             fixReference: true,
             new PieceConfig
             {
@@ -1622,8 +1622,8 @@ internal class AddDecor
             }
         );
 
-        bench.GetComponent<Piece>().m_placeEffect = PieceAssets.buildWood;
-        var wnt = bench.GetComponent<WearNTear>();
+        noticeBoard.GetComponent<Piece>().m_placeEffect = PieceAssets.buildWood;
+        var wnt = noticeBoard.GetComponent<WearNTear>();
         wnt.m_destroyedEffect = PieceAssets.breakWood;
         wnt.m_hitEffect = PieceAssets.hitWood;
 
@@ -1636,9 +1636,9 @@ internal class AddDecor
     /// </summary>
     public static void AddPictureFrame()
     {
-        GameObject bench = CoreWoodPlugin.cwextras_new.LoadAsset<GameObject>("mm_corewood_picture_frame");
+        GameObject frame = CoreWoodPlugin.cwextras_new.LoadAsset<GameObject>("mm_corewood_picture_frame");
         CustomPiece customPiece = new CustomPiece(
-            bench,
+            frame,
             fixReference: true,
             new PieceConfig
             {
@@ -1655,14 +1655,14 @@ internal class AddDecor
             }
         );
 
-        bench.GetComponent<Piece>().m_placeEffect = PieceAssets.buildWood;
-        var wnt = bench.GetComponent<WearNTear>();
+        frame.GetComponent<Piece>().m_placeEffect = PieceAssets.buildWood;
+        var wnt = frame.GetComponent<WearNTear>();
         wnt.m_destroyedEffect = PieceAssets.breakWood;
         wnt.m_hitEffect = PieceAssets.hitWood;
         // Each frame shape gets its own component class: PictureFrame here, and
         // PictureFrameVertical and PictureFrameSquare below. They must stay matched to their
         // assets.
-        bench.AddComponent<PictureFrame>();
+        frame.AddComponent<PictureFrame>();
 
         PieceManager.Instance.AddPiece(customPiece);
     }
@@ -1672,9 +1672,9 @@ internal class AddDecor
     /// </summary>
     public static void AddPictureFrameVertical()
     {
-        GameObject bench = CoreWoodPlugin.cwextras_new.LoadAsset<GameObject>("mm_corewood_picture_frame_vertical");
+        GameObject frame = CoreWoodPlugin.cwextras_new.LoadAsset<GameObject>("mm_corewood_picture_frame_vertical");
         CustomPiece customPiece = new CustomPiece(
-            bench,
+            frame,
             fixReference: true,
             new PieceConfig
             {
@@ -1691,11 +1691,11 @@ internal class AddDecor
             }
         );
 
-        bench.GetComponent<Piece>().m_placeEffect = PieceAssets.buildWood;
-        var wnt = bench.GetComponent<WearNTear>();
+        frame.GetComponent<Piece>().m_placeEffect = PieceAssets.buildWood;
+        var wnt = frame.GetComponent<WearNTear>();
         wnt.m_destroyedEffect = PieceAssets.breakWood;
         wnt.m_hitEffect = PieceAssets.hitWood;
-        bench.AddComponent<PictureFrameVertical>();
+        frame.AddComponent<PictureFrameVertical>();
 
         PieceManager.Instance.AddPiece(customPiece);
     }
@@ -1705,9 +1705,9 @@ internal class AddDecor
     /// </summary>
     public static void AddPictureFrameSquare()
     {
-        GameObject bench = CoreWoodPlugin.cwextras_new.LoadAsset<GameObject>("mm_corewood_picture_frame_square");
+        GameObject frame = CoreWoodPlugin.cwextras_new.LoadAsset<GameObject>("mm_corewood_picture_frame_square");
         CustomPiece customPiece = new CustomPiece(
-            bench,
+            frame,
             fixReference: true,
             new PieceConfig
             {
@@ -1724,11 +1724,11 @@ internal class AddDecor
             }
         );
 
-        bench.GetComponent<Piece>().m_placeEffect = PieceAssets.buildWood;
-        var wnt = bench.GetComponent<WearNTear>();
+        frame.GetComponent<Piece>().m_placeEffect = PieceAssets.buildWood;
+        var wnt = frame.GetComponent<WearNTear>();
         wnt.m_destroyedEffect = PieceAssets.breakWood;
         wnt.m_hitEffect = PieceAssets.hitWood;
-        bench.AddComponent<PictureFrameSquare>();
+        frame.AddComponent<PictureFrameSquare>();
 
         PieceManager.Instance.AddPiece(customPiece);
     }
@@ -1738,9 +1738,9 @@ internal class AddDecor
     /// </summary>
     public static void AddWoodCarving01()
     {
-        GameObject bench = CoreWoodPlugin.cwextras_new.LoadAsset<GameObject>("mm_wood_carving_01");
+        GameObject carving = CoreWoodPlugin.cwextras_new.LoadAsset<GameObject>("mm_wood_carving_01");
         CustomPiece customPiece = new CustomPiece(
-            bench,
+            carving,
             fixReference: true,
             new PieceConfig
             {
@@ -1752,8 +1752,8 @@ internal class AddDecor
             }
         );
 
-        bench.GetComponent<Piece>().m_placeEffect = PieceAssets.buildWood;
-        var wnt = bench.GetComponent<WearNTear>();
+        carving.GetComponent<Piece>().m_placeEffect = PieceAssets.buildWood;
+        var wnt = carving.GetComponent<WearNTear>();
         wnt.m_destroyedEffect = PieceAssets.breakWood;
         wnt.m_hitEffect = PieceAssets.hitWood;
 
@@ -1765,9 +1765,9 @@ internal class AddDecor
     /// </summary>
     public static void AddWoodCarving02()
     {
-        GameObject bench = CoreWoodPlugin.cwextras_new.LoadAsset<GameObject>("mm_wood_carving_02");
+        GameObject carving = CoreWoodPlugin.cwextras_new.LoadAsset<GameObject>("mm_wood_carving_02");
         CustomPiece customPiece = new CustomPiece(
-            bench,
+            carving,
             fixReference: true,
             new PieceConfig
             {
@@ -1779,8 +1779,8 @@ internal class AddDecor
             }
         );
 
-        bench.GetComponent<Piece>().m_placeEffect = PieceAssets.buildWood;
-        var wnt = bench.GetComponent<WearNTear>();
+        carving.GetComponent<Piece>().m_placeEffect = PieceAssets.buildWood;
+        var wnt = carving.GetComponent<WearNTear>();
         wnt.m_destroyedEffect = PieceAssets.breakWood;
         wnt.m_hitEffect = PieceAssets.hitWood;
 
@@ -1793,9 +1793,9 @@ internal class AddDecor
     /// </summary>
     public static void AddStuffedCrow()
     {
-        GameObject bench = CoreWoodPlugin.cwextras_new.LoadAsset<GameObject>("mm_corewood_stuffed_crow");
+        GameObject stuffedCreature = CoreWoodPlugin.cwextras_new.LoadAsset<GameObject>("mm_corewood_stuffed_crow");
         CustomPiece customPiece = new CustomPiece(
-            bench,
+            stuffedCreature,
             fixReference: true,
             new PieceConfig
             {
@@ -1811,8 +1811,8 @@ internal class AddDecor
             }
         );
 
-        bench.GetComponent<Piece>().m_placeEffect = PieceAssets.buildWood;
-        var wnt = bench.GetComponent<WearNTear>();
+        stuffedCreature.GetComponent<Piece>().m_placeEffect = PieceAssets.buildWood;
+        var wnt = stuffedCreature.GetComponent<WearNTear>();
         wnt.m_destroyedEffect = PieceAssets.breakWood;
         wnt.m_hitEffect = PieceAssets.hitWood;
 
@@ -1824,9 +1824,9 @@ internal class AddDecor
     /// </summary>
     public static void AddStuffedSeagul()
     {
-        GameObject bench = CoreWoodPlugin.cwextras_new.LoadAsset<GameObject>("mm_corewood_stuffed_seagul");
+        GameObject stuffedCreature = CoreWoodPlugin.cwextras_new.LoadAsset<GameObject>("mm_corewood_stuffed_seagul");
         CustomPiece customPiece = new CustomPiece(
-            bench,
+            stuffedCreature,
             fixReference: true,
             new PieceConfig
             {
@@ -1842,8 +1842,8 @@ internal class AddDecor
             }
         );
 
-        bench.GetComponent<Piece>().m_placeEffect = PieceAssets.buildWood;
-        var wnt = bench.GetComponent<WearNTear>();
+        stuffedCreature.GetComponent<Piece>().m_placeEffect = PieceAssets.buildWood;
+        var wnt = stuffedCreature.GetComponent<WearNTear>();
         wnt.m_destroyedEffect = PieceAssets.breakWood;
         wnt.m_hitEffect = PieceAssets.hitWood;
 
@@ -1856,9 +1856,9 @@ internal class AddDecor
     /// </summary>
     public static void AddStuffedBoar()
     {
-        GameObject bench = CoreWoodPlugin.cwextras_new.LoadAsset<GameObject>("mm_corewood_stuffed_boar");
+        GameObject stuffedCreature = CoreWoodPlugin.cwextras_new.LoadAsset<GameObject>("mm_corewood_stuffed_boar");
         CustomPiece customPiece = new CustomPiece(
-            bench,
+            stuffedCreature,
             fixReference: true,
             new PieceConfig
             {
@@ -1875,8 +1875,8 @@ internal class AddDecor
             }
         );
 
-        bench.GetComponent<Piece>().m_placeEffect = PieceAssets.buildWood;
-        var wnt = bench.GetComponent<WearNTear>();
+        stuffedCreature.GetComponent<Piece>().m_placeEffect = PieceAssets.buildWood;
+        var wnt = stuffedCreature.GetComponent<WearNTear>();
         wnt.m_destroyedEffect = PieceAssets.breakWood;
         wnt.m_hitEffect = PieceAssets.hitWood;
 
@@ -1888,9 +1888,9 @@ internal class AddDecor
     /// </summary>
     public static void AddStuffedDeer()
     {
-        GameObject bench = CoreWoodPlugin.cwextras_new.LoadAsset<GameObject>("mm_corewood_stuffed_deer");
+        GameObject stuffedCreature = CoreWoodPlugin.cwextras_new.LoadAsset<GameObject>("mm_corewood_stuffed_deer");
         CustomPiece customPiece = new CustomPiece(
-            bench,
+            stuffedCreature,
             fixReference: true,
             new PieceConfig
             {
@@ -1907,8 +1907,8 @@ internal class AddDecor
             }
         );
 
-        bench.GetComponent<Piece>().m_placeEffect = PieceAssets.buildWood;
-        var wnt = bench.GetComponent<WearNTear>();
+        stuffedCreature.GetComponent<Piece>().m_placeEffect = PieceAssets.buildWood;
+        var wnt = stuffedCreature.GetComponent<WearNTear>();
         wnt.m_destroyedEffect = PieceAssets.breakWood;
         wnt.m_hitEffect = PieceAssets.hitWood;
 
@@ -1920,9 +1920,9 @@ internal class AddDecor
     /// </summary>
     public static void AddStuffedWolf()
     {
-        GameObject bench = CoreWoodPlugin.cwextras_new.LoadAsset<GameObject>("mm_corewood_stuffed_wolf");
+        GameObject stuffedCreature = CoreWoodPlugin.cwextras_new.LoadAsset<GameObject>("mm_corewood_stuffed_wolf");
         CustomPiece customPiece = new CustomPiece(
-            bench,
+            stuffedCreature,
             fixReference: true,
             new PieceConfig
             {
@@ -1939,8 +1939,8 @@ internal class AddDecor
             }
         );
 
-        bench.GetComponent<Piece>().m_placeEffect = PieceAssets.buildWood;
-        var wnt = bench.GetComponent<WearNTear>();
+        stuffedCreature.GetComponent<Piece>().m_placeEffect = PieceAssets.buildWood;
+        var wnt = stuffedCreature.GetComponent<WearNTear>();
         wnt.m_destroyedEffect = PieceAssets.breakWood;
         wnt.m_hitEffect = PieceAssets.hitWood;
 
@@ -1952,9 +1952,9 @@ internal class AddDecor
     /// </summary>
     public static void AddStuffedVulture()
     {
-        GameObject bench = CoreWoodPlugin.cwextras_new.LoadAsset<GameObject>("mm_corewood_stuffed_vulture");
+        GameObject stuffedCreature = CoreWoodPlugin.cwextras_new.LoadAsset<GameObject>("mm_corewood_stuffed_vulture");
         CustomPiece customPiece = new CustomPiece(
-            bench,
+            stuffedCreature,
             fixReference: true,
             new PieceConfig
             {
@@ -1971,8 +1971,8 @@ internal class AddDecor
             }
         );
 
-        bench.GetComponent<Piece>().m_placeEffect = PieceAssets.buildWood;
-        var wnt = bench.GetComponent<WearNTear>();
+        stuffedCreature.GetComponent<Piece>().m_placeEffect = PieceAssets.buildWood;
+        var wnt = stuffedCreature.GetComponent<WearNTear>();
         wnt.m_destroyedEffect = PieceAssets.breakWood;
         wnt.m_hitEffect = PieceAssets.hitWood;
 
@@ -1984,9 +1984,9 @@ internal class AddDecor
     /// </summary>
     public static void AddStuffedWerewolf()
     {
-        GameObject bench = CoreWoodPlugin.cwextras_new.LoadAsset<GameObject>("mm_corewood_stuffed_werewolf");
+        GameObject stuffedCreature = CoreWoodPlugin.cwextras_new.LoadAsset<GameObject>("mm_corewood_stuffed_werewolf");
         CustomPiece customPiece = new CustomPiece(
-            bench,
+            stuffedCreature,
             fixReference: true,
             new PieceConfig
             {
@@ -2003,8 +2003,8 @@ internal class AddDecor
             }
         );
 
-        bench.GetComponent<Piece>().m_placeEffect = PieceAssets.buildWood;
-        var wnt = bench.GetComponent<WearNTear>();
+        stuffedCreature.GetComponent<Piece>().m_placeEffect = PieceAssets.buildWood;
+        var wnt = stuffedCreature.GetComponent<WearNTear>();
         wnt.m_destroyedEffect = PieceAssets.breakWood;
         wnt.m_hitEffect = PieceAssets.hitWood;
 
@@ -2017,9 +2017,9 @@ internal class AddDecor
     /// </summary>
     public static void AddCreatureStandSmall()
     {
-        GameObject bench = CoreWoodPlugin.cwextras_new.LoadAsset<GameObject>("mm_corewood_creature_stand_small");
+        GameObject stand = CoreWoodPlugin.cwextras_new.LoadAsset<GameObject>("mm_corewood_creature_stand_small");
         CustomPiece customPiece = new CustomPiece(
-            bench,
+            stand,
             fixReference: false,
             new PieceConfig
             {
@@ -2031,8 +2031,8 @@ internal class AddDecor
             }
         );
 
-        bench.GetComponent<Piece>().m_placeEffect = PieceAssets.buildWood;
-        var wnt = bench.GetComponent<WearNTear>();
+        stand.GetComponent<Piece>().m_placeEffect = PieceAssets.buildWood;
+        var wnt = stand.GetComponent<WearNTear>();
         wnt.m_destroyedEffect = PieceAssets.breakWood;
         wnt.m_hitEffect = PieceAssets.hitWood;
 
@@ -2044,9 +2044,9 @@ internal class AddDecor
     /// </summary>
     public static void AddCreatureStandMedium()
     {
-        GameObject bench = CoreWoodPlugin.cwextras_new.LoadAsset<GameObject>("mm_corewood_creature_stand_medium");
+        GameObject stand = CoreWoodPlugin.cwextras_new.LoadAsset<GameObject>("mm_corewood_creature_stand_medium");
         CustomPiece customPiece = new CustomPiece(
-            bench,
+            stand,
             fixReference: false,
             new PieceConfig
             {
@@ -2058,8 +2058,8 @@ internal class AddDecor
             }
         );
 
-        bench.GetComponent<Piece>().m_placeEffect = PieceAssets.buildWood;
-        var wnt = bench.GetComponent<WearNTear>();
+        stand.GetComponent<Piece>().m_placeEffect = PieceAssets.buildWood;
+        var wnt = stand.GetComponent<WearNTear>();
         wnt.m_destroyedEffect = PieceAssets.breakWood;
         wnt.m_hitEffect = PieceAssets.hitWood;
 
@@ -2071,9 +2071,9 @@ internal class AddDecor
     /// </summary>
     public static void AddCreatureStandLarge()
     {
-        GameObject bench = CoreWoodPlugin.cwextras_new.LoadAsset<GameObject>("mm_corewood_creature_stand_large");
+        GameObject stand = CoreWoodPlugin.cwextras_new.LoadAsset<GameObject>("mm_corewood_creature_stand_large");
         CustomPiece customPiece = new CustomPiece(
-            bench,
+            stand,
             fixReference: false,
             new PieceConfig
             {
@@ -2085,8 +2085,8 @@ internal class AddDecor
             }
         );
 
-        bench.GetComponent<Piece>().m_placeEffect = PieceAssets.buildWood;
-        var wnt = bench.GetComponent<WearNTear>();
+        stand.GetComponent<Piece>().m_placeEffect = PieceAssets.buildWood;
+        var wnt = stand.GetComponent<WearNTear>();
         wnt.m_destroyedEffect = PieceAssets.breakWood;
         wnt.m_hitEffect = PieceAssets.hitWood;
 
@@ -2098,9 +2098,9 @@ internal class AddDecor
     /// </summary>
     public static void AddBookStack01()
     {
-        GameObject bench = CoreWoodPlugin.cwextras_new.LoadAsset<GameObject>("mm_bookstack_01");
+        GameObject stack = CoreWoodPlugin.cwextras_new.LoadAsset<GameObject>("mm_bookstack_01");
         CustomPiece customPiece = new CustomPiece(
-            bench,
+            stack,
             fixReference: false,
             new PieceConfig
             {
@@ -2112,8 +2112,8 @@ internal class AddDecor
             }
         );
 
-        bench.GetComponent<Piece>().m_placeEffect = PieceAssets.buildWood;
-        var wnt = bench.GetComponent<WearNTear>();
+        stack.GetComponent<Piece>().m_placeEffect = PieceAssets.buildWood;
+        var wnt = stack.GetComponent<WearNTear>();
         wnt.m_destroyedEffect = PieceAssets.breakWood;
         wnt.m_hitEffect = PieceAssets.hitWood;
 
@@ -2125,9 +2125,9 @@ internal class AddDecor
     /// </summary>
     public static void AddBookStack02()
     {
-        GameObject bench = CoreWoodPlugin.cwextras_new.LoadAsset<GameObject>("mm_bookstack_02");
+        GameObject stack = CoreWoodPlugin.cwextras_new.LoadAsset<GameObject>("mm_bookstack_02");
         CustomPiece customPiece = new CustomPiece(
-            bench,
+            stack,
             fixReference: false,
             new PieceConfig
             {
@@ -2139,8 +2139,8 @@ internal class AddDecor
             }
         );
 
-        bench.GetComponent<Piece>().m_placeEffect = PieceAssets.buildWood;
-        var wnt = bench.GetComponent<WearNTear>();
+        stack.GetComponent<Piece>().m_placeEffect = PieceAssets.buildWood;
+        var wnt = stack.GetComponent<WearNTear>();
         wnt.m_destroyedEffect = PieceAssets.breakWood;
         wnt.m_hitEffect = PieceAssets.hitWood;
 
@@ -2152,9 +2152,9 @@ internal class AddDecor
     /// </summary>
     public static void AddBookStack03()
     {
-        GameObject bench = CoreWoodPlugin.cwextras_new.LoadAsset<GameObject>("mm_bookstack_03");
+        GameObject stack = CoreWoodPlugin.cwextras_new.LoadAsset<GameObject>("mm_bookstack_03");
         CustomPiece customPiece = new CustomPiece(
-            bench,
+            stack,
             fixReference: false,
             new PieceConfig
             {
@@ -2166,8 +2166,8 @@ internal class AddDecor
             }
         );
 
-        bench.GetComponent<Piece>().m_placeEffect = PieceAssets.buildWood;
-        var wnt = bench.GetComponent<WearNTear>();
+        stack.GetComponent<Piece>().m_placeEffect = PieceAssets.buildWood;
+        var wnt = stack.GetComponent<WearNTear>();
         wnt.m_destroyedEffect = PieceAssets.breakWood;
         wnt.m_hitEffect = PieceAssets.hitWood;
 
@@ -2179,9 +2179,9 @@ internal class AddDecor
     /// </summary>
     public static void AddBookStack04()
     {
-        GameObject bench = CoreWoodPlugin.cwextras_new.LoadAsset<GameObject>("mm_bookstack_04");
+        GameObject stack = CoreWoodPlugin.cwextras_new.LoadAsset<GameObject>("mm_bookstack_04");
         CustomPiece customPiece = new CustomPiece(
-            bench,
+            stack,
             fixReference: false,
             new PieceConfig
             {
@@ -2193,8 +2193,8 @@ internal class AddDecor
             }
         );
 
-        bench.GetComponent<Piece>().m_placeEffect = PieceAssets.buildWood;
-        var wnt = bench.GetComponent<WearNTear>();
+        stack.GetComponent<Piece>().m_placeEffect = PieceAssets.buildWood;
+        var wnt = stack.GetComponent<WearNTear>();
         wnt.m_destroyedEffect = PieceAssets.breakWood;
         wnt.m_hitEffect = PieceAssets.hitWood;
 
@@ -2206,9 +2206,9 @@ internal class AddDecor
     /// </summary>
     public static void AddBookStack05()
     {
-        GameObject bench = CoreWoodPlugin.cwextras_new.LoadAsset<GameObject>("mm_bookstack_05");
+        GameObject stack = CoreWoodPlugin.cwextras_new.LoadAsset<GameObject>("mm_bookstack_05");
         CustomPiece customPiece = new CustomPiece(
-            bench,
+            stack,
             fixReference: false,
             new PieceConfig
             {
@@ -2220,8 +2220,8 @@ internal class AddDecor
             }
         );
 
-        bench.GetComponent<Piece>().m_placeEffect = PieceAssets.buildWood;
-        var wnt = bench.GetComponent<WearNTear>();
+        stack.GetComponent<Piece>().m_placeEffect = PieceAssets.buildWood;
+        var wnt = stack.GetComponent<WearNTear>();
         wnt.m_destroyedEffect = PieceAssets.breakWood;
         wnt.m_hitEffect = PieceAssets.hitWood;
 
@@ -2233,9 +2233,9 @@ internal class AddDecor
     /// </summary>
     public static void AddBookStack06()
     {
-        GameObject bench = CoreWoodPlugin.cwextras_new.LoadAsset<GameObject>("mm_bookstack_06");
+        GameObject stack = CoreWoodPlugin.cwextras_new.LoadAsset<GameObject>("mm_bookstack_06");
         CustomPiece customPiece = new CustomPiece(
-            bench,
+            stack,
             fixReference: false,
             new PieceConfig
             {
@@ -2247,8 +2247,8 @@ internal class AddDecor
             }
         );
 
-        bench.GetComponent<Piece>().m_placeEffect = PieceAssets.buildWood;
-        var wnt = bench.GetComponent<WearNTear>();
+        stack.GetComponent<Piece>().m_placeEffect = PieceAssets.buildWood;
+        var wnt = stack.GetComponent<WearNTear>();
         wnt.m_destroyedEffect = PieceAssets.breakWood;
         wnt.m_hitEffect = PieceAssets.hitWood;
 
@@ -2261,9 +2261,9 @@ internal class AddDecor
     /// </summary>
     public static void AddBowlStack01()
     {
-        GameObject bench = CoreWoodPlugin.cwextras_new.LoadAsset<GameObject>("mm_bowlstack_01");
+        GameObject stack = CoreWoodPlugin.cwextras_new.LoadAsset<GameObject>("mm_bowlstack_01");
         CustomPiece customPiece = new CustomPiece(
-            bench,
+            stack,
             fixReference: true,
             new PieceConfig
             {
@@ -2275,8 +2275,8 @@ internal class AddDecor
             }
         );
 
-        bench.GetComponent<Piece>().m_placeEffect = PieceAssets.buildWood;
-        var wnt = bench.GetComponent<WearNTear>();
+        stack.GetComponent<Piece>().m_placeEffect = PieceAssets.buildWood;
+        var wnt = stack.GetComponent<WearNTear>();
         wnt.m_destroyedEffect = PieceAssets.breakWood;
         wnt.m_hitEffect = PieceAssets.hitWood;
 
@@ -2288,9 +2288,9 @@ internal class AddDecor
     /// </summary>
     public static void AddBowlStack02()
     {
-        GameObject bench = CoreWoodPlugin.cwextras_new.LoadAsset<GameObject>("mm_bowlstack_02");
+        GameObject stack = CoreWoodPlugin.cwextras_new.LoadAsset<GameObject>("mm_bowlstack_02");
         CustomPiece customPiece = new CustomPiece(
-            bench,
+            stack,
             fixReference: true,
             new PieceConfig
             {
@@ -2302,8 +2302,8 @@ internal class AddDecor
             }
         );
 
-        bench.GetComponent<Piece>().m_placeEffect = PieceAssets.buildWood;
-        var wnt = bench.GetComponent<WearNTear>();
+        stack.GetComponent<Piece>().m_placeEffect = PieceAssets.buildWood;
+        var wnt = stack.GetComponent<WearNTear>();
         wnt.m_destroyedEffect = PieceAssets.breakWood;
         wnt.m_hitEffect = PieceAssets.hitWood;
 
@@ -2315,9 +2315,9 @@ internal class AddDecor
     /// </summary>
     public static void AddPlateStack01()
     {
-        GameObject bench = CoreWoodPlugin.cwextras_new.LoadAsset<GameObject>("mm_platestack_01");
+        GameObject stack = CoreWoodPlugin.cwextras_new.LoadAsset<GameObject>("mm_platestack_01");
         CustomPiece customPiece = new CustomPiece(
-            bench,
+            stack,
             fixReference: true,
             new PieceConfig
             {
@@ -2329,8 +2329,8 @@ internal class AddDecor
             }
         );
 
-        bench.GetComponent<Piece>().m_placeEffect = PieceAssets.buildWood;
-        var wnt = bench.GetComponent<WearNTear>();
+        stack.GetComponent<Piece>().m_placeEffect = PieceAssets.buildWood;
+        var wnt = stack.GetComponent<WearNTear>();
         wnt.m_destroyedEffect = PieceAssets.breakWood;
         wnt.m_hitEffect = PieceAssets.hitWood;
 
@@ -2342,9 +2342,9 @@ internal class AddDecor
     /// </summary>
     public static void AddPlateStack02()
     {
-        GameObject bench = CoreWoodPlugin.cwextras_new.LoadAsset<GameObject>("mm_platestack_02");
+        GameObject stack = CoreWoodPlugin.cwextras_new.LoadAsset<GameObject>("mm_platestack_02");
         CustomPiece customPiece = new CustomPiece(
-            bench,
+            stack,
             fixReference: true,
             new PieceConfig
             {
@@ -2356,8 +2356,8 @@ internal class AddDecor
             }
         );
 
-        bench.GetComponent<Piece>().m_placeEffect = PieceAssets.buildWood;
-        var wnt = bench.GetComponent<WearNTear>();
+        stack.GetComponent<Piece>().m_placeEffect = PieceAssets.buildWood;
+        var wnt = stack.GetComponent<WearNTear>();
         wnt.m_destroyedEffect = PieceAssets.breakWood;
         wnt.m_hitEffect = PieceAssets.hitWood;
 
@@ -2370,9 +2370,9 @@ internal class AddDecor
     /// </summary>
     public static void AddSaucepan01()
     {
-        GameObject bench = CoreWoodPlugin.cwextras_new.LoadAsset<GameObject>("mm_saucepan_01");
+        GameObject saucepan = CoreWoodPlugin.cwextras_new.LoadAsset<GameObject>("mm_saucepan_01");
         CustomPiece customPiece = new CustomPiece(
-            bench,
+            saucepan,
             fixReference: true,
             new PieceConfig
             {
@@ -2384,8 +2384,8 @@ internal class AddDecor
             }
         );
 
-        bench.GetComponent<Piece>().m_placeEffect = PieceAssets.buildMetal;
-        var wnt = bench.GetComponent<WearNTear>();
+        saucepan.GetComponent<Piece>().m_placeEffect = PieceAssets.buildMetal;
+        var wnt = saucepan.GetComponent<WearNTear>();
         wnt.m_destroyedEffect = PieceAssets.breakMetal;
         wnt.m_hitEffect = PieceAssets.hitMetal;
 
@@ -2397,9 +2397,9 @@ internal class AddDecor
     /// </summary>
     public static void AddSaucepan02()
     {
-        GameObject bench = CoreWoodPlugin.cwextras_new.LoadAsset<GameObject>("mm_saucepan_02");
+        GameObject saucepan = CoreWoodPlugin.cwextras_new.LoadAsset<GameObject>("mm_saucepan_02");
         CustomPiece customPiece = new CustomPiece(
-            bench,
+            saucepan,
             fixReference: true,
             new PieceConfig
             {
@@ -2411,8 +2411,8 @@ internal class AddDecor
             }
         );
 
-        bench.GetComponent<Piece>().m_placeEffect = PieceAssets.buildMetal;
-        var wnt = bench.GetComponent<WearNTear>();
+        saucepan.GetComponent<Piece>().m_placeEffect = PieceAssets.buildMetal;
+        var wnt = saucepan.GetComponent<WearNTear>();
         wnt.m_destroyedEffect = PieceAssets.breakMetal;
         wnt.m_hitEffect = PieceAssets.hitMetal;
 
@@ -2425,9 +2425,9 @@ internal class AddDecor
     /// </summary>
     public static void AddDecoGoblet()
     {
-        GameObject bench = CoreWoodPlugin.cwextras_new.LoadAsset<GameObject>("mm_decorative_goblet");
+        GameObject goblet = CoreWoodPlugin.cwextras_new.LoadAsset<GameObject>("mm_decorative_goblet");
         CustomPiece customPiece = new CustomPiece(
-            bench,
+            goblet,
             fixReference: true,
             new PieceConfig
             {
@@ -2439,8 +2439,8 @@ internal class AddDecor
             }
         );
 
-        bench.GetComponent<Piece>().m_placeEffect = PieceAssets.buildMetal;
-        var wnt = bench.GetComponent<WearNTear>();
+        goblet.GetComponent<Piece>().m_placeEffect = PieceAssets.buildMetal;
+        var wnt = goblet.GetComponent<WearNTear>();
         wnt.m_destroyedEffect = PieceAssets.breakMetal;
         wnt.m_hitEffect = PieceAssets.hitMetal;
 
@@ -2452,9 +2452,9 @@ internal class AddDecor
     /// </summary>
     public static void AddDecoPitcher()
     {
-        GameObject bench = CoreWoodPlugin.cwextras_new.LoadAsset<GameObject>("mm_decorative_pitcher");
+        GameObject pitcher = CoreWoodPlugin.cwextras_new.LoadAsset<GameObject>("mm_decorative_pitcher");
         CustomPiece customPiece = new CustomPiece(
-            bench,
+            pitcher,
             fixReference: true,
             new PieceConfig
             {
@@ -2466,8 +2466,8 @@ internal class AddDecor
             }
         );
 
-        bench.GetComponent<Piece>().m_placeEffect = PieceAssets.buildMetal;
-        var wnt = bench.GetComponent<WearNTear>();
+        pitcher.GetComponent<Piece>().m_placeEffect = PieceAssets.buildMetal;
+        var wnt = pitcher.GetComponent<WearNTear>();
         wnt.m_destroyedEffect = PieceAssets.breakMetal;
         wnt.m_hitEffect = PieceAssets.hitMetal;
 
@@ -2479,9 +2479,9 @@ internal class AddDecor
     /// </summary>
     public static void AddDecoBowl()
     {
-        GameObject bench = CoreWoodPlugin.cwextras_new.LoadAsset<GameObject>("mm_decorative_bowl");
+        GameObject bowl = CoreWoodPlugin.cwextras_new.LoadAsset<GameObject>("mm_decorative_bowl");
         CustomPiece customPiece = new CustomPiece(
-            bench,
+            bowl,
             fixReference: true,
             new PieceConfig
             {
@@ -2493,8 +2493,8 @@ internal class AddDecor
             }
         );
 
-        bench.GetComponent<Piece>().m_placeEffect = PieceAssets.buildMetal;
-        var wnt = bench.GetComponent<WearNTear>();
+        bowl.GetComponent<Piece>().m_placeEffect = PieceAssets.buildMetal;
+        var wnt = bowl.GetComponent<WearNTear>();
         wnt.m_destroyedEffect = PieceAssets.breakMetal;
         wnt.m_hitEffect = PieceAssets.hitMetal;
 
@@ -2506,9 +2506,9 @@ internal class AddDecor
     /// </summary>
     public static void AddDecoBowlLarge()
     {
-        GameObject bench = CoreWoodPlugin.cwextras_new.LoadAsset<GameObject>("mm_decorative_bowl_large");
+        GameObject bowl = CoreWoodPlugin.cwextras_new.LoadAsset<GameObject>("mm_decorative_bowl_large");
         CustomPiece customPiece = new CustomPiece(
-            bench,
+            bowl,
             fixReference: true,
             new PieceConfig
             {
@@ -2520,8 +2520,8 @@ internal class AddDecor
             }
         );
 
-        bench.GetComponent<Piece>().m_placeEffect = PieceAssets.buildMetal;
-        var wnt = bench.GetComponent<WearNTear>();
+        bowl.GetComponent<Piece>().m_placeEffect = PieceAssets.buildMetal;
+        var wnt = bowl.GetComponent<WearNTear>();
         wnt.m_destroyedEffect = PieceAssets.breakMetal;
         wnt.m_hitEffect = PieceAssets.hitMetal;
 
@@ -2533,9 +2533,9 @@ internal class AddDecor
     /// </summary>
     public static void AddDecoPlate()
     {
-        GameObject bench = CoreWoodPlugin.cwextras_new.LoadAsset<GameObject>("mm_decorative_plate");
+        GameObject plate = CoreWoodPlugin.cwextras_new.LoadAsset<GameObject>("mm_decorative_plate");
         CustomPiece customPiece = new CustomPiece(
-            bench,
+            plate,
             fixReference: true,
             new PieceConfig
             {
@@ -2547,8 +2547,8 @@ internal class AddDecor
             }
         );
 
-        bench.GetComponent<Piece>().m_placeEffect = PieceAssets.buildMetal;
-        var wnt = bench.GetComponent<WearNTear>();
+        plate.GetComponent<Piece>().m_placeEffect = PieceAssets.buildMetal;
+        var wnt = plate.GetComponent<WearNTear>();
         wnt.m_destroyedEffect = PieceAssets.breakMetal;
         wnt.m_hitEffect = PieceAssets.hitMetal;
 
@@ -2560,9 +2560,9 @@ internal class AddDecor
     /// </summary>
     public static void AddDecoPlateLarge()
     {
-        GameObject bench = CoreWoodPlugin.cwextras_new.LoadAsset<GameObject>("mm_decorative_plate_large");
+        GameObject plate = CoreWoodPlugin.cwextras_new.LoadAsset<GameObject>("mm_decorative_plate_large");
         CustomPiece customPiece = new CustomPiece(
-            bench,
+            plate,
             fixReference: true,
             new PieceConfig
             {
@@ -2574,8 +2574,8 @@ internal class AddDecor
             }
         );
 
-        bench.GetComponent<Piece>().m_placeEffect = PieceAssets.buildMetal;
-        var wnt = bench.GetComponent<WearNTear>();
+        plate.GetComponent<Piece>().m_placeEffect = PieceAssets.buildMetal;
+        var wnt = plate.GetComponent<WearNTear>();
         wnt.m_destroyedEffect = PieceAssets.breakMetal;
         wnt.m_hitEffect = PieceAssets.hitMetal;
 
@@ -2587,9 +2587,9 @@ internal class AddDecor
     /// </summary>
     public static void AddCutlerySet()
     {
-        GameObject bench = CoreWoodPlugin.cwextras_new.LoadAsset<GameObject>("mm_cutlery_set");
+        GameObject cutlery = CoreWoodPlugin.cwextras_new.LoadAsset<GameObject>("mm_cutlery_set");
         CustomPiece customPiece = new CustomPiece(
-            bench,
+            cutlery,
             fixReference: true,
             new PieceConfig
             {
@@ -2601,8 +2601,8 @@ internal class AddDecor
             }
         );
 
-        bench.GetComponent<Piece>().m_placeEffect = PieceAssets.buildMetal;
-        var wnt = bench.GetComponent<WearNTear>();
+        cutlery.GetComponent<Piece>().m_placeEffect = PieceAssets.buildMetal;
+        var wnt = cutlery.GetComponent<WearNTear>();
         wnt.m_destroyedEffect = PieceAssets.breakMetal;
         wnt.m_hitEffect = PieceAssets.hitMetal;
 
@@ -2615,9 +2615,9 @@ internal class AddDecor
     /// </summary>
     public static void AddHayBale()
     {
-        GameObject bench = CoreWoodPlugin.cwextras_new.LoadAsset<GameObject>("mm_haybale");
+        GameObject hayBale = CoreWoodPlugin.cwextras_new.LoadAsset<GameObject>("mm_haybale");
         CustomPiece customPiece = new CustomPiece(
-            bench,
+            hayBale,
             fixReference: true,
             new PieceConfig
             {
@@ -2633,8 +2633,8 @@ internal class AddDecor
             }
         );
 
-        bench.GetComponent<Piece>().m_placeEffect = PieceAssets.buildWood;
-        var wnt = bench.GetComponent<WearNTear>();
+        hayBale.GetComponent<Piece>().m_placeEffect = PieceAssets.buildWood;
+        var wnt = hayBale.GetComponent<WearNTear>();
         wnt.m_destroyedEffect = PieceAssets.breakWood;
         wnt.m_hitEffect = PieceAssets.hitWood;
 
@@ -2669,9 +2669,9 @@ internal class AddDecor
         );
 
         torch.GetComponent<Piece>().m_placeEffect = PieceAssets.buildWood;
-        var wnt1 = torch.GetComponent<WearNTear>();
-        wnt1.m_destroyedEffect = PieceAssets.breakWood;
-        wnt1.m_hitEffect = PieceAssets.hitWood;
+        var wnt = torch.GetComponent<WearNTear>();
+        wnt.m_destroyedEffect = PieceAssets.breakWood;
+        wnt.m_hitEffect = PieceAssets.hitWood;
         // The prefab must carry a Fireplace. Its fuel is set to resin, so only that item refuels
         // the torch, and the shared add-fuel effect plays when fuel goes in.
         var fireplace = torch.GetComponent<Fireplace>();
@@ -2687,10 +2687,10 @@ internal class AddDecor
     /// </summary>
     public static void AddDeerChandelier()
     {
-        GameObject torch = CoreWoodPlugin.cwextras_fixed.LoadAsset<GameObject>("mm_deerchandelier");
+        GameObject chandelier = CoreWoodPlugin.cwextras_fixed.LoadAsset<GameObject>("mm_deerchandelier");
 
         CustomPiece customPiece = new(
-            torch,
+            chandelier,
             fixReference: true,
             new PieceConfig
             {
@@ -2708,14 +2708,14 @@ internal class AddDecor
             }
         );
 
-        torch.GetComponent<Piece>().m_placeEffect = PieceAssets.buildWood;
-        var wnt2 = torch.GetComponent<WearNTear>();
-        wnt2.m_destroyedEffect = PieceAssets.breakWood;
-        wnt2.m_hitEffect = PieceAssets.hitWood;
+        chandelier.GetComponent<Piece>().m_placeEffect = PieceAssets.buildWood;
+        var wnt = chandelier.GetComponent<WearNTear>();
+        wnt.m_destroyedEffect = PieceAssets.breakWood;
+        wnt.m_hitEffect = PieceAssets.hitWood;
         // Uses the same resin fuel and add-fuel effect as the wall torch.
-        var fireplace2 = torch.GetComponent<Fireplace>();
-        fireplace2.m_fuelItem = PieceAssets.fuelResin;
-        fireplace2.m_fuelAddedEffects = PieceAssets.addFuel;
+        var fireplace = chandelier.GetComponent<Fireplace>();
+        fireplace.m_fuelItem = PieceAssets.fuelResin;
+        fireplace.m_fuelAddedEffects = PieceAssets.addFuel;
 
         PieceManager.Instance.AddPiece(customPiece);
     }
@@ -2726,10 +2726,10 @@ internal class AddDecor
     /// </summary>
     public static void AddSkullCandles()
     {
-        GameObject torch = CoreWoodPlugin.cwextras_fixed.LoadAsset<GameObject>("mm_corewood_skull_candles");
+        GameObject candles = CoreWoodPlugin.cwextras_fixed.LoadAsset<GameObject>("mm_corewood_skull_candles");
 
         CustomPiece customPiece = new(
-            torch,
+            candles,
             fixReference: true,
             new PieceConfig
             {
@@ -2746,14 +2746,14 @@ internal class AddDecor
             }
         );
 
-        torch.GetComponent<Piece>().m_placeEffect = PieceAssets.buildWood;
-        var wnt3 = torch.GetComponent<WearNTear>();
-        wnt3.m_destroyedEffect = PieceAssets.breakWood;
-        wnt3.m_hitEffect = PieceAssets.hitWood;
+        candles.GetComponent<Piece>().m_placeEffect = PieceAssets.buildWood;
+        var wnt = candles.GetComponent<WearNTear>();
+        wnt.m_destroyedEffect = PieceAssets.breakWood;
+        wnt.m_hitEffect = PieceAssets.hitWood;
         // Uses resin fuel like the other fixed-bundle lights.
-        var fireplace3 = torch.GetComponent<Fireplace>();
-        fireplace3.m_fuelItem = PieceAssets.fuelResin;
-        fireplace3.m_fuelAddedEffects = PieceAssets.addFuel;
+        var fireplace = candles.GetComponent<Fireplace>();
+        fireplace.m_fuelItem = PieceAssets.fuelResin;
+        fireplace.m_fuelAddedEffects = PieceAssets.addFuel;
 
         PieceManager.Instance.AddPiece(customPiece);
     }
@@ -2764,10 +2764,10 @@ internal class AddDecor
     /// </summary>
     public static void AddLavaLantern()
     {
-        GameObject torch = CoreWoodPlugin.cwextras_new.LoadAsset<GameObject>("mm_corewood_lavalantern");
+        GameObject lantern = CoreWoodPlugin.cwextras_new.LoadAsset<GameObject>("mm_corewood_lavalantern");
 
         CustomPiece customPiece = new(
-            torch,
+            lantern,
             fixReference: true,
             new PieceConfig
             {
@@ -2784,10 +2784,10 @@ internal class AddDecor
             }
         );
 
-        torch.GetComponent<Piece>().m_placeEffect = PieceAssets.buildWood;
-        var wnt4 = torch.GetComponent<WearNTear>();
-        wnt4.m_destroyedEffect = PieceAssets.breakWood;
-        wnt4.m_hitEffect = PieceAssets.hitWood;
+        lantern.GetComponent<Piece>().m_placeEffect = PieceAssets.buildWood;
+        var wnt = lantern.GetComponent<WearNTear>();
+        wnt.m_destroyedEffect = PieceAssets.breakWood;
+        wnt.m_hitEffect = PieceAssets.hitWood;
 
         PieceManager.Instance.AddPiece(customPiece);
     }
@@ -2797,10 +2797,10 @@ internal class AddDecor
     /// </summary>
     public static void AddSurtlingLantern()
     {
-        GameObject torch = CoreWoodPlugin.cwextras_new.LoadAsset<GameObject>("mm_corewood_surtling_lantern");
+        GameObject lantern = CoreWoodPlugin.cwextras_new.LoadAsset<GameObject>("mm_corewood_surtling_lantern");
 
         CustomPiece customPiece = new(
-            torch,
+            lantern,
             fixReference: true,
             new PieceConfig
             {
@@ -2817,10 +2817,10 @@ internal class AddDecor
             }
         );
 
-        torch.GetComponent<Piece>().m_placeEffect = PieceAssets.buildWood;
-        var wnt5 = torch.GetComponent<WearNTear>();
-        wnt5.m_destroyedEffect = PieceAssets.breakWood;
-        wnt5.m_hitEffect = PieceAssets.hitWood;
+        lantern.GetComponent<Piece>().m_placeEffect = PieceAssets.buildWood;
+        var wnt = lantern.GetComponent<WearNTear>();
+        wnt.m_destroyedEffect = PieceAssets.breakWood;
+        wnt.m_hitEffect = PieceAssets.hitWood;
 
         PieceManager.Instance.AddPiece(customPiece);
     }
@@ -2830,10 +2830,10 @@ internal class AddDecor
     /// </summary>
     public static void AddSurtlingLamppostSingle()
     {
-        GameObject torch = CoreWoodPlugin.cwextras_new.LoadAsset<GameObject>("mm_corewood_surtling_lamppost_single");
+        GameObject lamppost = CoreWoodPlugin.cwextras_new.LoadAsset<GameObject>("mm_corewood_surtling_lamppost_single");
 
         CustomPiece customPiece = new(
-            torch,
+            lamppost,
             fixReference: true,
             new PieceConfig
             {
@@ -2850,10 +2850,10 @@ internal class AddDecor
             }
         );
 
-        torch.GetComponent<Piece>().m_placeEffect = PieceAssets.buildWood;
-        var wnt6 = torch.GetComponent<WearNTear>();
-        wnt6.m_destroyedEffect = PieceAssets.breakWood;
-        wnt6.m_hitEffect = PieceAssets.hitWood;
+        lamppost.GetComponent<Piece>().m_placeEffect = PieceAssets.buildWood;
+        var wnt = lamppost.GetComponent<WearNTear>();
+        wnt.m_destroyedEffect = PieceAssets.breakWood;
+        wnt.m_hitEffect = PieceAssets.hitWood;
 
         PieceManager.Instance.AddPiece(customPiece);
     }
@@ -2863,10 +2863,10 @@ internal class AddDecor
     /// </summary>
     public static void AddSurtlingLamppostDouble()
     {
-        GameObject torch = CoreWoodPlugin.cwextras_new.LoadAsset<GameObject>("mm_corewood_surtling_lamppost_double");
+        GameObject lamppost = CoreWoodPlugin.cwextras_new.LoadAsset<GameObject>("mm_corewood_surtling_lamppost_double");
 
         CustomPiece customPiece = new(
-            torch,
+            lamppost,
             fixReference: true,
             new PieceConfig
             {
@@ -2883,10 +2883,10 @@ internal class AddDecor
             }
         );
 
-        torch.GetComponent<Piece>().m_placeEffect = PieceAssets.buildWood;
-        var wnt7 = torch.GetComponent<WearNTear>();
-        wnt7.m_destroyedEffect = PieceAssets.breakWood;
-        wnt7.m_hitEffect = PieceAssets.hitWood;
+        lamppost.GetComponent<Piece>().m_placeEffect = PieceAssets.buildWood;
+        var wnt = lamppost.GetComponent<WearNTear>();
+        wnt.m_destroyedEffect = PieceAssets.breakWood;
+        wnt.m_hitEffect = PieceAssets.hitWood;
 
         PieceManager.Instance.AddPiece(customPiece);
     }
@@ -2896,10 +2896,10 @@ internal class AddDecor
     /// </summary>
     public static void AddCrystalLight()
     {
-        GameObject torch = CoreWoodPlugin.cwextras_new.LoadAsset<GameObject>("mm_corewood_crystal_light");
+        GameObject light = CoreWoodPlugin.cwextras_new.LoadAsset<GameObject>("mm_corewood_crystal_light");
 
         CustomPiece customPiece = new(
-            torch,
+            light,
             fixReference: true,
             new PieceConfig
             {
@@ -2916,10 +2916,10 @@ internal class AddDecor
             }
         );
 
-        torch.GetComponent<Piece>().m_placeEffect = PieceAssets.buildWood;
-        var wnt8 = torch.GetComponent<WearNTear>();
-        wnt8.m_destroyedEffect = PieceAssets.breakWood;
-        wnt8.m_hitEffect = PieceAssets.hitWood;
+        light.GetComponent<Piece>().m_placeEffect = PieceAssets.buildWood;
+        var wnt = light.GetComponent<WearNTear>();
+        wnt.m_destroyedEffect = PieceAssets.breakWood;
+        wnt.m_hitEffect = PieceAssets.hitWood;
 
         PieceManager.Instance.AddPiece(customPiece);
     }
@@ -2929,10 +2929,10 @@ internal class AddDecor
     /// </summary>
     public static void AddRopeLights()
     {
-        GameObject torch = CoreWoodPlugin.cwextras_new.LoadAsset<GameObject>("mm_corewood_rope_lights");
+        GameObject lights = CoreWoodPlugin.cwextras_new.LoadAsset<GameObject>("mm_corewood_rope_lights");
 
         CustomPiece customPiece = new(
-            torch,
+            lights,
             fixReference: true,
             new PieceConfig
             {
@@ -2949,10 +2949,10 @@ internal class AddDecor
             }
         );
 
-        torch.GetComponent<Piece>().m_placeEffect = PieceAssets.buildWood;
-        var wnt9 = torch.GetComponent<WearNTear>();
-        wnt9.m_destroyedEffect = PieceAssets.breakWood;
-        wnt9.m_hitEffect = PieceAssets.hitWood;
+        lights.GetComponent<Piece>().m_placeEffect = PieceAssets.buildWood;
+        var wnt = lights.GetComponent<WearNTear>();
+        wnt.m_destroyedEffect = PieceAssets.breakWood;
+        wnt.m_hitEffect = PieceAssets.hitWood;
 
         PieceManager.Instance.AddPiece(customPiece);
     }
@@ -2962,10 +2962,10 @@ internal class AddDecor
     /// </summary>
     public static void AddBrazier()
     {
-        GameObject torch = CoreWoodPlugin.cwextras_fixed.LoadAsset<GameObject>("mm_corewood_brazier");
+        GameObject brazier = CoreWoodPlugin.cwextras_fixed.LoadAsset<GameObject>("mm_corewood_brazier");
 
         CustomPiece customPiece = new(
-            torch,
+            brazier,
             fixReference: true,
             new PieceConfig
             {
@@ -2982,13 +2982,13 @@ internal class AddDecor
                 }
             }
         );
-        torch.GetComponent<Piece>().m_placeEffect = PieceAssets.buildWood;
-        var wnt0 = torch.GetComponent<WearNTear>();
-        wnt0.m_destroyedEffect = PieceAssets.breakWood;
-        wnt0.m_hitEffect = PieceAssets.hitWood;
+        brazier.GetComponent<Piece>().m_placeEffect = PieceAssets.buildWood;
+        var wnt = brazier.GetComponent<WearNTear>();
+        wnt.m_destroyedEffect = PieceAssets.breakWood;
+        wnt.m_hitEffect = PieceAssets.hitWood;
         // The fuel item is coal, and the 5 Coal in the recipe are a separate build cost that is
         // refunded on removal.
-        var fireplace = torch.GetComponent<Fireplace>();
+        var fireplace = brazier.GetComponent<Fireplace>();
         fireplace.m_fuelItem = PieceAssets.fuelCoal;
         fireplace.m_fuelAddedEffects = PieceAssets.addFuel;
 
@@ -3000,10 +3000,10 @@ internal class AddDecor
     /// </summary>
     public static void AddBonemassBanner()
     {
-        GameObject banner1 = CoreWoodPlugin.cwextras_new.LoadAsset<GameObject>("mm_corewood_bonemass_banner");
+        GameObject banner = CoreWoodPlugin.cwextras_new.LoadAsset<GameObject>("mm_corewood_bonemass_banner");
 
         CustomPiece customPiece = new CustomPiece(
-            banner1,
+            banner,
             fixReference: true,
             new PieceConfig
             {
@@ -3018,10 +3018,10 @@ internal class AddDecor
                 }
             }
         );
-        banner1.GetComponent<Piece>().m_placeEffect = PieceAssets.buildWood;
-        var wnt1 = banner1.GetComponent<WearNTear>();
-        wnt1.m_destroyedEffect = PieceAssets.breakWood;
-        wnt1.m_hitEffect = PieceAssets.hitWood;
+        banner.GetComponent<Piece>().m_placeEffect = PieceAssets.buildWood;
+        var wnt = banner.GetComponent<WearNTear>();
+        wnt.m_destroyedEffect = PieceAssets.breakWood;
+        wnt.m_hitEffect = PieceAssets.hitWood;
         PieceManager.Instance.AddPiece(customPiece);
     }
 
@@ -3030,10 +3030,10 @@ internal class AddDecor
     /// </summary>
     public static void AddEikthyrBanner()
     {
-        GameObject banner1 = CoreWoodPlugin.cwextras_new.LoadAsset<GameObject>("mm_corewood_eikthyr_banner");
+        GameObject banner = CoreWoodPlugin.cwextras_new.LoadAsset<GameObject>("mm_corewood_eikthyr_banner");
 
         CustomPiece customPiece = new CustomPiece(
-            banner1,
+            banner,
             fixReference: true,
             new PieceConfig
             {
@@ -3048,10 +3048,10 @@ internal class AddDecor
                 }
             }
         );
-        banner1.GetComponent<Piece>().m_placeEffect = PieceAssets.buildWood;
-        var wnt1 = banner1.GetComponent<WearNTear>();
-        wnt1.m_destroyedEffect = PieceAssets.breakWood;
-        wnt1.m_hitEffect = PieceAssets.hitWood;
+        banner.GetComponent<Piece>().m_placeEffect = PieceAssets.buildWood;
+        var wnt = banner.GetComponent<WearNTear>();
+        wnt.m_destroyedEffect = PieceAssets.breakWood;
+        wnt.m_hitEffect = PieceAssets.hitWood;
         PieceManager.Instance.AddPiece(customPiece);
     }
 
@@ -3060,10 +3060,10 @@ internal class AddDecor
     /// </summary>
     public static void AddElderBanner()
     {
-        GameObject banner1 = CoreWoodPlugin.cwextras_new.LoadAsset<GameObject>("mm_corewood_elder_banner");
+        GameObject banner = CoreWoodPlugin.cwextras_new.LoadAsset<GameObject>("mm_corewood_elder_banner");
 
         CustomPiece customPiece = new CustomPiece(
-            banner1,
+            banner,
             fixReference: true,
             new PieceConfig
             {
@@ -3078,10 +3078,10 @@ internal class AddDecor
                 }
             }
         );
-        banner1.GetComponent<Piece>().m_placeEffect = PieceAssets.buildWood;
-        var wnt1 = banner1.GetComponent<WearNTear>();
-        wnt1.m_destroyedEffect = PieceAssets.breakWood;
-        wnt1.m_hitEffect = PieceAssets.hitWood;
+        banner.GetComponent<Piece>().m_placeEffect = PieceAssets.buildWood;
+        var wnt = banner.GetComponent<WearNTear>();
+        wnt.m_destroyedEffect = PieceAssets.breakWood;
+        wnt.m_hitEffect = PieceAssets.hitWood;
         PieceManager.Instance.AddPiece(customPiece);
     }
 
@@ -3090,10 +3090,10 @@ internal class AddDecor
     /// </summary>
     public static void AddFaderBanner()
     {
-        GameObject banner1 = CoreWoodPlugin.cwextras_new.LoadAsset<GameObject>("mm_corewood_fader_banner");
+        GameObject banner = CoreWoodPlugin.cwextras_new.LoadAsset<GameObject>("mm_corewood_fader_banner");
 
         CustomPiece customPiece = new CustomPiece(
-            banner1,
+            banner,
             fixReference: true,
             new PieceConfig
             {
@@ -3108,10 +3108,10 @@ internal class AddDecor
                 }
             }
         );
-        banner1.GetComponent<Piece>().m_placeEffect = PieceAssets.buildWood;
-        var wnt1 = banner1.GetComponent<WearNTear>();
-        wnt1.m_destroyedEffect = PieceAssets.breakWood;
-        wnt1.m_hitEffect = PieceAssets.hitWood;
+        banner.GetComponent<Piece>().m_placeEffect = PieceAssets.buildWood;
+        var wnt = banner.GetComponent<WearNTear>();
+        wnt.m_destroyedEffect = PieceAssets.breakWood;
+        wnt.m_hitEffect = PieceAssets.hitWood;
         PieceManager.Instance.AddPiece(customPiece);
     }
 
@@ -3120,10 +3120,10 @@ internal class AddDecor
     /// </summary>
     public static void AddModerBanner()
     {
-        GameObject banner1 = CoreWoodPlugin.cwextras_new.LoadAsset<GameObject>("mm_corewood_moder_banner");
+        GameObject banner = CoreWoodPlugin.cwextras_new.LoadAsset<GameObject>("mm_corewood_moder_banner");
 
         CustomPiece customPiece = new CustomPiece(
-            banner1,
+            banner,
             fixReference: true,
             new PieceConfig
             {
@@ -3138,10 +3138,10 @@ internal class AddDecor
                 }
             }
         );
-        banner1.GetComponent<Piece>().m_placeEffect = PieceAssets.buildWood;
-        var wnt1 = banner1.GetComponent<WearNTear>();
-        wnt1.m_destroyedEffect = PieceAssets.breakWood;
-        wnt1.m_hitEffect = PieceAssets.hitWood;
+        banner.GetComponent<Piece>().m_placeEffect = PieceAssets.buildWood;
+        var wnt = banner.GetComponent<WearNTear>();
+        wnt.m_destroyedEffect = PieceAssets.breakWood;
+        wnt.m_hitEffect = PieceAssets.hitWood;
         PieceManager.Instance.AddPiece(customPiece);
     }
 
@@ -3150,10 +3150,10 @@ internal class AddDecor
     /// </summary>
     public static void AddQueenBanner()
     {
-        GameObject banner1 = CoreWoodPlugin.cwextras_new.LoadAsset<GameObject>("mm_corewood_queen_banner");
+        GameObject banner = CoreWoodPlugin.cwextras_new.LoadAsset<GameObject>("mm_corewood_queen_banner");
 
         CustomPiece customPiece = new CustomPiece(
-            banner1,
+            banner,
             fixReference: true,
             new PieceConfig
             {
@@ -3168,10 +3168,10 @@ internal class AddDecor
                 }
             }
         );
-        banner1.GetComponent<Piece>().m_placeEffect = PieceAssets.buildWood;
-        var wnt1 = banner1.GetComponent<WearNTear>();
-        wnt1.m_destroyedEffect = PieceAssets.breakWood;
-        wnt1.m_hitEffect = PieceAssets.hitWood;
+        banner.GetComponent<Piece>().m_placeEffect = PieceAssets.buildWood;
+        var wnt = banner.GetComponent<WearNTear>();
+        wnt.m_destroyedEffect = PieceAssets.breakWood;
+        wnt.m_hitEffect = PieceAssets.hitWood;
         PieceManager.Instance.AddPiece(customPiece);
     }
 
@@ -3180,10 +3180,10 @@ internal class AddDecor
     /// </summary>
     public static void AddYagluthBanner()
     {
-        GameObject banner1 = CoreWoodPlugin.cwextras_new.LoadAsset<GameObject>("mm_corewood_yagluth_banner");
+        GameObject banner = CoreWoodPlugin.cwextras_new.LoadAsset<GameObject>("mm_corewood_yagluth_banner");
 
         CustomPiece customPiece = new CustomPiece(
-            banner1,
+            banner,
             fixReference: true,
             new PieceConfig
             {
@@ -3198,10 +3198,10 @@ internal class AddDecor
                 }
             }
         );
-        banner1.GetComponent<Piece>().m_placeEffect = PieceAssets.buildWood;
-        var wnt1 = banner1.GetComponent<WearNTear>();
-        wnt1.m_destroyedEffect = PieceAssets.breakWood;
-        wnt1.m_hitEffect = PieceAssets.hitWood;
+        banner.GetComponent<Piece>().m_placeEffect = PieceAssets.buildWood;
+        var wnt = banner.GetComponent<WearNTear>();
+        wnt.m_destroyedEffect = PieceAssets.breakWood;
+        wnt.m_hitEffect = PieceAssets.hitWood;
         PieceManager.Instance.AddPiece(customPiece);
     }
 
@@ -3210,10 +3210,10 @@ internal class AddDecor
     /// </summary>
     public static void AddHaldorBanner()
     {
-        GameObject banner1 = CoreWoodPlugin.cwextras_new.LoadAsset<GameObject>("mm_corewood_haldor_banner");
+        GameObject banner = CoreWoodPlugin.cwextras_new.LoadAsset<GameObject>("mm_corewood_haldor_banner");
 
         CustomPiece customPiece = new CustomPiece(
-            banner1,
+            banner,
             fixReference: true,
             new PieceConfig
             {
@@ -3228,10 +3228,10 @@ internal class AddDecor
                 }
             }
         );
-        banner1.GetComponent<Piece>().m_placeEffect = PieceAssets.buildWood;
-        var wnt1 = banner1.GetComponent<WearNTear>();
-        wnt1.m_destroyedEffect = PieceAssets.breakWood;
-        wnt1.m_hitEffect = PieceAssets.hitWood;
+        banner.GetComponent<Piece>().m_placeEffect = PieceAssets.buildWood;
+        var wnt = banner.GetComponent<WearNTear>();
+        wnt.m_destroyedEffect = PieceAssets.breakWood;
+        wnt.m_hitEffect = PieceAssets.hitWood;
         PieceManager.Instance.AddPiece(customPiece);
     }
 
@@ -3240,10 +3240,10 @@ internal class AddDecor
     /// </summary>
     public static void AddHildirBanner()
     {
-        GameObject banner1 = CoreWoodPlugin.cwextras_new.LoadAsset<GameObject>("mm_corewood_hildir_banner");
+        GameObject banner = CoreWoodPlugin.cwextras_new.LoadAsset<GameObject>("mm_corewood_hildir_banner");
 
         CustomPiece customPiece = new CustomPiece(
-            banner1,
+            banner,
             fixReference: true,
             new PieceConfig
             {
@@ -3258,10 +3258,10 @@ internal class AddDecor
                 }
             }
         );
-        banner1.GetComponent<Piece>().m_placeEffect = PieceAssets.buildWood;
-        var wnt1 = banner1.GetComponent<WearNTear>();
-        wnt1.m_destroyedEffect = PieceAssets.breakWood;
-        wnt1.m_hitEffect = PieceAssets.hitWood;
+        banner.GetComponent<Piece>().m_placeEffect = PieceAssets.buildWood;
+        var wnt = banner.GetComponent<WearNTear>();
+        wnt.m_destroyedEffect = PieceAssets.breakWood;
+        wnt.m_hitEffect = PieceAssets.hitWood;
         PieceManager.Instance.AddPiece(customPiece);
     }
 
@@ -3270,10 +3270,10 @@ internal class AddDecor
     /// </summary>
     public static void AddWallBanner01()
     {
-        GameObject banner1 = CoreWoodPlugin.cwextras_new.LoadAsset<GameObject>("mm_corewood_wall_banner_01");
+        GameObject banner = CoreWoodPlugin.cwextras_new.LoadAsset<GameObject>("mm_corewood_wall_banner_01");
 
         CustomPiece customPiece = new CustomPiece(
-            banner1,
+            banner,
             fixReference: true,
             new PieceConfig
             {
@@ -3288,10 +3288,10 @@ internal class AddDecor
                 }
             }
         );
-        banner1.GetComponent<Piece>().m_placeEffect = PieceAssets.buildWood;
-        var wnt1 = banner1.GetComponent<WearNTear>();
-        wnt1.m_destroyedEffect = PieceAssets.breakWood;
-        wnt1.m_hitEffect = PieceAssets.hitWood;
+        banner.GetComponent<Piece>().m_placeEffect = PieceAssets.buildWood;
+        var wnt = banner.GetComponent<WearNTear>();
+        wnt.m_destroyedEffect = PieceAssets.breakWood;
+        wnt.m_hitEffect = PieceAssets.hitWood;
         PieceManager.Instance.AddPiece(customPiece);
     }
 
@@ -3300,10 +3300,10 @@ internal class AddDecor
     /// </summary>
     public static void AddWallBanner02()
     {
-        GameObject banner1 = CoreWoodPlugin.cwextras_new.LoadAsset<GameObject>("mm_corewood_wall_banner_02");
+        GameObject banner = CoreWoodPlugin.cwextras_new.LoadAsset<GameObject>("mm_corewood_wall_banner_02");
 
         CustomPiece customPiece = new CustomPiece(
-            banner1,
+            banner,
             fixReference: true,
             new PieceConfig
             {
@@ -3318,10 +3318,10 @@ internal class AddDecor
                 }
             }
         );
-        banner1.GetComponent<Piece>().m_placeEffect = PieceAssets.buildWood;
-        var wnt1 = banner1.GetComponent<WearNTear>();
-        wnt1.m_destroyedEffect = PieceAssets.breakWood;
-        wnt1.m_hitEffect = PieceAssets.hitWood;
+        banner.GetComponent<Piece>().m_placeEffect = PieceAssets.buildWood;
+        var wnt = banner.GetComponent<WearNTear>();
+        wnt.m_destroyedEffect = PieceAssets.breakWood;
+        wnt.m_hitEffect = PieceAssets.hitWood;
         PieceManager.Instance.AddPiece(customPiece);
     }
 
@@ -3330,10 +3330,10 @@ internal class AddDecor
     /// </summary>
     public static void AddWallBanner03()
     {
-        GameObject banner1 = CoreWoodPlugin.cwextras_new.LoadAsset<GameObject>("mm_corewood_wall_banner_03");
+        GameObject banner = CoreWoodPlugin.cwextras_new.LoadAsset<GameObject>("mm_corewood_wall_banner_03");
 
         CustomPiece customPiece = new CustomPiece(
-            banner1,
+            banner,
             fixReference: true,
             new PieceConfig
             {
@@ -3348,10 +3348,10 @@ internal class AddDecor
                 }
             }
         );
-        banner1.GetComponent<Piece>().m_placeEffect = PieceAssets.buildWood;
-        var wnt1 = banner1.GetComponent<WearNTear>();
-        wnt1.m_destroyedEffect = PieceAssets.breakWood;
-        wnt1.m_hitEffect = PieceAssets.hitWood;
+        banner.GetComponent<Piece>().m_placeEffect = PieceAssets.buildWood;
+        var wnt = banner.GetComponent<WearNTear>();
+        wnt.m_destroyedEffect = PieceAssets.breakWood;
+        wnt.m_hitEffect = PieceAssets.hitWood;
         PieceManager.Instance.AddPiece(customPiece);
     }
 
@@ -3360,10 +3360,10 @@ internal class AddDecor
     /// </summary>
     public static void AddWallBanner04()
     {
-        GameObject banner1 = CoreWoodPlugin.cwextras_new.LoadAsset<GameObject>("mm_corewood_wall_banner_04");
+        GameObject banner = CoreWoodPlugin.cwextras_new.LoadAsset<GameObject>("mm_corewood_wall_banner_04");
 
         CustomPiece customPiece = new CustomPiece(
-            banner1,
+            banner,
             fixReference: true,
             new PieceConfig
             {
@@ -3378,10 +3378,10 @@ internal class AddDecor
                 }
             }
         );
-        banner1.GetComponent<Piece>().m_placeEffect = PieceAssets.buildWood;
-        var wnt1 = banner1.GetComponent<WearNTear>();
-        wnt1.m_destroyedEffect = PieceAssets.breakWood;
-        wnt1.m_hitEffect = PieceAssets.hitWood;
+        banner.GetComponent<Piece>().m_placeEffect = PieceAssets.buildWood;
+        var wnt = banner.GetComponent<WearNTear>();
+        wnt.m_destroyedEffect = PieceAssets.breakWood;
+        wnt.m_hitEffect = PieceAssets.hitWood;
         PieceManager.Instance.AddPiece(customPiece);
     }
 
@@ -3391,10 +3391,10 @@ internal class AddDecor
     /// </summary>
     public static void AddRug01()
     {
-        GameObject banner1 = CoreWoodPlugin.cwextras_new.LoadAsset<GameObject>("mm_rug_01");
+        GameObject rug = CoreWoodPlugin.cwextras_new.LoadAsset<GameObject>("mm_rug_01");
 
         CustomPiece customPiece = new CustomPiece(
-            banner1,
+            rug,
             fixReference: false,
             new PieceConfig
             {
@@ -3408,10 +3408,10 @@ internal class AddDecor
                 }
             }
         );
-        banner1.GetComponent<Piece>().m_placeEffect = PieceAssets.buildWood;
-        var wnt1 = banner1.GetComponent<WearNTear>();
-        wnt1.m_destroyedEffect = PieceAssets.breakWood;
-        wnt1.m_hitEffect = PieceAssets.hitWood;
+        rug.GetComponent<Piece>().m_placeEffect = PieceAssets.buildWood;
+        var wnt = rug.GetComponent<WearNTear>();
+        wnt.m_destroyedEffect = PieceAssets.breakWood;
+        wnt.m_hitEffect = PieceAssets.hitWood;
         PieceManager.Instance.AddPiece(customPiece);
     }
 
@@ -3420,10 +3420,10 @@ internal class AddDecor
     /// </summary>
     public static void AddRug02()
     {
-        GameObject banner1 = CoreWoodPlugin.cwextras_new.LoadAsset<GameObject>("mm_rug_02");
+        GameObject rug = CoreWoodPlugin.cwextras_new.LoadAsset<GameObject>("mm_rug_02");
 
         CustomPiece customPiece = new CustomPiece(
-            banner1,
+            rug,
             fixReference: false,
             new PieceConfig
             {
@@ -3437,10 +3437,10 @@ internal class AddDecor
                 }
             }
         );
-        banner1.GetComponent<Piece>().m_placeEffect = PieceAssets.buildWood;
-        var wnt1 = banner1.GetComponent<WearNTear>();
-        wnt1.m_destroyedEffect = PieceAssets.breakWood;
-        wnt1.m_hitEffect = PieceAssets.hitWood;
+        rug.GetComponent<Piece>().m_placeEffect = PieceAssets.buildWood;
+        var wnt = rug.GetComponent<WearNTear>();
+        wnt.m_destroyedEffect = PieceAssets.breakWood;
+        wnt.m_hitEffect = PieceAssets.hitWood;
         PieceManager.Instance.AddPiece(customPiece);
     }
 
@@ -3449,10 +3449,10 @@ internal class AddDecor
     /// </summary>
     public static void AddRug03()
     {
-        GameObject banner1 = CoreWoodPlugin.cwextras_new.LoadAsset<GameObject>("mm_rug_03");
+        GameObject rug = CoreWoodPlugin.cwextras_new.LoadAsset<GameObject>("mm_rug_03");
 
         CustomPiece customPiece = new CustomPiece(
-            banner1,
+            rug,
             fixReference: false,
             new PieceConfig
             {
@@ -3466,10 +3466,10 @@ internal class AddDecor
                 }
             }
         );
-        banner1.GetComponent<Piece>().m_placeEffect = PieceAssets.buildWood;
-        var wnt1 = banner1.GetComponent<WearNTear>();
-        wnt1.m_destroyedEffect = PieceAssets.breakWood;
-        wnt1.m_hitEffect = PieceAssets.hitWood;
+        rug.GetComponent<Piece>().m_placeEffect = PieceAssets.buildWood;
+        var wnt = rug.GetComponent<WearNTear>();
+        wnt.m_destroyedEffect = PieceAssets.breakWood;
+        wnt.m_hitEffect = PieceAssets.hitWood;
         PieceManager.Instance.AddPiece(customPiece);
     }
 
