@@ -1663,11 +1663,11 @@ namespace CoreWoodExtras
             wntScarecrow.m_hitEffect = PieceAssets.hitWood;
 
             //Due to Jotunn NrFix, need to update the scarcrow values manually
-            Transform transform = Utils.FindChild(_mm_scarecrow.transform, "New");
+            Transform scarecrowChild = Utils.FindChild(_mm_scarecrow.transform, "New");
             // The Scarecrow component is searched for on the child named "New", not on the root.
             // If that child or component is missing, the forcefield and sound setup is skipped,
             // and the piece is still registered.
-            Scarecrow scarecrowComponent = transform != null ? transform.GetComponent<Scarecrow>() : null;
+            Scarecrow scarecrowComponent = scarecrowChild != null ? scarecrowChild.GetComponent<Scarecrow>() : null;
 
             if (scarecrowComponent != null)
             {

@@ -115,11 +115,11 @@ namespace CoreWoodExtras
             // shares them. The prefab must carry both Piece and WearNTear components, or these
             // lines throw.
             market_stall_meat.GetComponent<Piece>().m_placeEffect = PieceAssets.buildWood;
-            var piecemsc4 = market_stall_meat.GetComponent<WearNTear>();
+            var wnt = market_stall_meat.GetComponent<WearNTear>();
             // WearNTear handles damage and destruction, so the break and hit sounds belong on it
             // rather than on Piece.
-            piecemsc4.m_destroyedEffect = PieceAssets.breakWood;
-            piecemsc4.m_hitEffect = PieceAssets.hitWood;
+            wnt.m_destroyedEffect = PieceAssets.breakWood;
+            wnt.m_hitEffect = PieceAssets.hitWood;
 
             // Registration comes last, after the prefab is fully set up, so the piece table gets
             // the finished prefab.
@@ -148,9 +148,9 @@ namespace CoreWoodExtras
 
             // Set before AddPiece, in the same order as the meat stall.
             market_stall_fish.GetComponent<Piece>().m_placeEffect = PieceAssets.buildWood;
-            var piecemsc4 = market_stall_fish.GetComponent<WearNTear>();
-            piecemsc4.m_destroyedEffect = PieceAssets.breakWood;
-            piecemsc4.m_hitEffect = PieceAssets.hitWood;
+            var wnt = market_stall_fish.GetComponent<WearNTear>();
+            wnt.m_destroyedEffect = PieceAssets.breakWood;
+            wnt.m_hitEffect = PieceAssets.hitWood;
 
             PieceManager.Instance.AddPiece(CoreWood_market_stall_fish);
         }
@@ -177,9 +177,9 @@ namespace CoreWoodExtras
 
             // The same effect wiring as the other stalls.
             market_stall_veg.GetComponent<Piece>().m_placeEffect = PieceAssets.buildWood;
-            var piecemsc4 = market_stall_veg.GetComponent<WearNTear>();
-            piecemsc4.m_destroyedEffect = PieceAssets.breakWood;
-            piecemsc4.m_hitEffect = PieceAssets.hitWood;
+            var wnt = market_stall_veg.GetComponent<WearNTear>();
+            wnt.m_destroyedEffect = PieceAssets.breakWood;
+            wnt.m_hitEffect = PieceAssets.hitWood;
 
             PieceManager.Instance.AddPiece(CoreWood_market_stall_veg);
         }
@@ -206,9 +206,9 @@ namespace CoreWoodExtras
 
             // The same effect wiring as the other stalls.
             market_stall_seeds.GetComponent<Piece>().m_placeEffect = PieceAssets.buildWood;
-            var piecemsc4 = market_stall_seeds.GetComponent<WearNTear>();
-            piecemsc4.m_destroyedEffect = PieceAssets.breakWood;
-            piecemsc4.m_hitEffect = PieceAssets.hitWood;
+            var wnt = market_stall_seeds.GetComponent<WearNTear>();
+            wnt.m_destroyedEffect = PieceAssets.breakWood;
+            wnt.m_hitEffect = PieceAssets.hitWood;
 
             PieceManager.Instance.AddPiece(CoreWood_market_stall_seeds);
         }
@@ -219,8 +219,8 @@ namespace CoreWoodExtras
         /// </summary>
         public static void AddCoreWoodMarketStallHotFood()
         {
-            var market_banner_hot_food = CoreWoodPlugin.cwextras_new.LoadAsset<GameObject>("mm_corewood_market_stall_hot_food");
-            var CoreWood_market_banner_hot_food = new CustomPiece(market_banner_hot_food, true, new PieceConfig
+            var market_stall_hot_food = CoreWoodPlugin.cwextras_new.LoadAsset<GameObject>("mm_corewood_market_stall_hot_food");
+            var CoreWood_market_stall_hot_food = new CustomPiece(market_stall_hot_food, true, new PieceConfig
             {
                 CraftingStation = "piece_workbench",
                 PieceTable = "_HammerPieceTable",
@@ -236,13 +236,13 @@ namespace CoreWoodExtras
                 }
             });
 
-            // The same effect wiring; only the local names say banner.
-            market_banner_hot_food.GetComponent<Piece>().m_placeEffect = PieceAssets.buildWood;
-            var piecemsc4 = market_banner_hot_food.GetComponent<WearNTear>();
-            piecemsc4.m_destroyedEffect = PieceAssets.breakWood;
-            piecemsc4.m_hitEffect = PieceAssets.hitWood;
+            // The same effect wiring as the other stalls.
+            market_stall_hot_food.GetComponent<Piece>().m_placeEffect = PieceAssets.buildWood;
+            var wnt = market_stall_hot_food.GetComponent<WearNTear>();
+            wnt.m_destroyedEffect = PieceAssets.breakWood;
+            wnt.m_hitEffect = PieceAssets.hitWood;
 
-            PieceManager.Instance.AddPiece(CoreWood_market_banner_hot_food);
+            PieceManager.Instance.AddPiece(CoreWood_market_stall_hot_food);
         }
 
 
@@ -686,9 +686,9 @@ namespace CoreWoodExtras
             });
 
             crate_serpent_flesh.GetComponent<Piece>().m_placeEffect = PieceAssets.buildWood;
-            var piece_creat_serpent_flesh = crate_serpent_flesh.GetComponent<WearNTear>();
-            piece_creat_serpent_flesh.m_destroyedEffect = PieceAssets.breakWood;
-            piece_creat_serpent_flesh.m_hitEffect = PieceAssets.hitWood;
+            var piece_crate_serpent_flesh = crate_serpent_flesh.GetComponent<WearNTear>();
+            piece_crate_serpent_flesh.m_destroyedEffect = PieceAssets.breakWood;
+            piece_crate_serpent_flesh.m_hitEffect = PieceAssets.hitWood;
 
             PieceManager.Instance.AddPiece(coreWood_crate_serpent_flesh);
 
@@ -780,9 +780,9 @@ namespace CoreWoodExtras
             });
 
             crate_cloudberry.GetComponent<Piece>().m_placeEffect = PieceAssets.buildWood;
-            var piece_crate_rspberryloudberry = crate_cloudberry.GetComponent<WearNTear>();
-            piece_crate_rspberryloudberry.m_destroyedEffect = PieceAssets.breakWood;
-            piece_crate_rspberryloudberry.m_hitEffect = PieceAssets.hitWood;
+            var piece_crate_cloudberry = crate_cloudberry.GetComponent<WearNTear>();
+            piece_crate_cloudberry.m_destroyedEffect = PieceAssets.breakWood;
+            piece_crate_cloudberry.m_hitEffect = PieceAssets.hitWood;
 
             PieceManager.Instance.AddPiece(CoreWood_crate_cloudberry);
 

@@ -103,12 +103,12 @@ namespace CoreWoodExtras
 
 			// If the model has a child named "Burt", a TraderToggle is attached with that child as
 			// its trader. Without that child the bar is added with no toggle.
-			Transform fish = Utils.FindChild(prefab.transform, "Burt", Utils.IterativeSearchType.DepthFirst);
-			if (fish != null)
+			Transform trader = Utils.FindChild(prefab.transform, "Burt", Utils.IterativeSearchType.DepthFirst);
+			if (trader != null)
 			{
 
-				TraderToggle trash = prefab.AddComponent<TraderToggle>();
-				trash.m_trader = fish.gameObject;
+				TraderToggle traderToggle = prefab.AddComponent<TraderToggle>();
+				traderToggle.m_trader = trader.gameObject;
 			}
 
 			PieceManager.Instance.AddPiece(piece);

@@ -68,7 +68,7 @@ internal static partial class PieceAssets
         breakStone    = Effects("sfx_rock_destroyed");
         hitStone      = Effects("sfx_rock_hit");
         buildMetal    = Effects("sfx_build_hammer_metal");
-        // Uses the same prefab name as breakMetal but builds its own EffectList object.
+        // breakMetal and hitMetal use the same prefab name, and each gets its own EffectList object.
         breakMetal    = Effects("sfx_metal_blocked");
         hitMetal      = Effects("sfx_metal_blocked");
         breakGlass    = Effects("sfx_break_glass_mm");
