@@ -23,7 +23,7 @@ namespace CoreWoodExtras
         }
 
         [HarmonyPatch(typeof(Container), "OnDestroyed")]
-        public static class Container_OnDestroy_Patch
+        public static class Container_OnDestroyed_Patch
         {
             private static void Prefix(Container __instance)
             {

@@ -17,7 +17,7 @@ internal class FishPond : MonoBehaviour, Hoverable, Interactable
 
     public float m_useDistance = 4f;
 
-    private static readonly int _isFishEnabled = "IsFishEnabled".GetStableHashCode();
+    private static readonly int IsFishEnabledHash = "IsFishEnabled".GetStableHashCode();
     private ZNetView m_nview;
 
     private void Awake()
@@ -35,7 +35,7 @@ internal class FishPond : MonoBehaviour, Hoverable, Interactable
     {
         if (m_nview == null || !m_nview.IsValid()) return;
 
-        var serverState = m_nview.GetZDO().GetBool(_isFishEnabled);
+        var serverState = m_nview.GetZDO().GetBool(IsFishEnabledHash);
 
         // Only calls SetActive on a mismatch, so the effect is not restarted every poll.
         if (m_fxobject.activeSelf != serverState)
@@ -73,12 +73,12 @@ internal class FishPond : MonoBehaviour, Hoverable, Interactable
 
         if (!m_fxobject.activeSelf)
         {
-            m_nview.GetZDO().Set(_isFishEnabled, true);
+            m_nview.GetZDO().Set(IsFishEnabledHash, true);
             m_fxobject.SetActive(true);
         }
         else
         {
-            m_nview.GetZDO().Set(_isFishEnabled, false);
+            m_nview.GetZDO().Set(IsFishEnabledHash, false);
             m_fxobject.SetActive(false);
         }
 

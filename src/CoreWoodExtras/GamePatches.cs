@@ -90,11 +90,11 @@ namespace CoreWoodExtras
             /// update.
             /// </summary>
             private static readonly System.Predicate<Character> IsInvalidCollidedWithCharacter =
-                item => !IsValidCollidedWithCharacter(item);
+                character => !IsValidCollidedWithCharacter(character);
 
             [HarmonyPrefix]
             [HarmonyPatch("CustomFixedUpdate")]
-            private static void CustomFixedUpdatePrefex(EffectArea __instance, float deltaTime)
+            private static void CustomFixedUpdatePrefix(EffectArea __instance, float deltaTime)
             {
                 if (__instance && __instance.m_collidedWithCharacter.Count > 0)
                 {
@@ -104,10 +104,10 @@ namespace CoreWoodExtras
                 }
             }
 
-            private static bool IsValidCollidedWithCharacter(Character item)
+            private static bool IsValidCollidedWithCharacter(Character character)
             {
-                if (!item || item.GetSEMan() == null 
-                    || !item.GetSEMan().m_nview || !item.GetSEMan().m_nview.IsValid()) return false;
+                if (!character || character.GetSEMan() == null 
+                    || !character.GetSEMan().m_nview || !character.GetSEMan().m_nview.IsValid()) return false;
                 return true;
             }
         }

@@ -32,14 +32,14 @@ public class NamedChest : MonoBehaviour
     {
         if (text != null)
         {
-            GameObject itemprefab = ObjectDB.instance?.GetItemPrefab(text);
-            if (itemprefab != null)
+            GameObject itemPrefab = ObjectDB.instance?.GetItemPrefab(text);
+            if (itemPrefab != null)
             {
-                ItemDrop itemObject = itemprefab.GetComponent<ItemDrop>();
-                if (itemObject != null)
+                ItemDrop itemDrop = itemPrefab.GetComponent<ItemDrop>();
+                if (itemDrop != null)
                 {
                     textFront.text = null;
-                    textFront.text = Localization.instance.Localize(itemObject.m_itemData.m_shared.m_name);
+                    textFront.text = Localization.instance.Localize(itemDrop.m_itemData.m_shared.m_name);
                     return;
                 }
             }

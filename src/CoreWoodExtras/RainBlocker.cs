@@ -20,7 +20,7 @@ public class RainBlocker : MonoBehaviour
     private void Awake()
     {
         this.m_renderer = this.gameObject.GetComponent<Renderer>();
-        if ((bool) this.m_renderer)
+        if (this.m_renderer)
         {
             // Hidden from the start so that normal rendering never draws it.
             this.m_renderer.enabled = false;
@@ -29,7 +29,7 @@ public class RainBlocker : MonoBehaviour
 
     private void OnEnable()
     {
-        if ((bool) this.m_renderer)
+        if (this.m_renderer)
         {
             s_blockers.Add(this.m_renderer);
         }
@@ -37,7 +37,7 @@ public class RainBlocker : MonoBehaviour
 
     private void OnDisable()
     {
-        if ((bool) this.m_renderer)
+        if (this.m_renderer)
         {
             // Hidden before removal, because SetVisible can no longer reach a renderer once it has
             // left the list.

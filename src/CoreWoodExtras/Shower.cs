@@ -25,7 +25,7 @@ internal class Shower : MonoBehaviour, Hoverable, Interactable
     public string GetHoverText()
     {
         // The prompt stays hidden for the whole cooldown and whenever there is no local player.
-        if (Time.time - this.m_lastShowerTime < 32f || (bool) Player.m_localPlayer == false) return "";
+        if (Time.time - this.m_lastShowerTime < 32f || !Player.m_localPlayer) return "";
         if (!this.InUseDistance(Player.m_localPlayer)) return Localization.instance.Localize("<color=#888888>$piece_toofar</color>");
         return Localization.instance.Localize($"{this.m_name}\n[<color=yellow><b>$KEY_Use</b></color>] $piece_use");
     }

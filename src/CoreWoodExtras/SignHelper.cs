@@ -13,41 +13,41 @@ public static class SignHelper
     /// </summary>
     public static GameObject CreateSignCanvas(string name, Transform parent, Vector3 pos, Quaternion rot, Vector2 size)
     {
-        GameObject gameObject = new GameObject(name, typeof(RectTransform));
-        gameObject.transform.SetParent(parent);
-        gameObject.transform.localPosition = pos;
-        gameObject.transform.localRotation = rot;
+        GameObject canvasObject = new GameObject(name, typeof(RectTransform));
+        canvasObject.transform.SetParent(parent);
+        canvasObject.transform.localPosition = pos;
+        canvasObject.transform.localRotation = rot;
         // Unit local scale, so the canvas takes on the parent's scale.
-        gameObject.transform.localScale = Vector3.one;
+        canvasObject.transform.localScale = Vector3.one;
 
-        RectTransform transform = gameObject.GetComponent<RectTransform>();
-        transform.sizeDelta = size;
+        RectTransform rect = canvasObject.GetComponent<RectTransform>();
+        rect.sizeDelta = size;
 
-        Canvas canvas = gameObject.AddComponent<Canvas>();
+        Canvas canvas = canvasObject.AddComponent<Canvas>();
         canvas.renderMode = RenderMode.WorldSpace;
         canvas.scaleFactor = 10f;
 
-        gameObject.AddComponent<CanvasRenderer>();
-        gameObject.AddComponent<GraphicRaycaster>();
+        canvasObject.AddComponent<CanvasRenderer>();
+        canvasObject.AddComponent<GraphicRaycaster>();
 
-        return gameObject;
+        return canvasObject;
     }
 
     public static TextMeshProUGUI CreateText(Transform parent, string name)
     {
-        GameObject gameObject = new GameObject(name, typeof(RectTransform));
-        gameObject.transform.SetParent(parent);
-        gameObject.transform.localPosition = Vector3.zero;
-        gameObject.transform.localScale = Vector3.one;
+        GameObject textObject = new GameObject(name, typeof(RectTransform));
+        textObject.transform.SetParent(parent);
+        textObject.transform.localPosition = Vector3.zero;
+        textObject.transform.localScale = Vector3.one;
 
-        RectTransform rect = gameObject.GetComponent<RectTransform>();
+        RectTransform rect = textObject.GetComponent<RectTransform>();
         // Zero anchors and offsets make the text rect fill its parent exactly.
         rect.anchorMin = Vector2.zero;
         rect.anchorMax = Vector2.one;
         rect.offsetMin = Vector2.zero;
         rect.offsetMax = Vector2.zero;
 
-        TextMeshProUGUI text = gameObject.AddComponent<TextMeshProUGUI>();
+        TextMeshProUGUI text = textObject.AddComponent<TextMeshProUGUI>();
         text.text = "";
         // A font size of 1 is paired with the small world-space canvas sizes.
         text.fontSize = 1;

@@ -174,9 +174,9 @@ internal class TraderPatches
             // Cache.GetPrefab can find prefabs that are not in ObjectDB, so the resolved name is
             // checked against ObjectDB again below.
             UnityEngine.GameObject prefab = PrefabManager.Cache.GetPrefab<UnityEngine.GameObject>(prefabName);
-            string name1 = prefab != null ? prefab.name : null;
-            ResolvedNameCache[prefabName] = name1;
-            return name1;
+            string resolvedName = prefab != null ? prefab.name : null;
+            ResolvedNameCache[prefabName] = resolvedName;
+            return resolvedName;
         }
 
         private static void WarnOnce(string id, string message)
