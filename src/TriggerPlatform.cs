@@ -6,14 +6,14 @@ public class TriggerPlatform : MonoBehaviour
 
 	private void OnTriggerEnter(Collider other)
 	{
-		if (CoreWoodExtras.MainConfig.autoTriggers.Value && !(m_platform == null))
+		if (CoreWoodExtras.MainConfig.autoTriggers.Value && m_platform != null)
 		{
-			Player componentInParent = ((Component)other).GetComponentInParent<Player>();
+			Player player = other.GetComponentInParent<Player>();
 			// Players fire the lift only on their own client; other colliders do so only where
 			// this client owns the platform.
-			if (componentInParent != null)
+			if (player != null)
 			{
-				if (componentInParent != Player.m_localPlayer)
+				if (player != Player.m_localPlayer)
 				{
 					return;
 				}

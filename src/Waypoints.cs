@@ -11,10 +11,10 @@ public class Waypoints : MonoBehaviour
 
 	private void OnDrawGizmos()
 	{
-		foreach (Transform item in base.transform)
+		foreach (Transform waypoint in base.transform)
 		{
 			Gizmos.color = Color.blue;
-			Gizmos.DrawWireSphere(item.position, gizmoSize);
+			Gizmos.DrawWireSphere(waypoint.position, gizmoSize);
 		}
 		Gizmos.color = Color.red;
 		// Sibling order is the path order that GetNextWaypoint follows.

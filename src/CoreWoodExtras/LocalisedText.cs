@@ -32,7 +32,7 @@ namespace CoreWoodExtras
             // A collection initializer calls Add for each pair, so a repeated key throws
             // ArgumentException here and nothing after it is registered. Repeated display texts
             // are fine; only keys must be unique.
-            Dictionary<string, string> keyValuePairs = new Dictionary<string, string>
+            Dictionary<string, string> pieces = new Dictionary<string, string>
             {
                 { "piece_mm_corewood_market_stall_fish", "Fish Market Stall" },
                 { "piece_mm_perch_fish_container", "Perch Fish Crate" },
@@ -375,10 +375,10 @@ namespace CoreWoodExtras
             };
             // Piece names are registered before the item and message tables, so a failure in a
             // later table does not lose them.
-            Localization.AddTranslation(language, keyValuePairs);
+            Localization.AddTranslation(language, pieces);
 
             // Item keys use the item_ prefix and share the language name used for the piece table.
-            Dictionary<string, string> keyValuePairs1 = new Dictionary<string, string>
+            Dictionary<string, string> items = new Dictionary<string, string>
             {
                 { "item_mm_planter_small", "Small Planter" },
                 { "item_mm_planter_large", "Large Planter" },
@@ -390,10 +390,10 @@ namespace CoreWoodExtras
             };
             // The item table goes in with a separate call, so its keys can be changed without
             // touching the piece table.
-            Localization.AddTranslation(language, keyValuePairs1);
+            Localization.AddTranslation(language, items);
             // These keys feed prompts and status text on interactive pieces. The hog roast entries
             // say 5 raw meat, so they must be edited together if that amount changes.
-            Dictionary<string, string> keyValuePairs2 = new Dictionary<string, string>
+            Dictionary<string, string> messages = new Dictionary<string, string>
             {
                 { "message_restricted","Item Resticted!" },
                 { "text_chest_open", "Open (Hold to quick stack)" },
@@ -430,7 +430,7 @@ namespace CoreWoodExtras
             };
             // The last call also registers the message strings that interaction prompts look up at
             // runtime.
-            Localization.AddTranslation(language, keyValuePairs2);
+            Localization.AddTranslation(language, messages);
         }
     }
 }

@@ -14,26 +14,26 @@ namespace CyvaNix.ModSettings
 			Vector2 center = pixelAdjustedRect.center;
 			// Radius is 0.36 of the shorter side and ring width 0.3 of that: at 100 px, radius 36
 			// and width 10.8.
-			float num = Mathf.Min(pixelAdjustedRect.width, pixelAdjustedRect.height) * 0.36f;
-			float num2 = num * 0.3f;
+			float radius = Mathf.Min(pixelAdjustedRect.width, pixelAdjustedRect.height) * 0.36f;
+			float ringWidth = radius * 0.3f;
 			// Three quarters of a ring, open where the arrow head sits.
 			for (int i = 0; i < Segments; i++)
 			{
 				// The arc runs from 60° to 330° in 28 slices of about 9.6° each.
-				float num3 = Mathf.Lerp(60f, 330f, (float)i / 28f) * Mathf.Deg2Rad;
-				float num4 = Mathf.Lerp(60f, 330f, (float)(i + 1) / 28f) * Mathf.Deg2Rad;
-				Quad(vh, Polar(center, num + num2 * 0.5f, num3), Polar(center, num + num2 * 0.5f, num4), Polar(center, num - num2 * 0.5f, num4), Polar(center, num - num2 * 0.5f, num3));
+				float angle = Mathf.Lerp(60f, 330f, (float)i / Segments) * Mathf.Deg2Rad;
+				float nextAngle = Mathf.Lerp(60f, 330f, (float)(i + 1) / Segments) * Mathf.Deg2Rad;
+				Quad(vh, Polar(center, radius + ringWidth * 0.5f, angle), Polar(center, radius + ringWidth * 0.5f, nextAngle), Polar(center, radius - ringWidth * 0.5f, nextAngle), Polar(center, radius - ringWidth * 0.5f, angle));
 			}
-			float num5 = 330f * Mathf.Deg2Rad;
-			Vector2 vector = Polar(center, num, num5);
+			float arcEnd = 330f * Mathf.Deg2Rad;
+			Vector2 headBase = Polar(center, radius, arcEnd);
 			// This is the anticlockwise tangent at the arc's end. The tip goes this way, and the
 			// base lies along the outward radius below.
-			Vector2 vector2 = new Vector2(0f - Mathf.Sin(num5), Mathf.Cos(num5));
-			Vector2 vector3 = new Vector2(Mathf.Cos(num5), Mathf.Sin(num5));
+			Vector2 tangent = new Vector2(-Mathf.Sin(arcEnd), Mathf.Cos(arcEnd));
+			Vector2 outward = new Vector2(Mathf.Cos(arcEnd), Mathf.Sin(arcEnd));
 			// Head length is 2.2 ring widths, 23.8 px at 100 px. Its base reaches 0.9 of that
 			// either side of the ring's centre line.
-			float num6 = num2 * 2.2f;
-			Triangle(vh, vector + vector2 * num6, vector + vector3 * num6 * 0.9f, vector - vector3 * num6 * 0.9f);
+			float headLength = ringWidth * 2.2f;
+			Triangle(vh, headBase + tangent * headLength, headBase + outward * headLength * 0.9f, headBase - outward * headLength * 0.9f);
 		}
 
 		private static Vector2 Polar(Vector2 centre, float radius, float angle)
